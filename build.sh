@@ -1,0 +1,38 @@
+#!/usr/bin/env bash
+# Builds the program, its stand-ins and tests, and runs the tests (default) or the program.
+#   bash build.sh        build and run the tests
+#   bash build.sh run    build and start the program
+set -euo pipefail
+cd "$(dirname "$0")"
+
+need=()
+command -v mono >/dev/null || need+=(mono-complete)
+[ -e /usr/lib/libgdiplus.so ] || [ -e /usr/lib/x86_64-linux-gnu/libgdiplus.so.0 ] || need+=(libgdiplus)
+command -v xvfb-run >/dev/null || need+=(xvfb xauth)
+if [ ${#need[@]} -gt 0 ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
+fi
+
+dotnet build mm.slnx -c Release -nologo -v q -clp:ErrorsOnly
+export MONO_IOMAP=all
+
+case "${1:-test}" in
+run)
+    exe=src/bin/Release/net48/mMestari.exe
+    if [ -n "${DISPLAY:-}" ]; then mono "$exe"; else xvfb-run -a mono "$exe"; fi
+    ;;
+test)
+    runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+    out=tests/mm.Tests/bin/Release/net48
+    status=0
+    xvfb-run -a mono "$runner" "$out/mm.Tests.dll" -noshadow -parallel none -xml "$out/results.xml" || status=$?
+    python3 - "$out/results.xml" <<'PY'
+import sys, xml.etree.ElementTree as ET
+a = ET.parse(sys.argv[1]).getroot().find("assembly")
+t, f, e, s = (int(a.get(k, 0)) for k in ("total", "failed", "errors", "skipped"))
+print(f"tests: {t - f - s} passed, {f + e} failed, {s} skipped")
+PY
+    exit $status
+    ;;
+esac
