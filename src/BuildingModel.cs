@@ -215,7 +215,7 @@ namespace mm
                   // two are reported.
                   bool lengthunitisok = Utility.StringEqual(lengthunit, "METRE");
                   bool lengthunitis1000 = Utility.StringEqual(lengthunit, "MILLIMETRE");
-                  doc.InsUnits = lengthunitisok ? vdDocument.InsUnitsEnum.Meters : vdDocument.InsUnitsEnum.Millimeters;
+                  doc.InsUnits = lengthunitisok ? vdDocument.InsUnitsEnum.InsUnitMeters : vdDocument.InsUnitsEnum.InsUnitMillimeters;
                   if (!(lengthunitis1000 || lengthunitisok))
                     Problem("Tunnistamaton pituusyksikkö " + lengthunit + ".");
 
@@ -553,9 +553,8 @@ namespace mm
           polyloop.Polygon.Add(polyfacePoints[Math.Abs(triangulation.FaceList[i + 1]) - 1]);
           polyloop.Polygon.Add(polyfacePoints[Math.Abs(triangulation.FaceList[i + 2]) - 1]);
           // A face counts as a triangle when its fourth index equals its first index. It then gets
-          // three loop points, otherwise four. The first entry is compared signed while the fourth
-          // is taken absolute, so a face whose first edge is hidden is read as a quad.
-          if (triangulation.FaceList[i] != Math.Abs(triangulation.FaceList[i + 3]))
+          // three loop points, otherwise four.
+          if (Math.Abs(triangulation.FaceList[i]) != Math.Abs(triangulation.FaceList[i + 3]))
           {
             // Not degraded
             polyloop.Polygon.Add(polyfacePoints[Math.Abs(triangulation.FaceList[i + 3]) - 1]);
@@ -665,7 +664,7 @@ namespace mm
             }
             // A closed polyline gets its first vertex appended again, because an IFC polyline has
             // no closed flag. Two-vertex polylines are not closed.
-            if (p.VertexList.Count > 2 && p.Flag == VdConstPlineFlag.PlineClose)
+            if (p.VertexList.Count > 2 && p.Flag == VdConstPlineFlag.PlFlagCLOSE)
             {
               gPoint v = p.VertexList[0];
               IfcCartesianPoint p0 = model.Instances.New<IfcCartesianPoint>();
@@ -768,7 +767,7 @@ namespace mm
 
       // Draw everything
       vdLayer originallayer = doc.Layers.FindName("0");
-      XbimPlacementTree2 placementtree = new XbimPlacementTree2(model, true);
+      XbimPlacementTree placementtree = new XbimPlacementTree(model, true);
       List<IIfcProduct> products = model.Instances.OfType<IIfcProduct>().Select<IIfcProduct, IIfcProduct>(product => product).ToList();
       int allcount = products.Count;
       int donecount = 0;
@@ -856,7 +855,7 @@ namespace mm
     }
 
     // Polyfacen ajaminen
-    private static vdPolyface DrawPolyface(vdDocument doc, IfcStore model, IEnumerable<XbimShapeInstance> productShape, string type, XbimPlacementTree2 placementtree)
+    private static vdPolyface DrawPolyface(vdDocument doc, IfcStore model, IEnumerable<XbimShapeInstance> productShape, string type, XbimPlacementTree placementtree)
     {
       vdPolyface polyface = new vdPolyface();
       polyface.SetUnRegisterDocument(doc);
@@ -1145,7 +1144,7 @@ namespace mm
     }
 
     // Rasterin ajaminen
-    private static vdBlock DrawGridBlock(vdDocument doc, IIfcGrid grid, XbimPlacementTree2 placementtree)
+    private static vdBlock DrawGridBlock(vdDocument doc, IIfcGrid grid, XbimPlacementTree placementtree)
     {
       IIfcObjectPlacement op = grid.ObjectPlacement;
       // Both sides of the placement transform are combined, and then the matrix is transposed into
@@ -1251,7 +1250,7 @@ namespace mm
     }
 
     // Merkinnän ajaminen
-    private static vdBlock DrawAnnotationBlock(vdDocument doc, IIfcAnnotation annotation, XbimPlacementTree2 placementtree)
+    private static vdBlock DrawAnnotationBlock(vdDocument doc, IIfcAnnotation annotation, XbimPlacementTree placementtree)
     {
       IIfcObjectPlacement op = annotation.ObjectPlacement;
       XbimMatrix3D transformmatrix = placementtree[op.EntityLabel];
@@ -1370,9 +1369,6 @@ namespace mm
         circle.Center.SetValue(0, 0, 0);
         circle.Radius = (double)((item as IIfcCircle).Radius.Value);
         Matrix transformmatrix = AxisPlacement((item as IIfcCircle).Position as IIfcPlacement);
-        // The item placement and the object placement are combined into one matrix. The object
-        // placement is then applied again below.
-        transformmatrix.Multiply(placement);
         circle.Transformby(transformmatrix);
         vdLayer originallayer = doc.Layers.FindName("0");
         circle.Layer = originallayer;
@@ -1393,7 +1389,6 @@ namespace mm
         // still hold the larger and smaller lengths.
         ellipse.fixMajorMinorLength();
         Matrix transformmatrix = AxisPlacement((item as IIfcEllipse).Position as IIfcPlacement);
-        transformmatrix.Multiply(placement);
         ellipse.Transformby(transformmatrix);
         vdLayer originallayer = doc.Layers.FindName("0");
         ellipse.Layer = originallayer;

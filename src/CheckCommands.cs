@@ -1802,7 +1802,7 @@ namespace mm
 						short ix = (short)rnd.Next(10, 250);
 						if (ix % 10 > 5)
 							ix -= 5;
-						vdColor clr = new vdColor(vdColor.ColorType.ByACI);
+						vdColor clr = new vdColor(vdColor.ColorType.Index);
 						clr.ColorIndex = ix;
 						lay.PenColor = clr;
 						lay.Invalidate();
@@ -1831,8 +1831,8 @@ namespace mm
 				// Only figures with an explicit colour are moved. The layer name is built from the
 				// RGB value as hex, so figures with the same colour share a layer created with
 				// that colour, and the figure then takes its colour from the layer.
-				if (fig.PenColor.ColorFlag == vdColor.ColorType.ByACI ||
-					fig.PenColor.ColorFlag == vdColor.ColorType.ByColor)
+				if (fig.PenColor.ColorFlag == vdColor.ColorType.Index ||
+					fig.PenColor.ColorFlag == vdColor.ColorType.TrueColor)
 				{
 					System.Drawing.Color cdr = fig.PenColor.AsSystemColor();
 					string name = "Väri_" +

@@ -9,6 +9,7 @@ using VectorDraw.Professional.Actions;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.Control;
+using KeyPressEventHandler = VectorDraw.Professional.Control.KeyPressEventHandler;
 using DevComponents.DotNetBar;
 
 namespace mm

@@ -247,7 +247,7 @@ namespace mm
         /// <summary>
         /// The shown colour starts as by-layer.
         /// </summary>
-        protected vdColor color = new vdColor(vdColor.ColorType.TYPE_FROMLAYER);
+        protected vdColor color = new vdColor(vdColor.ColorType.ByLayer);
 
         public void Initialize(Boolean layercolor=false)
         {
@@ -454,7 +454,7 @@ namespace mm
                     button.Paint += new PaintEventHandler(ColorButton_Paint);
                     if (i == 1) {
                         button.Image = mm.Properties.Resources.Layers; // Kuva ylimmäiseen oletus
-                        button.Tag = new vdColor(vdColor.ColorType.TYPE_FROMLAYER);
+                        button.Tag = new vdColor(vdColor.ColorType.ByLayer);
                         button.Size = new Size(69, 23);
                         button.Text = "Taso";
                         // For a layer's own colour, by-layer and by-block have no meaning, so
@@ -470,7 +470,7 @@ namespace mm
                         block = button;
                     } else if (i == 9) {
                         button.Image = mm.Properties.Resources.Foreground; // Kuva 9:ään oletus
-                        button.Tag = new vdColor(vdColor.ColorType.TYPE_FOREGROUND);
+                        button.Tag = new vdColor(vdColor.ColorType.Foreground);
                         foreground = button;
                     } else if (i == 18) {
                         button.Image = mm.Properties.Resources.Rgb; // Kuva 18:aan oletus
@@ -479,7 +479,7 @@ namespace mm
                         button.Text = "Oma";
                         custom = button;
                     } else {
-                        vdColor color = new vdColor(vdColor.ColorType.TYPE_COLORINDEX);
+                        vdColor color = new vdColor(vdColor.ColorType.Index);
                         // Buttons 3 to 8 get indices 0 to 5, 10 and 11 get 7 and 8, and 12 to 17
                         // get 254 down to 249.
                         color.ColorIndex = (Int16)((i > 11) ? (266 - i) : (i - 3));
@@ -504,7 +504,7 @@ namespace mm
                         button.Text = null;
                         button.Paint += new PaintEventHandler(ColorButton_Paint);
 
-                        vdColor color = new vdColor(vdColor.ColorType.TYPE_COLORINDEX);
+                        vdColor color = new vdColor(vdColor.ColorType.Index);
                         color.ColorIndex = (Int16)((j + colibase));
                         button.Tag = color;
                         button.Name = "Color" + color.ColorIndex.ToString();

@@ -307,7 +307,7 @@ namespace mm
                             switch (text)
                             {
                                 case "Sulje": // Sulje murtoviiva
-                                    line.Flag = VdConstPlineFlag.PlClosed;
+                                    line.Flag = VdConstPlineFlag.PlFlagCLOSE;
                                     line.Update();
                                     line.Invalidate();
                                     done = true;
@@ -850,7 +850,7 @@ namespace mm
                 {
                     vdFigure fig = sel[i];
                     if (!fig.Deleted)
-                        if (fig is vdLine || fig is vdArc || (fig is vdPolyline && ((vdPolyline)fig).Flag != VdConstPlineFlag.PlClosed))
+                        if (fig is vdLine || fig is vdArc || (fig is vdPolyline && ((vdPolyline)fig).Flag != VdConstPlineFlag.PlFlagCLOSE))
                             list.AddItem(fig);
                 }
                 bool changed = false;
@@ -894,14 +894,14 @@ namespace mm
                                 if (((gPoint)line.VertexList[0]).Distance2D((gPoint)line.VertexList[line.VertexList.Count - 1]) <= Master.Settings.Tolerance)
                                 {
                                     line.VertexList.RemoveItem(line.VertexList.Last());
-                                    line.Flag = VdConstPlineFlag.PlClosed;
+                                    line.Flag = VdConstPlineFlag.PlFlagCLOSE;
                                 }
                             line.Layer = fig.Layer;
                             Master.Document.ActiveLayOut.Entities.AddItem(line);
                             line.Invalidate();
                             // Only open results go back into the candidate list, because closed
                             // polylines are excluded from joining.
-                            if (line.Flag == VdConstPlineFlag.PlOpened)
+                            if (line.Flag == VdConstPlineFlag.PlFlagOPEN)
                             {
                                 list.AddItem(line);
                                 n++;
@@ -1091,7 +1091,7 @@ namespace mm
                                     // gives pieces ending at 3, 6, 9 and 10.
                                     if (testi < total)
                                         p2 = p1 + len * (gPoint)dir;
-                                    else if (testi == total || (divide && testi2 == div))
+                                    else if (testi == total || (divide ? testi2 == div : !p1.AreEqual(line.EndPoint)))
                                         p2 = new gPoint(line.EndPoint);
                                     else p2 = null;
                                     if (p2 != null)

@@ -311,12 +311,12 @@ namespace mm
                             {
                                 if(!(e is VectorDraw.Professional.vdFigures.vdImage)) continue;
 
-                                sel.AddItem(e, true, VectorDraw.Professional.vdCollections.vdSelection.AddItemCheck.Nochecking);
+                                sel.AddItem(e, true, VectorDraw.Professional.vdCollections.vdSelection.AddItemCheck.None);
 
                                 break;
                             }
 
-                            sel.AddItem(e, true, VectorDraw.Professional.vdCollections.vdSelection.AddItemCheck.Nochecking);
+                            sel.AddItem(e, true, VectorDraw.Professional.vdCollections.vdSelection.AddItemCheck.None);
                         }
 
                     }

@@ -839,17 +839,17 @@ namespace mm
                 switch (just[column])
                 {
                     case -1:
-                        hor = VdConstHorJust.vdAlignLeft;
+                        hor = VdConstHorJust.vdTextHorLeft;
                         hormod = 0;
                         break;
 
                     case 0:
-                        hor = VdConstHorJust.vdAlignCenter;
+                        hor = VdConstHorJust.vdTextHorCenter;
                         hormod = width / 2;
                         break;
 
                     case +1:
-                        hor = VdConstHorJust.vdAlignRight;
+                        hor = VdConstHorJust.vdTextHorRight;
                         hormod = width;
                         break;
                 }

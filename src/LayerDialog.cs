@@ -114,7 +114,7 @@ namespace mm
 			{
                 // The ByLwDefault, ByLayer and ByBlock weights are not millimetre values, so they
                 // are left out of the numeric list.
-                if (item != VdConstLineWeight.vdLnWtByLwDefault && item != VdConstLineWeight.vdLnWtByLayer && item != VdConstLineWeight.vdLnWtByBlock)
+                if (item != VdConstLineWeight.LW_DEFAULT && item != VdConstLineWeight.LW_BYLAYER && item != VdConstLineWeight.LW_BYBLOCK)
 				{
 					this.LayerWidth.Items.Add(((double)item/100).ToString("0.00", CultureInfo.InvariantCulture) + " mm");
 				}
@@ -225,7 +225,7 @@ namespace mm
 				{
 					if (Utility.StringEqual(this.LayerWidth.Text, "Oletus"))
 					{
-						layer.LineWeight = VdConstLineWeight.vdLnWtByLwDefault;
+						layer.LineWeight = VdConstLineWeight.LW_DEFAULT;
 					}			
 					else
 					{
@@ -394,7 +394,7 @@ namespace mm
 			this.LayerColor.Color = (diffColor ? color : null);
 			Utility.MenuEnable(this.LayerColor, (listCount != 0));
 
-			if (width == VdConstLineWeight.vdLnWtByLwDefault)
+			if (width == VdConstLineWeight.LW_DEFAULT)
 			{
 				this.LayerWidth.SelectedIndex = 0;
 			}

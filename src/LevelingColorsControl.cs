@@ -541,7 +541,7 @@ namespace mm
                 t.setDocumentDefaults();
                 t.Style = ts;
                 t.Height = h;
-                t.HorJustify = VdConstHorJust.VdTextHorLeft;
+                t.HorJustify = VdConstHorJust.vdTextHorLeft;
                 t.VerJustify = VdConstVerJust.VdTextVerBottom;
                 t.PenColor = vc;
                 if (!slide)

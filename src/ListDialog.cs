@@ -331,7 +331,7 @@ namespace mm
 
         private void ListPrint_Click(object sender, EventArgs e)
         {
-            PrintDialog dialog = new PrintDialog();
+            System.Windows.Forms.PrintDialog dialog = new System.Windows.Forms.PrintDialog();
             dialog.AllowPrintToFile = false;
             dialog.AllowCurrentPage = false;
             dialog.AllowSomePages = false;

@@ -24,40 +24,7 @@ internal partial class MasterForm : System.Windows.Forms.Form
   Dictionary<string, Commands> commands = new Dictionary<string, Commands>(9);
   List<string> actions = new List<string>(2);
   List<string> nonrepeatactions = new List<string>();
-  object lastaction;
   double scale = 1.0;
-  public VectorDraw.Render.vdRenderGlobalProperties.SelectionPreviewFlags beforeactionselectionpreview;
-  public readonly Settings Settings;
-  bool actionending;
-  bool autoaction;
-  bool cubeaction;
-  gPoint rotorg_px;
-  RibbonTabItem lasttab;
-  QuickCommands quickcommands;
-  MenuCommands menucommands;
-  ViewCommands viewcommands;
-  public readonly CommandBar CommandBar;
-  public readonly Progress Progress;
-  private RibbonTabItem ViewTab;
-  private RibbonTabItem CheckTab;
-  private RibbonTabItem DrawTab;
-  private RibbonBar ViewScreen;
-  private RibbonTabItem ModifyTab;
-  private RibbonTabItem CalcTab;
-  public VectorDrawBaseControl CAD;
-  internal ButtonItem Menu;
-  internal ButtonItem FileSave;
-  internal ButtonItem FileClose;
-  internal ButtonItem ViewOrbit;
-  internal RibbonControl Ribbon;
-  internal ContextMenuStrip SnapMenu;
-  internal ContextMenuStrip AidMenu;
-  internal ViewTools ViewTools;
-  internal ViewToolButton ViewToolOrbit;
-  internal ContextMenuStrip ZoomMenu;
-  internal TextBox PointNumber;
-  private RibbonTabItem ModelTab;
-  internal ButtonItem IfcList;
 
   public MasterForm(long old = 0)
   {

@@ -227,7 +227,7 @@ namespace mm
 								// For example, with w=2, h=1, th=0 and dx=1, dy=0, dz=0:
 								// (2+1+1+0)/(2+1+0) = 4/3. Abs keeps a drag past zero from
 								// mirroring the label. The division is unguarded when w+h+th is 0.
-								scale = (w + dx + h + dy + th + dz) / (w + h + th);
+								double scale = (w + dx + h + dy + th + dz) / (w + h + th);
 								scale = Math.Abs(scale);
 								insert.Xscale *= scale;
 								insert.Yscale *= scale;

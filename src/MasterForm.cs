@@ -26,7 +26,7 @@ namespace mm
 		/// Created once with the form and readonly, so code elsewhere can keep a reference to this
 		/// Settings object for the form's lifetime; its contents can still change.
 		/// </summary>
-		public readonly Settings Settings = new Settings();
+		public readonly Settings Settings;
 		/// <summary>
 		/// The bool fields below start false, as the language guarantees for fields without an
 		/// initializer.
@@ -69,8 +69,8 @@ namespace mm
 		/// <summary>
 		/// Readonly and created with the form, so the reference is never null and never replaced.
 		/// </summary>
-		readonly public CommandBar CommandBar = new CommandBar();
-		readonly public Progress Progress = new Progress();
+		readonly public CommandBar CommandBar;
+		readonly public Progress Progress;
 
 		/// <summary>
 		/// Required designer variable.

@@ -441,7 +441,7 @@ namespace mm
       StatusCode status= doc.ActionUtility.getUserPoint(out pt);
       doc.Prompt(null);
 
-      if (status == StatusCode.Success)
+      if (status != StatusCode.Success)
       {
         clip.OriginPoint= Master.clippt;
         clip.Update();
@@ -515,8 +515,8 @@ namespace mm
     }
 
     /// <summary>
-    /// Rotates the X and Y clips together. The master form updates clipxv/clipyv during the pick,
-    /// and these are applied only on success.
+    /// Rotates the X and Y clips together. The master form rotates them from the starting
+    /// directions clipxv/clipyv during the pick, and these are restored unless the pick succeeds.
     /// </summary>
     private void SectionClipRotate()
     {
@@ -531,7 +531,7 @@ namespace mm
       gPoint pt;
       StatusCode status= doc.ActionUtility.getUserPoint(out pt);
       doc.Prompt(null);
-      if (status == StatusCode.Success)
+      if (status != StatusCode.Success)
       {
         clipx.Direction= Master.clipxv;
         clipx.Update();
@@ -578,7 +578,7 @@ namespace mm
       StatusCode status= doc.ActionUtility.getUserPoint(out pt);
       doc.Prompt(null);
 
-      if (status != StatusCode.Success)
+      if (status == StatusCode.Success)
       {
         // The picked point is converted from user to world coordinates before it is written to the
         // clip origins.

@@ -211,7 +211,7 @@ namespace mm
                 // The three special weights are left out of the loop and inserted at fixed indices
                 // below.
                 foreach (VdConstLineWeight weight in Enum.GetValues(typeof(VdConstLineWeight)))
-                    if (weight != VdConstLineWeight.vdLnWtByLayer && weight != VdConstLineWeight.vdLnWtByBlock && weight != VdConstLineWeight.vdLnWtByLwDefault)
+                    if (weight != VdConstLineWeight.LW_BYLAYER && weight != VdConstLineWeight.LW_BYBLOCK && weight != VdConstLineWeight.LW_DEFAULT)
                         Master.FormatWidth.Items.Add(((int)weight / 100.0).ToString("0.00", CultureInfo.InvariantCulture) + " mm");
                 
                 // Index 0 is the default, 1 is by layer and 2 is by block. Any index above 2 is a
@@ -764,13 +764,13 @@ namespace mm
             if (weight == VdConstLineWeight.vdLnWtInvalid)
                 Master.FormatWidth.SelectedIndex = -1;
 
-            else if (weight == VdConstLineWeight.vdLnWtByLwDefault)
+            else if (weight == VdConstLineWeight.LW_DEFAULT)
                 Master.FormatWidth.SelectedIndex = 0;
 
-            else if (weight == VdConstLineWeight.vdLnWtByLayer)
+            else if (weight == VdConstLineWeight.LW_BYLAYER)
                 Master.FormatWidth.SelectedIndex = 1;
 
-            else if (weight == VdConstLineWeight.vdLnWtByBlock)
+            else if (weight == VdConstLineWeight.LW_BYBLOCK)
                 Master.FormatWidth.SelectedIndex = 2;
 
             else
@@ -1172,12 +1172,12 @@ namespace mm
             // Weight
 
             var dataweight = (sender == null || sender == Master.FormatWidth) && Master.FormatWidth.SelectedIndex != -1;
-            VdConstLineWeight weight = VdConstLineWeight.vdLnWtByLwDefault;
+            VdConstLineWeight weight = VdConstLineWeight.LW_DEFAULT;
 
             if (Master.FormatWidth.SelectedIndex == 1)
-                weight = VdConstLineWeight.vdLnWtByLayer;
+                weight = VdConstLineWeight.LW_BYLAYER;
             else if (Master.FormatWidth.SelectedIndex == 2)
-                weight = VdConstLineWeight.vdLnWtByBlock;
+                weight = VdConstLineWeight.LW_BYBLOCK;
             else if (Master.FormatWidth.SelectedIndex > 2)
                 weight = (VdConstLineWeight)(int)(Utility.NumberValue(doc, Master.FormatWidth.Text.Substring(0, 4), Utility.NumberUnit.Drawing) * 100);
 
@@ -1277,7 +1277,7 @@ namespace mm
 
                     doc.ActiveHatchProperties.HatchPattern = fill;
                     // New hatches get solid fill mode; selected hatches below get hatch mode.
-                    doc.ActiveHatchProperties.FillMode = VdConstFill.vdFillModeSolid;
+                    doc.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeSolid;
 
                 }
 
@@ -1530,7 +1530,7 @@ namespace mm
 
             updating = true;
 
-            ValuesUpdate(doc, doc.LineTypes.ByLayer, new vdColor(vdColor.ColorType.ByLayer), VdConstLineWeight.vdLnWtByLayer, doc.HatchPatterns.FindName("SOLID"), 1.0, 0, CheckState.Checked, CheckState.Checked, 0, VdConstHorJust.vdTextHorLeft);
+            ValuesUpdate(doc, doc.LineTypes.ByLayer, new vdColor(vdColor.ColorType.ByLayer), VdConstLineWeight.LW_BYLAYER, doc.HatchPatterns.FindName("SOLID"), 1.0, 0, CheckState.Checked, CheckState.Checked, 0, VdConstHorJust.vdTextHorLeft);
 
             updating = true;
 

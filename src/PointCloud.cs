@@ -327,12 +327,11 @@ namespace mm
                             // read single values in a row
                             else
                             {
-                                // Only singularMax - 1 data rows are read as points, because the
-                                // row that reaches the limit switches back to header mode and is
-                                // not stored. For a 3x2 block, 5 points are read.
-                                if (singularPos < singularMax - 1)
+                                // The row that reaches the limit is read as a point and then
+                                // switches back to header mode.
+                                if (singularPos < singularMax)
                                 {
-                                    singularPos++;
+                                    if (++singularPos == singularMax) readInfoRows = false;
 
                                     try
                                     {

@@ -172,7 +172,7 @@ namespace mm
 						scaleinfo.Height = fs;
 						scaleinfo.InsertionPoint = new gPoint(document.ActiveLayOut.Printer.PrintWindow.Width - fs, fs);
 						scaleinfo.TextString = "1:" + Utility.NumberFormat(master, document.ActiveLayOut.Printer.PrintScale.Denumerator, Utility.NumberUnit.Scale);
-						scaleinfo.HorJustify = VdConstHorJust.VdTextHorRight;
+						scaleinfo.HorJustify = VdConstHorJust.vdTextHorRight;
 						((vdPrimary)scaleinfo).Update();
 						block.Entities.AddItem((vdFigure)scaleinfo);
 						vdRect rect = new vdRect();
@@ -592,10 +592,10 @@ namespace mm
 			{
 				vdDocument document = master.Document;
 				// Stored defaults are read as text, with 10 mm used when a setting is absent.
-				top = Utility.NumberValue(document, Utility.SettingRead("Reunus", "Ylä", "10"), Utility.NumberUnit.mm);
-				bottom = Utility.NumberValue(document, Utility.SettingRead("Reunus", "Ala", "10"), Utility.NumberUnit.mm);
-				left = Utility.NumberValue(document, Utility.SettingRead("Reunus", "Vasen", "10"), Utility.NumberUnit.mm);
-				right = Utility.NumberValue(document, Utility.SettingRead("Reunus", "Oikea", "10"), Utility.NumberUnit.mm);
+				top = Utility.NumberValue(document, Utility.SettingRead("Kuva", "Ylä", "10"), Utility.NumberUnit.mm);
+				bottom = Utility.NumberValue(document, Utility.SettingRead("Kuva", "Ala", "10"), Utility.NumberUnit.mm);
+				left = Utility.NumberValue(document, Utility.SettingRead("Kuva", "Vasen", "10"), Utility.NumberUnit.mm);
+				right = Utility.NumberValue(document, Utility.SettingRead("Kuva", "Oikea", "10"), Utility.NumberUnit.mm);
 			}
 			MarginUp.Text = Utility.NumberFormat(master, top, Utility.NumberUnit.mm);
 			MarginDn.Text = Utility.NumberFormat(master, bottom, Utility.NumberUnit.mm);

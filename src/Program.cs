@@ -223,8 +223,7 @@ namespace mm
         {
             quitting = true;
             PanicSave();
-            // Only the inner exception is shown; it is null when the thrown exception has none.
-            ErrorDialog.Execute(((Exception)e.ExceptionObject).InnerException);
+            ErrorDialog.Execute((Exception)e.ExceptionObject);
         }
 
         private static void OnGuiUnhandedException(object sender, ThreadExceptionEventArgs e)

@@ -87,7 +87,7 @@ internal static class SBGGeo
             // Loads the template drawing before units and entities are set, so the imported
             // objects land in the template's layout.
             doc.TryOpen(Application.StartupPath + "\\New.vdcl");
-            doc.InsUnits = vdDocument.InsUnitsEnum.vdMeters;
+            doc.InsUnits = vdDocument.InsUnitsEnum.InsUnitMeters;
             Application.UseWaitCursor = true;
 
             NumberFormatInfo numformat = CultureInfo.InvariantCulture.NumberFormat;

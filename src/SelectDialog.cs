@@ -1576,7 +1576,7 @@ namespace mm
           // Invalidating before and after the highlight change redraws both the old and the new
           // look.
           fig.Invalidate();
-          sel.AddItem(fig, false, vdSelection.AddItemCheck.Nochecking);
+          sel.AddItem(fig, false, vdSelection.AddItemCheck.None);
           fig.HighLight = true;
           fig.ShowGrips = true;
           fig.Invalidate();

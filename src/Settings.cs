@@ -88,7 +88,7 @@ namespace mm
             doc.lunits.UType = LUnits.LUnitType.Decimal;
             // Meter drawings use the meter precision and all other insertion units use the
             // millimeter precision, e.g. 3 decimals against 0.
-            doc.lunits.Precision = (doc.InsUnits == vdDocument.InsUnitsEnum.Meters) ? PrecisionM : PrecisionMM;
+            doc.lunits.Precision = (doc.InsUnits == vdDocument.InsUnitsEnum.InsUnitMeters) ? PrecisionM : PrecisionMM;
             doc.aunits.UType = (Utility.SettingRead("Kuva", "Kulmayksikkö", 1) == 1) ? AUnits.AUnitType.Degrees : AUnits.AUnitType.Grads;
             doc.aunits.AngleBase = 0.0;
             doc.aunits.Direction = (Utility.SettingRead("Kuva", "Kulmasuunta", 0) == 0) ? AUnits.AngleDirection.CounterClockwise : AUnits.AngleDirection.Clockwise;
@@ -236,8 +236,8 @@ namespace mm
                 doc.ExtraGrips = 0; // no grips for vector, pline, arc,...
                 doc.GripBlock = vdDocument.VdConstGripBlock.NoBlockIfSelected2;
                 doc.ActiveLineType = doc.LineTypes.ByLayer;
-                doc.ActiveLineWeight = VdConstLineWeight.lw_ByLayer;
-                doc.ActivePenColor = new vdColor(vdColor.ColorType.vdBYLAYER); // default to by layer
+                doc.ActiveLineWeight = VdConstLineWeight.LW_BYLAYER;
+                doc.ActivePenColor = new vdColor(vdColor.ColorType.ByLayer); // default to by layer
                 doc.ActivePenWidth = 0;
                 doc.ActiveTextHorJustify = VdConstHorJust.vdTextHorLeft;
                 doc.ActiveTextVerJustify = VdConstVerJust.vdTextVerBaseline;

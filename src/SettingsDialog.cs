@@ -171,7 +171,7 @@ namespace mm
          precision = Math.Max(Math.Min(precision, 4), 0);
          dialog.AnglePrecision.SelectedIndex = precision;
 
-         precision = Utility.SettingRead("Kuva", "Kulmayksikkö", 0);
+         precision = Utility.SettingRead("Kuva", "Kulmayksikkö", 1);
          precision = Math.Max(Math.Min(precision, 1), 0);
          dialog.AngleUnit.SelectedIndex = precision;
 

@@ -556,6 +556,11 @@ namespace mm {
       return num;
     }
 
+    // A numeric value stored as int or double, 0 when absent.
+    public static double PropertyGet(vdPrimary item, string name) {
+      return PropertyGet(item, name, (double) PropertyGet(item, name, 0));
+    }
+
 
     public static void PropertySet(vdPrimary item, string name, int value) {
       if(item != null) {
@@ -612,7 +617,7 @@ namespace mm {
 
     public static bool UnitIsMM(vdDocument doc) {
       // Any unit other than Meter counts as millimetres.
-      return doc.InsUnits != vdDocument.InsUnitsEnum.Meter;
+      return doc.InsUnits != vdDocument.InsUnitsEnum.InsUnitMeters;
     }
 
     public enum NumberUnit {
@@ -629,7 +634,7 @@ namespace mm {
 
     // Drawing: riippuu dokumentin asetuksista
     // m, mm, m2, m3: metrien yksiköitä
-    public static bool NumberValidate(vdDocument doc, string text, out double number, double def, NumberUnit unit, bool allowempty) {
+    public static bool NumberValidate(vdDocument doc, string text, out double number, double def, NumberUnit unit, bool allowempty = false) {
       bool ok = false;
       // Empty text yields the default, and is valid only when allowempty is set. Unparseable text
       // also yields the default, but is invalid. The unit conversion below is still applied to

@@ -26,6 +26,7 @@ namespace VectorDraw.Geometry
         public bool AreEqual(gPoint p) => AreEqual(p, Globals.DefaultPointEquality);
         /// <summary>True when every coordinate differs by no more than eq.</summary>
         public bool AreEqual(gPoint p, double eq) => p != null && Math.Abs(p.x - x) <= eq && Math.Abs(p.y - y) <= eq && Math.Abs(p.z - z) <= eq;
+        public bool Equals(gPoint p, double eq) => AreEqual(p, eq);
         public bool Is001() => Math.Abs(x) <= Globals.DefaultVectorEquality && Math.Abs(y) <= Globals.DefaultVectorEquality && Math.Abs(z - 1.0) <= Globals.DefaultVectorEquality;
         /// <summary>The point at distance dist from this point in the 2D direction angle (radians).</summary>
         public gPoint Polar(double angle, double dist) => new gPoint(x + dist * Math.Cos(angle), y + dist * Math.Sin(angle), z);
