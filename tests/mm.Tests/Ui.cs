@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using VectorDraw.Generics;
+using VectorDraw.Professional.Components;
+
+namespace mm.Tests
+{
+    /// <summary>
+    /// Runs test code on one UI thread, and prepares what Program.Main sets up behind the licence
+    /// (the INI file, the prompt dictionary and the Defaults drawing), so that tests can open the
+    /// main window as the program does once the licence is valid.
+    /// </summary>
+    internal static class Ui
+    {
+        static Control marshal;
+
+        // Started from Run, not from a static initializer: the UI thread calls this class's
+        // methods, which would wait for that initializer to end.
+        static Control Start()
+        {
+            Control control = null;
+            var ready = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                control = new Control();
+                control.CreateControl();
+                var handle = control.Handle;
+                Setup();
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            return control;
+        }
+
+        static void Setup()
+        {
+            Application.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            string ini = Path.Combine(Path.GetTempPath(), "mm-tests-" + Guid.NewGuid().ToString("N") + ".ini");
+            File.WriteAllText(ini, String.Empty, Encoding.Unicode);
+            SetStatic("inifile", ini);
+            string dir = Application.StartupPath;
+            VectorDraw.Serialize.Activator.SetResourcesDirectory(dir);
+            GlobalizedDictionary.Dictionary = new GlobalizedDictionary(dir + "\\vdres.txt");
+            var defaults = new vdDocumentComponent();
+            defaults.Document.LoadFromMemory(new MemoryStream(Properties.Resources.Defaults), true);
+            SetStatic("defaults", defaults);
+        }
+
+        static void SetStatic(string field, object value)
+        {
+            typeof(MasterForm).Assembly.GetType("mm.Program").GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+        }
+
+        /// <summary>Runs the action on the UI thread and rethrows what it threw.</summary>
+        public static void Run(Action action)
+        {
+            Exception error = null;
+            lock (typeof(Ui)) if (marshal == null) marshal = Start();
+            marshal.Invoke((MethodInvoker)(() => { try { action(); } catch (Exception e) { error = e; } }));
+            if (error != null) throw new Exception(error.GetType().Name + ": " + error.Message, error);
+        }
+
+        /// <summary>Opens a main window as Program.Main does, runs the test with it and closes it.</summary>
+        public static void WithMaster(Action<MasterForm> test)
+        {
+            Run(() =>
+            {
+                var master = new MasterForm(0);
+                master.Show();
+                Application.DoEvents();
+                try { test(master); }
+                finally
+                {
+                    master.Document.UndoHistory.Clear();
+                    master.Dispose();
+                }
+            });
+        }
+    }
+}
