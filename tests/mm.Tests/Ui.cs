@@ -68,6 +68,29 @@ namespace mm.Tests
             if (error != null) throw new Exception(error.GetType().Name + ": " + error.Message, error);
         }
 
+        /// <summary>
+        /// Hands the next form that opens (a modal dialog or a message box) to the handler, which
+        /// answers it, e.g. by setting its fields and its DialogResult.
+        /// </summary>
+        public static void OnDialog(Action<Form> handler)
+        {
+            var before = new System.Collections.Generic.List<Form>();
+            foreach (Form f in Application.OpenForms) before.Add(f);
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (!before.Contains(f) && f.Visible)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        handler(f);
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
         /// <summary>Opens a main window as Program.Main does, runs the test with it and closes it.</summary>
         public static void WithMaster(Action<MasterForm> test)
         {
