@@ -522,12 +522,12 @@ namespace mm
       int undo = Utility.UndoBegin(doc);
       if (ecount == 0)
       {
+        // The active layer switches before the writes, so the settings go to the
+        // newly chosen layer.
+        if (layerb) doc.ActiveLayer = layerv;
         // update calc on layer
         if (includeb)
           Utility.PropertySet(doc.ActiveLayer, "MM_CLC", (int)includev);
-        // The active layer switches before the factor writes, so following settings go to the
-        // newly chosen layer.
-        if (layerb) doc.ActiveLayer = layerv;
         if (countb)
           FactorSet(doc.ActiveLayer, "MM_CNT", countv);
         if (lengthb)

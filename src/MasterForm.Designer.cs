@@ -914,18 +914,23 @@ namespace mm
 
 			this.SectionClipX.Name = "SectionClipX";
 			this.SectionClipX.Size = new System.Drawing.Size(80, 23);
+			this.SectionClipX.Tag = ""; // the shown value: an untouched box is not validated (Mono validates every box on closing)
 
 			this.SectionClipXRotation.Name = "SectionClipXRotation";
 			this.SectionClipXRotation.Size = new System.Drawing.Size(80, 23);
+			this.SectionClipXRotation.Tag = "";
 
 			this.SectionClipY.Name = "SectionClipY";
 			this.SectionClipY.Size = new System.Drawing.Size(80, 23);
+			this.SectionClipY.Tag = "";
 
 			this.SectionClipYRotation.Name = "SectionClipYRotation";
 			this.SectionClipYRotation.Size = new System.Drawing.Size(80, 23);
+			this.SectionClipYRotation.Tag = "";
 
 			this.SectionClipZ.Name = "SectionClipZ";
 			this.SectionClipZ.Size = new System.Drawing.Size(80, 23);
+			this.SectionClipZ.Tag = "";
 
 			this.itemContainer12.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
 			this.itemContainer12.Name = "itemContainer12";

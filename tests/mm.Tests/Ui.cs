@@ -63,8 +63,15 @@ namespace mm.Tests
         public static void Run(Action action)
         {
             Exception error = null;
-            lock (typeof(Ui)) if (marshal == null) marshal = Start();
-            marshal.Invoke((MethodInvoker)(() => { try { action(); } catch (Exception e) { error = e; } }));
+            Control ui;
+            lock (typeof(Ui)) ui = marshal ?? (marshal = Start());
+            var done = ui.BeginInvoke((MethodInvoker)(() => { try { action(); } catch (Exception e) { error = e; } }));
+            if (!done.AsyncWaitHandle.WaitOne(TimeSpan.FromMinutes(2)))
+            {
+                // A command still waits for input: the next test gets a UI thread of its own.
+                lock (typeof(Ui)) marshal = null;
+                throw new TimeoutException("the test did not end within two minutes");
+            }
             if (error != null) throw new Exception(error.GetType().Name + ": " + error.Message, error);
         }
 

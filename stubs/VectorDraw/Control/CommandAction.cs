@@ -545,24 +545,34 @@ namespace VectorDraw.Professional.CommandActions
             }
         });
 
-        /// <summary>Copies the figure to the in-process clipboard.</summary>
+        /// <summary>Copies the figure to the in-process clipboard; the system clipboard gets a VDML marker.</summary>
         public void CmdClipCopy(vdFigure figure, gPoint basePoint)
         {
             var e = new vdEntities();
             if (figure != null) e.Add(figure);
-            vdClipboard.Copy(e);
+            ClipCopy(e);
         }
-        public void CmdClipCopy(vdSelection selection, gPoint basePoint) { var e = new vdEntities(); if (selection != null) foreach (vdFigure f in selection) e.Add(f); vdClipboard.Copy(e); }
-        /// <summary>Adds copies of the clipboard's figures to the active layout, moved by basePoint (user coordinates); returns them.</summary>
+        public void CmdClipCopy(vdSelection selection, gPoint basePoint) { var e = new vdEntities(); if (selection != null) foreach (vdFigure f in selection) e.Add(f); ClipCopy(e); }
+        static void ClipCopy(vdEntities e)
+        {
+            vdClipboard.Copy(e);
+            System.Windows.Forms.Clipboard.SetData(vdDocument.ClipboardVDMLFormat, "VDML");
+        }
+        /// <summary>Pastes the clipboard's figures as one insert, at basePoint (user coordinates), of a new block that holds them; returns the insert.</summary>
         public vdEntities CmdClipPaste(gPoint basePoint) => Run(() =>
         {
-            vdEntities items = vdClipboard.Paste(d);
-            Matrix m = basePoint == null ? new Matrix() : InWorld(Move(new gPoint(), basePoint));
-            foreach (vdFigure f in items)
-            {
-                f.Transformby(m);
-                d.AddFigure(f);
-            }
+            string name;
+            int n = 0;
+            do name = "CLIPBOARD" + ++n; while (d.Blocks.FindName(name) != null);
+            var block = new vdBlock(d, name);
+            foreach (vdFigure f in vdClipboard.Paste(d)) block.Entities.AddItem(f);
+            d.Blocks.AddItem(block);
+            var ins = new vdInsert();
+            ins.SetUnRegisterDocument(d); ins.setDocumentDefaults();
+            ins.Block = block; ins.InsertionPoint = basePoint == null ? new gPoint() : W(basePoint);
+            d.AddFigure(ins);
+            var items = new vdEntities();
+            items.Add(ins);
             return items;
         });
 
@@ -713,7 +723,7 @@ namespace VectorDraw.Professional.CommandActions
             d.AddFigure(dim);
         });
 
-        // ---- edits that are plain here: they take their input and leave the drawing unchanged ----
+        // ---- edits; trim, extend, fillet, break and stretch are plain here: they take their input and leave the drawing unchanged ----
 
         /// <summary>Trim: asks for the figures to trim until Enter; the drawing is left unchanged (not done by this stand-in).</summary>
         public void CmdTrim(vdSelection edges, object figures, bool projection) => PlainEdit("ActionTrim", "Select object to trim:");
@@ -726,11 +736,46 @@ namespace VectorDraw.Professional.CommandActions
         {
             StartEnd("ActionBreak", () => { gPoint a = AskPoint("First break point:"); if (a != null) AskPoint("Second break point:", a); });
         });
-        /// <summary>Offset: asks for the distance and the side; the drawing is left unchanged (not done by this stand-in).</summary>
+        /// <summary>Offset: the distance, then a point on the side; adds the offset copy of a line, circle, arc or polyline.</summary>
         public void CmdOffset(vdFigure figure) => Run(() =>
         {
-            StartEnd("ActionOffset", () => { if (AskDistance("Offset distance:", null).HasValue) AskPoint("Side to offset:"); });
+            StartEnd("ActionOffset", () =>
+            {
+                double? dist = AskDistance("Offset distance:", null); if (!dist.HasValue || dist.Value <= 0) return;
+                gPoint side = AskPoint("Side to offset:"); if (side == null) return;
+                vdFigure r = OffsetCopy(figure as vdCurve, dist.Value, W(side));
+                if (r != null) d.AddFigure(r);
+            });
         });
+        vdFigure OffsetCopy(vdCurve c, double dist, gPoint side)
+        {
+            if (c is vdCircle ci)
+            {
+                var o = (vdCircle)ci.Clone(d);
+                o.Radius += ci.Center.Distance2D(side) < ci.Radius ? -dist : dist;
+                return o.Radius > 0 ? o : null;
+            }
+            var line = c as vdLine;
+            var pl = line != null ? new vdPolyline(d, new Vertexes { new Vertex(line.StartPoint), new Vertex(line.EndPoint) }) : c as vdPolyline;
+            if (pl == null || pl.VertexList.Count < 2) return null;
+            // the side is taken from the segment nearest to the point: left of its direction is a positive offset
+            Vertexes v = pl.VertexList; double best = double.MaxValue, cross = 0;
+            for (int i = 0; i + 1 < v.Count; i++)
+            {
+                gPoint a = v[i], b = v[i + 1];
+                double dx = b.x - a.x, dy = b.y - a.y, l2 = dx * dx + dy * dy;
+                double t = l2 > 0 ? Math.Max(0, Math.Min(1, ((side.x - a.x) * dx + (side.y - a.y) * dy) / l2)) : 0;
+                double dd = side.Distance2D(new gPoint(a.x + t * dx, a.y + t * dy));
+                if (dd < best) { best = dd; cross = dx * (side.y - a.y) - dy * (side.x - a.x); }
+            }
+            vdCurves res = pl.getOffsetCurve(cross >= 0 ? dist : -dist);
+            if (res.Count == 0) return null;
+            var np = (vdPolyline)res[0];
+            if (line == null) { var o = (vdPolyline)pl.Clone(d); o.VertexList = np.VertexList; return o; }
+            var ol = (vdLine)line.Clone(d);
+            ol.StartPoint = new gPoint(np.VertexList[0]); ol.EndPoint = new gPoint(np.VertexList[np.VertexList.Count - 1]);
+            return ol;
+        }
         /// <summary>Stretch: asks for the base and second point; the drawing is left unchanged (not done by this stand-in).</summary>
         public void CmdStretch(vdSelection selection) => Run(() =>
         {

@@ -166,7 +166,7 @@ namespace VectorDraw.Professional.vdObjects
             {
                 var d = new PrintDocument();
                 if (!string.IsNullOrEmpty(PrinterName)) d.PrinterSettings.PrinterName = PrinterName;
-                return d;
+                return d.PrinterSettings.IsValid ? d : null;
             }
             catch (Exception) { return null; }
         }

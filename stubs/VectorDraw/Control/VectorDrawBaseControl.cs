@@ -122,12 +122,14 @@ namespace VectorDraw.Professional.Control
             bool cancel = false;
             vdMouseDown?.Invoke(e, ref cancel);
             BaseAction a = Waiting;
-            if (!cancel && a == null && document != null && e.Button == MouseButtons.Left)
+            if (!cancel && a == null && document != null && e.Button == MouseButtons.Left && !document.MoveGrip(e.Location))
             {
-                // No command waits: a click toggles the figure under the cursor in the grip selection.
+                // No command waits: a click toggles the figure under the cursor in the grip selection and shows or hides its grips.
                 vdSelection grips = document.GetGripSelection();
                 vdFigure f = document.ActiveLayOut.GetEntityFromPoint(e.Location, 4, true);
-                if (f == null) grips.RemoveAll(); else if (grips.IndexOf(f) >= 0) grips.RemoveItem(f); else grips.AddItem(f, true);
+                if (f == null) { grips.ShowGrips(false); grips.RemoveAll(); }
+                else if (grips.IndexOf(f) >= 0) { f.ShowGrips = false; grips.RemoveItem(f); }
+                else { grips.AddItem(f, true); f.ShowGrips = true; }
                 RaiseGripSelectionModified(document.ActiveLayOut, grips);
             }
             if (cancel || a == null || a.IsFinished) return;

@@ -200,6 +200,37 @@ namespace VectorDraw.Professional.vdObjects
             ActionControl?.RaiseActionEnd(this, action.ActionName);
         }
 
+        /// <summary>
+        /// A click on a grip of a selected insert (no command waiting) moves the grip: the action
+        /// "CmdMoveGripPoints" waits for its new place, then OnMoveGripPointsAt gets the offset; unless a
+        /// handler cancels, the insert moves by it. False when no grip is under the pixel.
+        /// </summary>
+        internal bool MoveGrip(Point pixel)
+        {
+            gPoint at = World2ViewMatrix.Transform(PixelToWorld(pixel));
+            double tol = GlobalRenderProperties.PickSize * PixelSize;
+            foreach (vdFigure f in GetGripSelection())
+            {
+                var ins = f as VectorDraw.Professional.vdFigures.vdInsert;
+                if (ins == null || ins.Deleted || !ins.ShowGrips) continue;
+                gPoints grips = ins.GetGripPoints();
+                for (int i = 0; i < grips.Count; i++)
+                {
+                    if (Dist2D(at, World2ViewMatrix.Transform(grips[i])) > tol) continue;
+                    var a = new UserAction("CmdMoveGripPoints", grips[i], ActiveLayOut);
+                    RunAction(a);
+                    if (a.Result == BaseAction.Reply.Point)
+                    {
+                        gPoint to = User2WorldMatrix.Transform(a.ResultPoint);
+                        double dx = to.x - grips[i].x, dy = to.y - grips[i].y, dz = to.z - grips[i].z;
+                        if (RaiseMoveGripPointsAt(ins, new Int32Array(new[] { i }), dx, dy, dz)) { var m = new Matrix(); m.TranslateMatrix(dx, dy, dz); ins.Transformby(m); ins.Update(); }
+                    }
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>Draws a figure on the action render: inert here.</summary>
         public void ActionDrawFigure(vdFigure figure) { }
 
@@ -440,17 +471,19 @@ namespace VectorDraw.Professional.vdObjects
             double tol = GlobalRenderProperties.OsnapSize * PixelSize;
             gPoint best = world;
             double bestd = tol;
+            void Try(gPoint p, OsnapMode m, vdFigure on)
+            {
+                double d = Dist2D(pv, w2v.Transform(p));
+                if (d > bestd || !RaiseFilterOsnap(new OsnapPoint(p, m, on))) return;
+                best = new gPoint(p); bestd = d;
+            }
             foreach (vdFigure f in ActiveLayOut.Entities)
             {
                 if (f == null || f.Deleted || FigureDistance(f, pv, w2v) > tol) continue;
-                foreach (var c in SnapCandidates(f, mode))
-                {
-                    double d = Dist2D(pv, w2v.Transform(c.Item1));
-                    if (d > bestd) continue;
-                    var snap = new OsnapPoint(c.Item1, c.Item2, f);
-                    if (!RaiseFilterOsnap(snap)) continue;
-                    best = new gPoint(c.Item1); bestd = d;
-                }
+                foreach (var c in SnapCandidates(f, mode)) Try(c.Item1, c.Item2, f);
+                // An insert's attributes snap at their insertion points too.
+                if (f is VectorDraw.Professional.vdFigures.vdInsert ins && (mode & OsnapMode.INS) != 0)
+                    foreach (VectorDraw.Professional.vdFigures.vdAttrib at in ins.Attributes) if (!at.Deleted) Try(at.InsertionPoint, OsnapMode.INS, at);
             }
             return best;
         }

@@ -54,6 +54,9 @@ namespace VectorDraw.Geometry
             for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) if (Math.Abs(a[i, j] - m.a[i, j]) > eq) return false;
             return true;
         }
+        /// <summary>Equal values (within DefaultScaleEquality): the program compares figures' ECS matrices this way.</summary>
+        public override bool Equals(object o) => o is Matrix m && AreEqual(m, Globals.DefaultScaleEquality);
+        public override int GetHashCode() => 0;
 
         /// <summary>The algebraic product l * r (applying it applies r first, then l).</summary>
         public static Matrix operator *(Matrix l, Matrix r)

@@ -41,6 +41,8 @@ namespace VectorDraw.Professional.vdObjects
             Own(v);
             Record(n, had ? old : Unset);
             P[n] = v;
+            vdDocument md = Doc;
+            if (md != null && Live && !md.FreezeModifyEvents.Frozen) md.RaiseAfterModifyObject(this, n);
         }
         void Own(object v)
         {
@@ -186,6 +188,12 @@ namespace VectorDraw.Professional.vdObjects
             return Color.FromArgb(AlphaBlending, Color.White);
         }
         public void Update() { }
+        /// <summary>Colours are equal by value: the same kind (index, true colour, by layer...), the same index or RGB, and the same transparency.</summary>
+        public override bool Equals(object obj) => obj is vdColor c && c.ColorFlag == ColorFlag && c.AlphaBlending == AlphaBlending
+            && ((ColorFlag & ColorType.Index) == 0 || c.ColorIndex == ColorIndex) && ((ColorFlag & ColorType.TrueColor) == 0 || c.TrueColor == TrueColor);
+        public override int GetHashCode() => (int)ColorFlag ^ ColorIndex << 8 ^ (int)TrueColor;
+        public static bool operator ==(vdColor a, vdColor b) => ReferenceEquals(a, b) || !ReferenceEquals(a, null) && a.Equals(b);
+        public static bool operator !=(vdColor a, vdColor b) => !(a == b);
         public override string ToString() => (ColorFlag & ColorType.TrueColor) != 0 ? $"{Red},{Green},{Blue}" : (ColorFlag & ColorType.Index) != 0 ? ColorIndex.ToString() : (ColorFlag & ColorType.TYPE_FROMBLOCK) != 0 ? "ByBlock" : "ByLayer";
     }
 

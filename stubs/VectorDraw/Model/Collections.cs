@@ -95,11 +95,11 @@ namespace VectorDraw.Professional.vdCollections
             return b;
         }
         public void EraseAll() { foreach (vdFigure f in m_items) f.Deleted = true; }
-        /// <summary>Moves the figure to the end (toFront) or the start of the drawing order.</summary>
-        public void ChangeOrder(vdFigure f, bool toFront)
+        /// <summary>Moves a figure to the back of the draw order (first) or to the front (last).</summary>
+        public void ChangeOrder(vdFigure f, bool toBack)
         {
             int i = IndexOf(f); if (i < 0) return;
-            RemoveAt(i); Insert(toFront ? m_items.Count : 0, f);
+            RemoveAt(i); Insert(toBack ? 0 : m_items.Count, f);
         }
     }
 
@@ -145,7 +145,7 @@ namespace VectorDraw.Professional.vdCollections
     public class vdSelections : vdCollection<vdSelection>
     {
         public vdSelection FindName(string name) { foreach (vdSelection s in m_items) if (string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)) return s; return null; }
-        public vdSelection Add(string name) { var s = new vdSelection(name); m_items.Add(s); s.Parent = this; return s; }
+        public vdSelection Add(string name) { var s = new vdSelection(name) { Document = Parent as vdDocument }; m_items.Add(s); s.Parent = this; return s; }
     }
 
     public class vdCurves : vdCollection<vdCurve>
@@ -208,6 +208,7 @@ namespace VectorDraw.Professional.vdCollections
             string name = System.IO.Path.GetFileNameWithoutExtension(file);
             vdBlock b = FindName(name) ?? Add(name);
             b.ExternalReferencePath = embed ? null : file;
+            if (!embed) return b; // setting the path has read the drawing
             b.ExternalReference = d;
             b.Origin = new gPoint(d.BasePoint);
             foreach (vdFigure f in d.Model.Entities) b.Entities.AddItem((vdFigure)f.Clone((Parent as vdBaseObject)?.Doc));

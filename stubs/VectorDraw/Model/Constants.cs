@@ -2,7 +2,8 @@
 namespace VectorDraw.Professional.Constants
 {
     public enum VdConstPlineFlag { PlFlagOPEN = 0, PlFlagCLOSE = 1 }
-    public enum VdConstSplineFlag { SFlagNONE = 0, SFlagQUADRATIC = 1, SFlagSTANDARD = 2 }
+    /// <summary>SFlagSTANDARD is the plain polyline, like SFlagNONE (the format toolbar toggles STANDARD and QUADRATIC).</summary>
+    public enum VdConstSplineFlag { SFlagNONE = 0, SFlagSTANDARD = 0, SFlagQUADRATIC = 1 }
     /// <summary>Line weights in hundredths of a millimetre; the negative values are the special ones.</summary>
     public enum VdConstLineWeight
     {

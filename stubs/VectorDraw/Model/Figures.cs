@@ -126,7 +126,8 @@ namespace VectorDraw.Professional.vdFigures
         {
             for (int i = 0; i < 8; i++) c.Add(new gPoint((i & 1) == 0 ? b.Min.x : b.Max.x, (i & 2) == 0 ? b.Min.y : b.Max.y, (i & 4) == 0 ? b.Min.z : b.Max.z));
         }
-        public gPoints GetGripPoints() { var g = new gPoints(); g.Add(new gPoint(InsertionPoint)); return g; }
+        /// <summary>The grips (world): OnGetGripPoints may give them instead of the insertion point.</summary>
+        public gPoints GetGripPoints() { var g = new gPoints(); if (Doc == null || Doc.RaiseGetGripPoints(this, g)) g.Add(new gPoint(InsertionPoint)); return g; }
         public override void Transformby(Matrix m)
         {
             Matrix ecs = Ecs(InsertionPoint, Rotation); var x = new Vector(1, 0, 0); ecs.TransformVector(x); m.TransformVector(x);

@@ -65,13 +65,13 @@ namespace VectorDraw.Professional.vdFigures
             catch (Exception) { return false; }
         }
 
-        /// <summary>Writes the points (object coordinates) as LAS 1.2: point format 2 with colours when every point has one, else 0.</summary>
+        /// <summary>Writes the points (world coordinates: ECSMatrix applied) as LAS 1.2: point format 2 with colours when every point has one, else 0.</summary>
         public bool ExportToFile(string file)
         {
             if (file == null || file.EndsWith(".laz", StringComparison.OrdinalIgnoreCase)) return false;
             try
             {
-                gPoints pts = points; Int32Array cols = Colors; bool rgb = cols.Count == pts.Count && pts.Count > 0;
+                gPoints pts = WorldPoints(); Int32Array cols = Colors; bool rgb = cols.Count == pts.Count && pts.Count > 0;
                 var b = new Box(); foreach (gPoint p in pts) b.AddPoint(p);
                 if (b.IsEmpty) b.AddPoint(new gPoint());
                 const double sc = 0.001;

@@ -18,6 +18,12 @@ namespace VectorDraw.Professional.vdPrimaries
         public bool On { get => G(true); set => S(value); }
         public vdLineType LineType { get => G<vdLineType>(); set => S(value); }
         public void Invalidate() { }
+        /// <summary>Deleting is refused (the flag stays off) for the active layer, layer "0" and a layer that figures are on.</summary>
+        public override bool Deleted
+        {
+            get => base.Deleted;
+            set { vdDocument d = Document; if (value && d != null && (d.ActiveLayer == this || Name == "0" || GetReferenceObjects().Count > 0)) return; base.Deleted = value; }
+        }
         /// <summary>The figures of the model, the layouts and the blocks that are on this layer.</summary>
         public vdEntities GetReferenceObjects()
         {
@@ -44,10 +50,25 @@ namespace VectorDraw.Professional.vdPrimaries
         public string Name { get => G(""); set => S(value); }
         public gPoint Origin { get => GN<gPoint>(); set => S(value); }
         public vdEntities Entities { get => GN<vdEntities>(); set => S(value); }
-        public string ExternalReferencePath { get => G<string>(); set => S(value); }
+        public string ExternalReferencePath { get => G<string>(); set { S(value); LoadReference(); } }
         public bool IsXref => !string.IsNullOrEmpty(ExternalReferencePath);
         /// <summary>The referenced drawing of an external-reference block (loaded when the block was made from a file).</summary>
         public vdDocument ExternalReference { get; set; }
+        /// <summary>Reads the referenced drawing (stand-in format) and its figures; for a missing file NoFileFind may name another.</summary>
+        internal void LoadReference()
+        {
+            string file = ExternalReferencePath;
+            vdDocument owner = Doc;
+            ExternalReference = null;
+            if (string.IsNullOrEmpty(file) || owner == null) return;
+            if (!System.IO.File.Exists(file) && !owner.RaiseNoFileFind(ref file)) return;
+            var d = new vdDocument();
+            if (!d.Open(file)) return;
+            ExternalReference = d;
+            Origin = new gPoint(d.BasePoint);
+            Entities.RemoveAll();
+            foreach (vdFigure f in d.Model.Entities) Entities.AddItem((vdFigure)f.Clone(owner));
+        }
         public Box BoundingBox()
         {
             var b = new Box();

@@ -22,7 +22,8 @@ namespace VectorDraw.Professional.vdObjects
         public enum ProjectionTrimExtendEnum { None = 0, ExtendAndTrim = 1 }
         public enum VdConstGripBlock { AlwaysBlock = 0, NoBlockIfSelected = 1, NoBlockIfSelected2 = 2 }
 
-        public LockLayerMethodEnum LockLayerMethod { get => G(LockLayerMethodEnum.Add); set => S(value); }
+        /// <summary>A working setting, kept out of the undo history (the Undo button sets it just before it undoes).</summary>
+        public LockLayerMethodEnum LockLayerMethod { get => G(LockLayerMethodEnum.Add); set => Restore(nameof(LockLayerMethod), value); }
         public ProjectionTrimExtendEnum ProjectionTrimExtend { get => G(ProjectionTrimExtendEnum.None); set => S(value); }
         public VdConstGripBlock GripBlock { get => G(VdConstGripBlock.AlwaysBlock); set => S(value); }
         public bool EnableActiveLayerFrozen { get => G(false); set => S(value); }

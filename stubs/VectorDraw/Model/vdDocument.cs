@@ -180,6 +180,7 @@ namespace VectorDraw.Professional.vdObjects
                 foreach (var kv in tmp.P) { P[kv.Key] = kv.Value; Reown(kv.Value); }
                 VdFile.SetDoc(this, this);
                 Standard();
+                foreach (vdBlock b in Blocks) if (b.IsXref) b.LoadReference();
                 UndoHistory.Clear();
                 return true;
             }
