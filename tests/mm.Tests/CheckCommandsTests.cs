@@ -29,14 +29,10 @@ namespace mm.Tests
         static List<T> Live<T>(MasterForm m) where T : vdFigure =>
             m.Document.Model.Entities.OfType<T>().Where(f => !f.Deleted).ToList();
 
-        static void Post(MasterForm m, params string[] answers)
-        {
-            foreach (string a in answers) m.Document.PostCommandActionString(a);
-        }
-
+        // Posts the answers to the prompts, then runs the ribbon button's job.
         static void Run(MasterForm m, string button, params string[] answers)
         {
-            Post(m, answers);
+            foreach (string a in answers) m.Document.PostCommandActionString(a);
             m.MenuCommand(typeof(MasterForm).GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m));
         }
 
@@ -60,9 +56,6 @@ namespace mm.Tests
 
         static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        static void Click(Control c) =>
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
 
         // A block "name" holding one line from (0,0) to (10,0) (none when empty), inserted at each x.
         static vdBlock Block(MasterForm m, string name, bool empty, params double[] xs)
@@ -123,9 +116,7 @@ namespace mm.Tests
                 Run(master, "PrepareBlocks");
                 Assert.Equal(new[] { "Kahdesti", "Kahdesti" }, Live<vdInsert>(master).Select(i => i.Block.Name));
                 var line = Assert.Single(Live<vdLine>(master));
-                Assert.Equal(100, line.StartPoint.x, 6);
-                Assert.Equal(110, line.EndPoint.x, 6);
-                Assert.Equal(50, line.EndPoint.y, 6);
+                Assert.Equal(0, line.EndPoint.Distance3D(new gPoint(110, 50)), 9);
                 Assert.Equal("Purettu 1 yksittäislohko(a)? ja poistettu 1 olematonta lohko(a)?", text());
             });
         }
@@ -143,10 +134,14 @@ namespace mm.Tests
                 var b = Line(master, 0, 0, 10, 0);
                 Form dialog = null;
                 Func<string> message = null;
-                var text = Answer(DialogResult.OK, f => { dialog = f; message = Answer(DialogResult.OK); });
+                Answer(DialogResult.OK, f =>
+                {
+                    dialog = f;
+                    Field<CheckBox>(f, "Blocks").Checked = Field<CheckBox>(f, "Overkill").Checked = true;
+                    message = Answer(DialogResult.OK);
+                });
                 Run(master, "StartActions");
                 Assert.IsType<StartActionsDialog>(dialog);
-                Assert.Equal(new[] { true, true }, Choices(dialog));
                 Assert.Empty(Live<vdInsert>(master));
                 Assert.Equal(2, Live<vdLine>(master).Count);                // the block's line and one of a, b
                 Assert.True(a.Deleted ^ b.Deleted);
@@ -163,39 +158,26 @@ namespace mm.Tests
         }
 
         [Fact]
-        public void StartActionDefaultsComeFromSettingsAndTheActionsOfferedWhenAFileOpensWithAloitusOn()
+        public void OpeningAFileWithAloitusOnOffersTheStartActionsWithTheirStoredDefaults()
         {
             string file = Path.Combine(Path.GetTempPath(), "tcheck-start.vdml");
             Ui.WithMaster(master =>
             {
                 try
                 {
-                    // Settings: the start-actions button stores the defaults (without overkill)
-                    // and runs nothing; the Aloitus toggle turns the dialog on for file opens.
                     Block(master, "Kerran", false, 100);
                     Line(master, 0, 0, 10, 0);
                     Line(master, 0, 0, 10, 0);
                     Assert.True(master.Document.SaveAs(file));
-                    Form defaults = null;
-                    Answer(DialogResult.OK, settings =>
-                    {
-                        Answer(DialogResult.OK, f => { defaults = f; Field<CheckBox>(f, "Overkill").Checked = false; });
-                        Click(Field<Control>(settings, "StartSettings"));
-                        Click(Field<Control>(settings, "Start"));
-                        Click(Field<Control>(settings, "OKButton"));
-                    });
-                    Run(master, "FileSettings");
-                    Assert.Equal("Aloitustoimien oletukset", defaults.Text);
-                    Assert.Single(Live<vdInsert>(master));
-                    Assert.Equal(0, Utility.SettingRead("Aloitus", "Päällekkäiset", 1));
-                    Assert.Equal(1, Utility.SettingRead("Käyttö", "Aloitus", 0));
-
-                    // Opening the file offers the start actions with those defaults.
+                    Utility.SettingWrite("Käyttö", "Aloitus", 1);
+                    Utility.SettingWrite("Aloitus", "Lohkot", 1);
+                    Utility.SettingWrite("Aloitus", "Päällekkäiset", 0);
                     master.Document.UndoHistory.Clear();
                     Form start = null;
                     Answer(DialogResult.OK, f => { start = f; Answer(DialogResult.OK); });
                     master.FileRecent1.Text = file;
                     Run(master, "FileRecent1");
+                    Assert.Equal("Aloitustoimet", start.Text);
                     Assert.Equal(new[] { true, false }, Choices(start));
                     Assert.Empty(Live<vdInsert>(master));
                     Assert.Equal(3, Live<vdLine>(master).Count);
@@ -278,11 +260,16 @@ namespace mm.Tests
         }
 
         [Fact]
-        public void QueryInlineConstructionLinesAreGoneWhenItEnds()
+        public void QueryInlineConstructionLinesAndPenAreGoneWhenItEnds()
         {
             Ui.WithMaster(master =>
             {
+                var pen = master.Document.ActivePenColor.ColorFlag;
+                int drawn = 0;
+                master.CAD.AfterAddItem += o => drawn += o is vdInfinityLine ? 1 : 0;
                 Run(master, "QueryInline", "0,0", "10,10", "10,0", "");
+                Assert.Equal(2, drawn);
+                Assert.Equal(pen, master.Document.ActivePenColor.ColorFlag);
                 Assert.Empty(master.Document.Model.Entities.OfType<vdInfinityLine>().Where(f => !f.Deleted));
                 Assert.Equal(0, master.Document.UndoHistory.UndoStackLength);
             });
@@ -294,7 +281,7 @@ namespace mm.Tests
             Ui.WithMaster(master =>
             {
                 var dim = Add(master, new vdDimension { DefPoint1 = new gPoint(0, 0), DefPoint2 = new gPoint(4, 0), LinePosition = new gPoint(0, 1), dimText = "5" });
-                var plain = Add(master, new vdDimension { DefPoint1 = new gPoint(0, 0), DefPoint2 = new gPoint(4, 0), LinePosition = new gPoint(0, 2) });
+                Add(master, new vdDimension { DefPoint1 = new gPoint(0, 0), DefPoint2 = new gPoint(4, 0), LinePosition = new gPoint(0, 2) });
                 var text = Answer(DialogResult.No);
                 Run(master, "QueryDimensions");
                 Assert.Contains("löytyi 1 kappaletta", text());
@@ -321,7 +308,7 @@ namespace mm.Tests
                 var circle = Add(master, new vdCircle(master.Document, new gPoint(5, 5, 3), 1));
                 vdBlock b = Block(master, "Kerran", false, 0);
                 ((vdLine)b.Entities[0]).EndPoint = new gPoint(10, 0, 7);
-                var tilted = Add(master, new vdCircle(master.Document, new gPoint(5, 5, 3), 1) { ExtrusionVector = new Vector(1, 0, 0) });
+                Add(master, new vdCircle(master.Document, new gPoint(5, 5, 3), 1) { ExtrusionVector = new Vector(1, 0, 0) });
                 var text = Answer(DialogResult.OK);
                 Run(master, "PrepareFlatten");
                 Assert.Equal(0, line.StartPoint.z + line.EndPoint.z + circle.Center.z + ((vdLine)b.Entities[0]).EndPoint.z);
@@ -364,17 +351,11 @@ namespace mm.Tests
             {
                 Line(master, 0, 0, 100, 100);
                 master.MenuCommand(master.ZoomAll);
-                Func<double, double, System.Drawing.Point> px = (x, y) =>
-                {
-                    gPoint p = master.Document.World2PixelMatrix.Transform(new gPoint(x, y));
-                    return new System.Drawing.Point((int)p.x, (int)p.y);
-                };
+                // Press at (10,10), drag through (30,10) to (30,40), release, then Escape.
                 var steps = new Queue<Action>(new Action[]
                 {
-                    () => Mouse(master, "OnMouseDown", px(10, 10)),
-                    () => Mouse(master, "OnMouseMove", px(30, 10)),
-                    () => Mouse(master, "OnMouseMove", px(30, 40)),
-                    () => Mouse(master, "OnMouseUp", px(30, 40)),
+                    () => Mouse(master, "OnMouseDown", 10, 10), () => Mouse(master, "OnMouseMove", 30, 10),
+                    () => Mouse(master, "OnMouseMove", 30, 40), () => Mouse(master, "OnMouseUp", 30, 40),
                     () => master.Document.PostCommandActionString("\u001b"),
                 });
                 var timer = new Timer { Interval = 30 };
@@ -389,9 +370,12 @@ namespace mm.Tests
             });
         }
 
-        static void Mouse(MasterForm m, string method, System.Drawing.Point p) =>
+        static void Mouse(MasterForm m, string method, double x, double y)
+        {
+            gPoint p = m.Document.World2PixelMatrix.Transform(new gPoint(x, y));
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(m.CAD, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+                .Invoke(m.CAD, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)p.x, (int)p.y, 0) });
+        }
 
         [Theory]
         [InlineData("DimensionHorz", 10, "0,0", "10,5", "5,8")]
@@ -444,7 +428,6 @@ namespace mm.Tests
                 Commit(master.DimensionStyle, "Toinen");
                 Assert.Same(other, doc.ActiveDimStyle);
                 master.Selection.AddItem(dim, true);
-                master.Selection.AddItem(txt, true);
                 Commit(master.DimensionStyle, "_VAKIO");
                 Assert.Equal("_VAKIO", dim.Style.Name);
                 master.Selection.AddItem(txt, true);

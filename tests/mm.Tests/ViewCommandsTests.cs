@@ -110,12 +110,15 @@ namespace mm.Tests
                 Assert.True(master.ViewToolHome.Checked);
                 Run(master, "StyleRender");
                 Assert.Equal(vdRender.Mode.Shade, d.RenderMode);
+                Assert.True(master.StyleRender.Checked);
                 Run(master, "StyleHide");
                 Assert.Equal(vdRender.Mode.Hide, d.RenderMode);
                 Run(master, "StyleShade");
                 Assert.Equal(vdRender.Mode.ShadeOn, d.RenderMode);
+                Assert.True(master.StyleShade.Checked);
                 Run(master, "StyleWire");
                 Assert.Equal(vdRender.Mode.Wire2d, d.RenderMode);
+                Assert.True(master.StyleWire.Checked);
                 bool widths = d.LineWeightDisplay, fills = d.GlobalRenderProperties.ShowHatches;
                 Run(master, "ViewWidths");
                 Run(master, "ViewFills");
@@ -220,6 +223,32 @@ namespace mm.Tests
                 Assert.True(master.LayerLock.Checked);
                 Run(master, "LayerLock");
                 Assert.DoesNotContain(d.Layers.Cast<vdLayer>(), l => l.Lock);
+            });
+        }
+
+        [Fact]
+        public void LayerListEyeAndLockIconsToggleTheLayerAndCancelTheChoice()
+        {
+            Ui.WithMaster(master =>
+            {
+                var (a, b, la, lb) = TwoLayers(master);
+                master.MenuUpdate();
+                // A click in the dropped list, as the list window reports it: x 0-16 is the eye, 17-32 the lock.
+                var list = typeof(ListClickComboBox).GetField("list", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(master.LayerActive);
+                var down = (Delegate)list.GetType().GetField("MouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(list);
+                Func<int, ListClickComboBox.ListMouseDownArgs> click = x =>
+                {
+                    var e = new ListClickComboBox.ListMouseDownArgs(x, 1, master.LayerActive.Items.IndexOf("A"));
+                    down.DynamicInvoke(master.LayerActive, e);
+                    return e;
+                };
+                Assert.True(click(5).Cancel);
+                Assert.True(a.Frozen);
+                click(20);
+                Assert.True(a.Lock);
+                click(5);
+                Assert.False(a.Frozen || b.Frozen || b.Lock);
+                Assert.False(click(60).Cancel);
             });
         }
 

@@ -12,7 +12,8 @@ namespace VectorDraw.Render
     /// <summary>A render target: keeps its view numbers and state flags; drawing calls do nothing.</summary>
     public class vdRender
     {
-        public enum Mode { Wire2d, Wireframe, Hide, Shade, ShadeOn, Render, Rendered, Flat, Hiderline, DirectX9C }
+        /// <summary>Flat is the ShadeOn style, Rendered the Shade style and Hiderline the plain wire style (the ribbon checks its styles by these names).</summary>
+        public enum Mode { Wire2d, Wireframe, Hide, Shade, ShadeOn, Render, DirectX9C, Rendered = Shade, Flat = ShadeOn, Hiderline = Wire2d }
         public enum ColorDisplay { TrueColor, RGBMode }
         public enum PolygonModeEnum { Default, FrontPolygonMode_and_BackPolygonMode_Lines }
         public enum RenderingQualityMode { Low, Medium, High }
