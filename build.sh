@@ -28,7 +28,7 @@ test)
     cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.* "$out"/
     status=0
     rm -f "$out/results.xml"
-    timeout 2400 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$out/xunit.console.exe" "$out/mm.Tests.dll" -noshadow -parallel none -xml "$out/results.xml" || status=$?
+    timeout 2400 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$out/xunit.console.exe" "$out/mm.Tests.dll" -noshadow -appdomains denied -parallel none -xml "$out/results.xml" || status=$?
     python3 - "$out/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
 a = ET.parse(sys.argv[1]).getroot().find("assembly")

@@ -241,9 +241,13 @@ namespace mm.Tests
         {
             Ui.WithMaster(master =>
             {
-                var text = Answer(DialogResult.Cancel);
-                Run(master, "QueryPosition", "3,4,5");
+                var text = Answer(DialogResult.OK);                          // OK: "Merkintä", placed at (7,8)
+                Run(master, "QueryPosition", "3,4,5", "7,8", "");
                 Assert.EndsWith("X-sijainti (m): 3.000 Y-sijainti (m): 4.000 Z-sijainti (m): 5.000", text());
+                var info = Assert.Single(Live<vdInsert>(master));
+                Assert.StartsWith("MMINFO_", info.Block.Name);
+                Assert.Contains(info.Block.Entities.OfType<vdText>(), t => t.TextString == "5.000");
+                Assert.Equal(7, info.InsertionPoint.x, 9);
                 text = Answer(DialogResult.Cancel);
                 Run(master, "QueryLength", "0,0", "3,0", "3,4", "");
                 Assert.Contains("Kuljettu matka (m): 7.000", text());
