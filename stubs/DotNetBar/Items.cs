@@ -261,6 +261,8 @@ namespace DevComponents.DotNetBar
             if (AutoCheckOnClick) Checked = !Checked;
             base.OnClick(e);
         }
+        // A press on a split button's arrow only drops its menu.
+        protected override void OnMouseUp(MouseEventArgs e) { if (!splitHit) base.OnMouseUp(e); }
         internal override void OnViewClick()
         {
             if (SubItems.Count > 0 && (!SplitButton || splitHit || AutoExpandOnClick)) Expanded = !Expanded;
