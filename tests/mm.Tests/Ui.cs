@@ -33,6 +33,12 @@ namespace mm.Tests
                 ready.Set();
                 Application.Run();
             });
+            // The UI thread leaves its message loop when the run ends, so that the runtime can shut down.
+            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            {
+                try { control.BeginInvoke((MethodInvoker)Application.ExitThread).AsyncWaitHandle.WaitOne(5000); } catch { }
+                thread.Join(5000);
+            };
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
