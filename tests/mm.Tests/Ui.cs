@@ -109,6 +109,9 @@ namespace mm.Tests
         {
             Run(() =>
             {
+                // The screen's pointer rests in the corner, away from the drawing, so that only the
+                // tests' own mouse events reach it.
+                Cursor.Position = new System.Drawing.Point(0, 0);
                 var master = new MasterForm(0);
                 master.Show();
                 Application.DoEvents();
@@ -117,6 +120,10 @@ namespace mm.Tests
                 {
                     master.Document.UndoHistory.Clear();
                     master.Dispose();
+                    // Fonts and images are freed here while this thread waits: libgdiplus is not safe
+                    // to use from the finalizer and this thread at once.
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
                 }
             });
         }
