@@ -14,11 +14,6 @@ namespace mm.Tests
     {
         // Opens the Calc tab as a click on it does, so that its totals are shown in the ribbon.
         static void Open(MasterForm master) => master.Ribbon.Items.OfType<RibbonTabItem>().Single(t => t.Name == "CalcTab").RaiseClick();
-        static void Run(MasterForm master, BaseItem button, string answers)
-        {
-            foreach (string a in answers.Split('|')) master.Document.PostCommandActionString(a);
-            master.MenuCommand(button);
-        }
         // The totals follow a change of the selection: "Select none" shows those of the active layer.
         static void Refresh(MasterForm master) => master.MenuCommand(master.SelectNone);
         // Types a text into a ribbon field and presses Enter.
@@ -29,7 +24,6 @@ namespace mm.Tests
         }
         static void Click(Control c) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         static void Mouse(Control c, string method, MouseEventArgs e) => typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
-        static vdFigure[] Figures(MasterForm master) => master.Document.ActiveLayOut.Entities.Cast<vdFigure>().Where(f => !f.Deleted).ToArray();
         static string M(MasterForm master, double v, Utility.NumberUnit unit) => Utility.NumberFormat(master, v, unit);
 
         [Fact]
@@ -38,8 +32,8 @@ namespace mm.Tests
             Ui.WithMaster(master =>
             {
                 Open(master);
-                Run(master, master.MarkCount, "10,20");
-                var mark = Figures(master).OfType<vdInsert>().Single();
+                Ui.Command(master, master.MarkCount, "10,20");
+                var mark = Ui.Figures(master).OfType<vdInsert>().Single();
                 Assert.Equal("MM_MARK", mark.Block.Name);
                 Assert.Equal(0.5, mark.Xscale, 9);
                 Assert.Equal(1, Utility.PropertyGet(mark, "MM_CLC", 0));
@@ -47,8 +41,8 @@ namespace mm.Tests
                 master.MenuCommand(master.MarkContinuous);
                 Assert.True(master.MarkContinuous.Checked);
                 Assert.Equal(1, Utility.PropertyGet(master.Document.Layers.FindName("0"), "MM_CCM", 0));
-                Run(master, master.MarkCount, "1,1|2,2|P|3,3|\u001b");
-                Assert.Equal(new[] { 10.0, 1, 3 }, Figures(master).OfType<vdInsert>().Select(f => f.InsertionPoint.x));
+                Ui.Command(master, master.MarkCount, "1,1|2,2|P|3,3|\u001b");
+                Assert.Equal(new[] { 10.0, 1, 3 }, Ui.Figures(master).OfType<vdInsert>().Select(f => f.InsertionPoint.x));
                 Refresh(master);
                 Assert.Equal(M(master, 3, Utility.NumberUnit.Pcs), master.ResultCount.Text);
             });
@@ -62,11 +56,11 @@ namespace mm.Tests
                 Open(master);
                 Enter(master.ResultElevation, "2.5");
                 Assert.Equal(2.5, Utility.PropertyGet(master.Document.ActiveLayer, "MM_ELE"));
-                Run(master, master.MarkLine, "0,0|10,0|10,5|");
-                var line = Figures(master).OfType<vdPolyline>().Single();
+                Ui.Command(master, master.MarkLine, "0,0|10,0|10,5|");
+                var line = Ui.Figures(master).OfType<vdPolyline>().Single();
                 Assert.All(line.VertexList.Cast<Vertex>(), v => Assert.Equal(2.5, v.z));
-                Run(master, master.MarkArea, "0,0|4,0|4,3|0,3|C");
-                var area = Figures(master).OfType<vdPolyhatch>().Single();
+                Ui.Command(master, master.MarkArea, "0,0|4,0|4,3|0,3|C");
+                var area = Ui.Figures(master).OfType<vdPolyhatch>().Single();
                 Assert.Equal(1, Utility.PropertyGet(area, "MM_CLC", 0));
                 Refresh(master);
                 Assert.Equal(M(master, 2, Utility.NumberUnit.Pcs), master.ResultCount.Text);
@@ -81,8 +75,8 @@ namespace mm.Tests
             Ui.WithMaster(master =>
             {
                 Open(master);
-                Run(master, master.MarkWall, "1|0,0|10,0|20,20|P|10,5|\u001b");
-                var wall = Figures(master).OfType<vdPolyline>().Single();
+                Ui.Command(master, master.MarkWall, "1|0,0|10,0|20,20|P|10,5|\u001b");
+                var wall = Ui.Figures(master).OfType<vdPolyline>().Single();
                 Assert.Equal(VectorDraw.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE, wall.Flag);
                 Assert.Equal(6, wall.VertexList.Count);
                 Refresh(master);
@@ -129,7 +123,7 @@ namespace mm.Tests
                 Utility.PropertySet(line, "MM_CLC", 1);
                 Utility.PropertySet(line, "MM_LEN", -1);
                 doc.ActiveLayOut.Entities.AddItem(line);
-                Run(master, master.ResultPick, "5,0");
+                Ui.Command(master, master.ResultPick, "5,0");
                 Assert.Same(line.Layer, doc.ActiveLayer);
                 Assert.Equal(1, Utility.PropertyGet(doc.ActiveLayer, "MM_CLC", 0));
                 Assert.Equal(-1, Utility.PropertyGet(doc.ActiveLayer, "MM_LEN", 0));
@@ -162,13 +156,13 @@ namespace mm.Tests
                     detail = text.Text;
                     Click(form.Controls.Find("ListInsert", true)[0]);
                 });
-                Run(master, master.CategoryReport, "100,100|");
+                Ui.Command(master, master.CategoryReport, "100,100|");
                 string total = "\t" + M(master, 2, Utility.NumberUnit.Pcs) + "\t" + M(master, 20, Utility.NumberUnit.m) + "\t";
                 Assert.Contains(total, grouped);
                 string[] rows = detail.Split('\n');
                 Assert.Equal(2, rows.Count(l => l.Contains("\t" + M(master, 1, Utility.NumberUnit.Pcs) + "\t" + M(master, 10, Utility.NumberUnit.m) + "\t")));
                 Assert.StartsWith("Yhteens", rows.Single(l => l.Contains(total)));
-                var info = Figures(master).OfType<vdInsert>().Single();
+                var info = Ui.Figures(master).OfType<vdInsert>().Single();
                 Assert.StartsWith("MMINFO_", info.Block.Name);
                 Assert.Equal(100, info.InsertionPoint.x, 9);
             });
@@ -183,7 +177,7 @@ namespace mm.Tests
                 Open(master);
                 var started = new System.Collections.Generic.List<string>();
                 master.CAD.ActionStart += (object sender, string name, ref bool cancel) => started.Add(name);
-                Run(master, new ButtonItem("CalcViewOrbit"), "");
+                Ui.Command(master, new ButtonItem("CalcViewOrbit"), "");
                 Assert.Contains("BaseAction_ActionUserDynamicRot", started);
                 Assert.True(master.Idle);
             });
@@ -212,8 +206,8 @@ namespace mm.Tests
                     doc.PostCommandActionString("\u001b");
                 };
                 master.BeginInvoke(stroke);
-                Run(master, master.AnnotateDraw, "0,0");
-                var poly = Figures(master).OfType<vdPolyline>().Single();
+                Ui.Command(master, master.AnnotateDraw, "0,0");
+                var poly = Ui.Figures(master).OfType<vdPolyline>().Single();
                 Assert.Equal(new[] { 0, 0.0105, 0.02 }, poly.VertexList.Cast<Vertex>().Select(v => Math.Round(v.x / 0.0005) * 0.0005));
             });
         }

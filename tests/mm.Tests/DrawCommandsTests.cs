@@ -12,14 +12,8 @@ namespace mm.Tests
     public class DrawCommandsTests
     {
         // Posts the answers (separated by '|') for the coming prompts, then runs the ribbon button.
-        static void Run(MasterForm master, BaseItem button, string answers)
-        {
-            if (answers != null) foreach (string a in answers.Split('|')) master.Document.PostCommandActionString(a);
-            master.MenuCommand(button);
-        }
         static BaseItem Button(MasterForm master, string name) =>
             (BaseItem)typeof(MasterForm).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(master);
-        static vdFigure[] Figures(MasterForm master) => master.Document.ActiveLayOut.Entities.Cast<vdFigure>().Where(f => !f.Deleted).ToArray();
         static T Add<T>(MasterForm master, T figure) where T : vdFigure
         {
             figure.SetUnRegisterDocument(master.Document);
@@ -55,10 +49,10 @@ namespace mm.Tests
         {
             Ui.WithMaster(master =>
             {
-                int before = Figures(master).Length;
-                Run(master, Button(master, button), answers);
-                vdFigure f = Figures(master).Last();
-                Assert.Equal(before + 1, Figures(master).Length);
+                int before = Ui.Figures(master).Length;
+                Ui.Command(master, Button(master, button), answers);
+                vdFigure f = Ui.Figures(master).Last();
+                Assert.Equal(before + 1, Ui.Figures(master).Length);
                 Assert.Equal(type, f.GetType().Name + (f is vdInfinityLine x ? ":" + x.InfinityType : ""));
                 if (length > 0) Assert.Equal(length, ((vdCurve)f).Length(), 6);
             });
@@ -76,8 +70,8 @@ namespace mm.Tests
             Ui.WithMaster(master =>
             {
                 Select(master, Add(master, new vdLine(new gPoint(0, 0), new gPoint(10, 0))));
-                Run(master, Button(master, button), answers);
-                var all = Figures(master).OfType<vdLine>().ToArray();
+                Ui.Command(master, Button(master, button), answers);
+                var all = Ui.Figures(master).OfType<vdLine>().ToArray();
                 Assert.Equal(lines, all.Length);
                 double[] e = last.Split(',').Select(double.Parse).ToArray();
                 vdLine l = all.Last();
@@ -122,7 +116,7 @@ namespace mm.Tests
                 Select(master, poly, assembly, plain);
                 master.MenuCommand(master.ModifyExplode);
                 Assert.True(poly.Deleted && assembly.Deleted && plain.Deleted);
-                var lines = Figures(master).OfType<vdLine>().ToArray();
+                var lines = Ui.Figures(master).OfType<vdLine>().ToArray();
                 Assert.Equal(4, lines.Length);
                 Assert.Equal("P1", lines.Single(l => l.StartPoint.x == 5).XProperties.FindName("MMIFC_ParentID").PropValue);
                 Assert.Equal("42", attrib.TagString);
@@ -138,7 +132,7 @@ namespace mm.Tests
                 Select(master, circle);
                 master.MenuCommand(master.ModifyAsPolyline);
                 Assert.True(circle.Deleted);
-                var poly = Figures(master).OfType<vdPolyline>().Single();
+                var poly = Ui.Figures(master).OfType<vdPolyline>().Single();
                 Assert.Equal(2 * Math.PI, poly.Length(), 1);
 
                 var p = Poly(master, 0, 0, 1, 0, 1, 1);
@@ -159,7 +153,7 @@ namespace mm.Tests
                 var far = Add(master, new vdLine(new gPoint(50, 50), new gPoint(60, 50)));
                 Select(master, a, b, c, far);
                 master.MenuCommand(master.ModifyJoin);
-                var joined = Figures(master).OfType<vdPolyline>().Single();
+                var joined = Ui.Figures(master).OfType<vdPolyline>().Single();
                 Assert.Equal(VectorDraw.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE, joined.Flag);
                 Assert.Equal(3, joined.VertexList.Count);
                 Assert.Equal(12, joined.Length(), 6);
@@ -184,9 +178,9 @@ namespace mm.Tests
             {
                 vdCurve curve = polyline ? (vdCurve)Poly(master, 0, 0, 10, 0, 10, 10) : Add(master, new vdLine(new gPoint(0, 0), new gPoint(10, 0)));
                 Select(master, curve);
-                Run(master, Button(master, button), answer);
+                Ui.Command(master, Button(master, button), answer);
                 Assert.True(curve.Deleted);
-                Assert.Equal(pieces, string.Join(",", Figures(master).OfType<vdCurve>().Select(f => Math.Round(f.Length(), 9))));
+                Assert.Equal(pieces, string.Join(",", Ui.Figures(master).OfType<vdCurve>().Select(f => Math.Round(f.Length(), 9))));
             });
         }
 
@@ -197,11 +191,11 @@ namespace mm.Tests
             {
                 var p = Poly(master, 0, 0, 10, 0);
                 Select(master, p);
-                Run(master, master.ModifyExtendDistance, "5|9,0");
+                Ui.Command(master, master.ModifyExtendDistance, "5|9,0");
                 Assert.Equal(15, p.VertexList.Last().x, 9);
                 Assert.Equal(5, Utility.PropertyGet(master.Document.Layers.FindName("0"), "MM_EXTDST"));
                 Select(master, p);
-                Run(master, master.ModifyExtendDistance, "|1,0");
+                Ui.Command(master, master.ModifyExtendDistance, "|1,0");
                 Assert.Equal(-5, p.VertexList[0].x, 9);
                 Assert.Equal(4, p.VertexList.Count);
             });
@@ -231,8 +225,8 @@ namespace mm.Tests
             {
                 var line = Add(master, new vdLine(new gPoint(0, 0), new gPoint(10, 0)));
                 Select(master, line);
-                Run(master, master.ModifyOffset, "2|5,-7");
-                vdLine copy = Figures(master).OfType<vdLine>().Last();
+                Ui.Command(master, master.ModifyOffset, "2|5,-7");
+                vdLine copy = Ui.Figures(master).OfType<vdLine>().Last();
                 Assert.NotSame(line, copy);
                 Assert.Equal(-2, copy.StartPoint.y, 9);
                 Assert.Equal(10, copy.Length(), 9);
@@ -248,7 +242,7 @@ namespace mm.Tests
                 rect.Flag = VectorDraw.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE;
                 Select(master, rect);
                 master.MenuCommand(master.InsertFill);
-                var hatch = Figures(master).OfType<vdPolyhatch>().Single();
+                var hatch = Ui.Figures(master).OfType<vdPolyhatch>().Single();
                 Assert.Equal(VectorDraw.Professional.Constants.VdConstFill.VdFillModeSolid, hatch.HatchProperties.FillMode);
                 Assert.Equal(12, hatch.ToMesh(0).Area(), 6);
                 Assert.False(rect.Deleted);
@@ -269,11 +263,11 @@ namespace mm.Tests
                 {
                     Select(master, a);
                     if (button != "ModifyBreak") Select(master, b);
-                    Run(master, Button(master, button), button == "ModifyFillet" ? null : "\u001b");
+                    Ui.Command(master, Button(master, button), button == "ModifyFillet" ? null : "\u001b");
                 }
                 var edits = new[] { "Trim", "Extend", "Fillet", "Break" }.Select(n => "BaseAction_Action" + n).ToArray();
                 Assert.Equal(edits, started.Where(edits.Contains));
-                Assert.Equal(2, Figures(master).Length);
+                Assert.Equal(2, Ui.Figures(master).Length);
                 Assert.True(master.Idle);
             });
         }
@@ -284,14 +278,14 @@ namespace mm.Tests
         {
             Ui.WithMaster(master =>
             {
-                Run(master, new ButtonItem("InsertPolyLevels"), "0,0|5|10,0,0||10,10|7|20,20||P|Sulje");
-                var poly = Figures(master).OfType<vdPolyline>().Single();
+                Ui.Command(master, new ButtonItem("InsertPolyLevels"), "0,0|5|10,0,0||10,10|7|20,20||P|Sulje");
+                var poly = Ui.Figures(master).OfType<vdPolyline>().Single();
                 Assert.Equal(VectorDraw.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE, poly.Flag);
                 Assert.Equal(new[] { 5.0, 0, 7 }, poly.VertexList.Cast<Vertex>().Select(v => v.z));
 
                 int undo = master.Document.UndoHistory.UndoStackLength;
-                Run(master, new ButtonItem("InsertPolyLevels"), "0,0||\u001b");
-                Assert.Single(Figures(master).OfType<vdPolyline>());
+                Ui.Command(master, new ButtonItem("InsertPolyLevels"), "0,0||\u001b");
+                Assert.Single(Ui.Figures(master).OfType<vdPolyline>());
                 Assert.Equal(undo, master.Document.UndoHistory.UndoStackLength);
             });
         }
@@ -305,12 +299,12 @@ namespace mm.Tests
             {
                 Ui.WithMaster(master =>
                 {
-                    Run(master, master.InsertImage, file + "|5,5|3");
-                    var image = Figures(master).OfType<vdImage>().Single();
+                    Ui.Command(master, master.InsertImage, file + "|5,5|3");
+                    var image = Ui.Figures(master).OfType<vdImage>().Single();
                     Assert.Equal(60, image.Width, 9);
                     Assert.Equal(5, image.InsertionPoint.x, 9);
-                    Run(master, master.InsertImage, file + "|5,5|\u001b");
-                    Assert.Single(Figures(master).OfType<vdImage>());
+                    Ui.Command(master, master.InsertImage, file + "|5,5|\u001b");
+                    Assert.Single(Ui.Figures(master).OfType<vdImage>());
                 });
             }
             finally { System.IO.File.Delete(file); }
@@ -333,8 +327,8 @@ namespace mm.Tests
                     typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(name, new object[] { new KeyEventArgs(Keys.Return) });
                     form.DialogResult = DialogResult.OK;
                 });
-                Run(master, master.InsertBlock, "3,4|2|90");
-                var insert = Figures(master).OfType<vdInsert>().Single();
+                Ui.Command(master, master.InsertBlock, "3,4|2|90");
+                var insert = Ui.Figures(master).OfType<vdInsert>().Single();
                 Assert.Same(blk, insert.Block);
                 Assert.Equal("KAIVO2", blk.Name);
                 Assert.Equal(3, insert.InsertionPoint.x, 9);
@@ -375,8 +369,8 @@ namespace mm.Tests
                 Add(master, cloud);
                 var line = Add(master, new vdLine(new gPoint(0, 0), new gPoint(10, 0)));
                 var point = Add(master, new vdPoint { InsertionPoint = new gPoint(20, 0) });
-                Run(master, new ButtonItem("ModifyTrimArea"), "-1,-1|6,6");
-                Assert.Equal(2, Figures(master).OfType<vdPointCloud>().Single().Count);
+                Ui.Command(master, new ButtonItem("ModifyTrimArea"), "-1,-1|6,6");
+                Assert.Equal(2, Ui.Figures(master).OfType<vdPointCloud>().Single().Count);
                 Assert.True(cloud.Deleted && point.Deleted);
                 Assert.Equal(6, line.EndPoint.x, 9);
             });

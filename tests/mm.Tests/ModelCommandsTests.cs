@@ -15,12 +15,6 @@ namespace mm.Tests
 {
     public class ModelCommandsTests
     {
-        static void Run(MasterForm master, string button, string answers = null)
-        {
-            if (answers != null) foreach (string a in answers.Split('|')) master.Document.PostCommandActionString(a);
-            var field = typeof(MasterForm).GetField(button, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            master.MenuCommand(field?.GetValue(master) ?? new ButtonItem(button));
-        }
         static T Add<T>(MasterForm master, T figure) where T : vdFigure
         {
             figure.SetUnRegisterDocument(master.Document);
@@ -28,7 +22,6 @@ namespace mm.Tests
             master.Document.Model.Entities.AddItem(figure);
             return figure;
         }
-        static vdFigure[] Figures(MasterForm master) => master.Document.Model.Entities.Cast<vdFigure>().Where(f => !f.Deleted).ToArray();
         // Opens the Model tab (its update makes the three section clips at the middle of the extents).
         static (vdSectionClip, vdSectionClip, vdSectionClip) Clips(MasterForm master)
         {
@@ -77,7 +70,7 @@ namespace mm.Tests
                 var (x, y, z) = Clips(master);
                 Assert.Equal(5, x.OriginPoint.x, 9);
                 Assert.False(x.Enable || y.Enable || z.Enable);
-                Run(master, "SectionClipXShow");
+                Ui.Command(master, "SectionClipXShow");
                 Assert.True(x.Enable);
                 Assert.True(master.SectionClipX.Enabled);
                 Assert.Equal("5.000", master.SectionClipX.Text);
@@ -86,18 +79,18 @@ namespace mm.Tests
                 Type(master.SectionClipXRotation, "90");
                 Assert.Equal(1, x.Direction.y, 9);
                 Assert.Equal(1, y.Direction.x, 9);
-                Run(master, "SectionClipXReset");
+                Ui.Command(master, "SectionClipXReset");
                 Assert.Equal(5, y.OriginPoint.x, 9);
                 Assert.Equal(-1, x.Direction.x, 9);
                 Assert.Equal(1, y.Direction.y, 9);
-                Run(master, "SectionClipXFlip");
+                Ui.Command(master, "SectionClipXFlip");
                 Assert.Equal(1, x.Direction.x, 9);
-                Run(master, "SectionClipXPick", "2,3");
+                Ui.Command(master, "SectionClipXPick", "2,3");
                 Assert.Equal(2, z.OriginPoint.x, 9);
                 Assert.Equal(3, x.OriginPoint.y, 9);
                 Assert.True(x.Enable);
-                Run(master, "SectionClipZShow");
-                Run(master, "SectionClipZPick", "0,0,7");
+                Ui.Command(master, "SectionClipZShow");
+                Ui.Command(master, "SectionClipZPick", "0,0,7");
                 Assert.Equal(7, x.OriginPoint.z, 9);
                 Assert.Equal(2, x.OriginPoint.x, 9);
             });
@@ -110,27 +103,27 @@ namespace mm.Tests
             {
                 Square(master);
                 var (x, y, z) = Clips(master);
-                Run(master, "SectionClipXShow");
+                Ui.Command(master, "SectionClipXShow");
                 int half = master.CAD.Size.Width / 2, at = half + half / 2;
                 double r = (at - half) / (double)half;
                 // The offset from the centre maps to .11*10^r-.11 of the model size along the direction.
                 Later(() => MouseTo(master, at), () => master.Document.PostCommandActionString("1,1"));
-                Run(master, "SectionClipXMove");
+                Ui.Command(master, "SectionClipXMove");
                 double moved = 5 - (.11 * Math.Pow(10, r) - .11) * 10;
                 Assert.Equal(moved, x.OriginPoint.x, 9);
                 Assert.Equal(moved, y.OriginPoint.x, 9);
                 Later(() => MouseTo(master, 0), () => master.Document.PostCommandActionString("\u001b"));
-                Run(master, "SectionClipXMove");
+                Ui.Command(master, "SectionClipXMove");
                 Assert.Equal(moved, x.OriginPoint.x, 9);
                 // Half way to the edge turns the vertical clips a quarter turn; clip y stays perpendicular.
                 Later(() => MouseTo(master, at), () => master.Document.PostCommandActionString("1,1"));
-                Run(master, "SectionClipXRotate");
+                Ui.Command(master, "SectionClipXRotate");
                 Assert.Equal(-1, x.Direction.y * Math.Sign(r), 9);
                 Assert.Equal(0, x.Direction.Dot(y.Direction), 9);
                 Later(() => MouseTo(master, 0), () => master.Document.PostCommandActionString("\u001b"));
-                Run(master, "SectionClipXRotate");
+                Ui.Command(master, "SectionClipXRotate");
                 Assert.Equal(-1, x.Direction.y, 9);
-                Run(master, "WalkMode", "");
+                Ui.Command(master, "WalkMode", "");
                 Assert.Equal(VectorDraw.Render.vdRender.VdConstPerspectiveMod.PerspectOFF, master.Document.PerspectiveMod);
             });
         }
@@ -148,13 +141,13 @@ namespace mm.Tests
                 var arc = Add(master, new vdArc(master.Document, new gPoint(5, 10), 1, 0, Math.PI));
                 var cloud = Add(master, new vdPointCloud(master.Document) { points = new gPoints { new gPoint(1, 1), new gPoint(9, 1) } });
                 var (x, y, z) = Clips(master);
-                Run(master, "SectionClipXShow");
+                Ui.Command(master, "SectionClipXShow");
                 // Clip x at x=5 looks along -x: the side x <= 5 stays.
                 master.MenuCommand(master.SectionClipsTrim);
                 Assert.Equal(5, line.EndPoint.x, 9);
                 Assert.False(near.Deleted);
                 Assert.True(far.Deleted && circle.Deleted && poly.Deleted && arc.Deleted && cloud.Deleted);
-                var rest = Figures(master).Where(f => f != line && f != near).ToArray();
+                var rest = Ui.Figures(master).Where(f => f != line && f != near).ToArray();
                 Assert.All(rest, f => Assert.True(f.BoundingBox.Max.x <= 5 + 1e-9));
                 Assert.Contains(rest, f => f is vdLine l && l.StartPoint.y == 2 && Math.Abs(l.Length() - 5) < 1e-9);
                 Assert.Equal(new[] { 1.0 }, rest.OfType<vdPointCloud>().Single().points.Select(p => p.x));
@@ -179,22 +172,22 @@ namespace mm.Tests
                     var cloud = Add(master, new vdPointCloud(d) { points = new gPoints { new gPoint(1000, 2000, 0), new gPoint(3000, 2000, 2500), new gPoint(2000, 4000, 5000), new gPoint(2000, 3000, 10000) } });
                     master.Selection.AddItem(cloud, true);
                     AnswerFile(file);
-                    Run(master, "PointCloudExport");
+                    Ui.Command(master, "PointCloudExport");
                     // The file holds metres.
                     var check = new vdPointCloud();
                     Assert.True(check.ImportFromFile(file, false));
                     Assert.Equal(10, check.BoundingBox.Max.z, 6);
                     AnswerFile(file);
-                    Run(master, "PointCloudImport");
-                    var read = Figures(master).OfType<vdPointCloud>().Single(c => c != cloud);
+                    Ui.Command(master, "PointCloudImport");
+                    var read = Ui.Figures(master).OfType<vdPointCloud>().Single(c => c != cloud);
                     Assert.Equal("_PISTEPILVET", read.Layer.Name);
                     Assert.Equal(4, read.Count);
                     Assert.Equal(4000, read.BoundingBox.Max.y, 6);
                     Assert.Equal(10000, read.BoundingBox.Max.z, 6);
                     master.Selection.AddItem(read, true);
-                    Run(master, "PointCloudColorize");
+                    Ui.Command(master, "PointCloudColorize");
                     Assert.True(read.Deleted);
-                    var colored = Figures(master).OfType<vdPointCloud>().Single(c => c != cloud);
+                    var colored = Ui.Figures(master).OfType<vdPointCloud>().Single(c => c != cloud);
                     // Blue at the bottom, green in the middle, red at the top, blended in between.
                     Assert.Equal(new[] { 0x0000FF, 0x00407F, 0x008000, 0xFF0000 }, colored.Colors.Cast<int>());
                 });
@@ -211,8 +204,8 @@ namespace mm.Tests
                 face.AddFace(1, 2, 3, 4, 5);
                 Add(master, face);
                 master.Selection.AddItem(face, true);
-                Run(master, "IfcAsPolylines");
-                var insert = Figures(master).OfType<vdInsert>().Single();
+                Ui.Command(master, "IfcAsPolylines");
+                var insert = Ui.Figures(master).OfType<vdInsert>().Single();
                 Assert.Equal("_MERKINNÄT", insert.Layer.Name);
                 Assert.StartsWith("MMIFCPLINE_", insert.Block.Name);
                 Assert.Equal(0, insert.InsertionPoint.Distance3D(new gPoint(1, 1, 2)), 9);

@@ -14,12 +14,6 @@ namespace mm.Tests
 {
     public class ModifyCommandsTests
     {
-        static void Run(MasterForm master, string button, string answers = null)
-        {
-            if (answers != null) foreach (string a in answers.Split('|')) master.Document.PostCommandActionString(a);
-            master.MenuCommand(typeof(MasterForm).GetField(button, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(master));
-        }
-        static vdFigure[] Figures(MasterForm master) => master.Document.Model.Entities.Cast<vdFigure>().Where(f => !f.Deleted).ToArray();
         static T Add<T>(MasterForm master, T figure, short color = 7) where T : vdFigure
         {
             figure.SetUnRegisterDocument(master.Document);
@@ -59,10 +53,10 @@ namespace mm.Tests
                 var shown = Add(master, new vdLine(new gPoint(0, 0), new gPoint(1, 0)));
                 Add(master, new vdLine(new gPoint(0, 1), new gPoint(1, 1))).Layer = hidden;
                 ModifyTab(master);
-                Run(master, "SelectAll");
+                Ui.Command(master, "SelectAll");
                 Assert.Equal(new vdFigure[] { shown }, master.Selection.Cast<vdFigure>());
                 Assert.True(shown.HighLight);
-                Run(master, "SelectNone");
+                Ui.Command(master, "SelectNone");
                 Assert.Equal(0, master.Selection.Count);
                 Assert.False(shown.HighLight);
             });
@@ -77,11 +71,11 @@ namespace mm.Tests
                 var line = Add(master, new vdLine(new gPoint(1, 1), new gPoint(3, 1)));
                 ModifyTab(master);
                 Select(master, line);
-                Run(master, "ClipboardCopy");
+                Ui.Command(master, "ClipboardCopy");
                 Assert.Equal(0, master.Selection.Count);
                 Assert.True(master.ClipboardPaste.Enabled);
-                Run(master, "ClipboardPaste");
-                var insert = Figures(master).OfType<vdInsert>().Single();
+                Ui.Command(master, "ClipboardPaste");
+                var insert = Ui.Figures(master).OfType<vdInsert>().Single();
                 Assert.StartsWith("MMCLIP_", insert.Block.Name);
                 Assert.Same(insert.Block, d.Blocks.FindName(insert.Block.Name));
                 Assert.Equal(0, insert.InsertionPoint.Distance3D(new gPoint()), 9);
@@ -90,12 +84,12 @@ namespace mm.Tests
                 Assert.DoesNotContain(d.Blocks.Cast<vdBlock>(), b => !b.Deleted && b.Name.StartsWith("CLIPBOARD"));
                 // A paste is one undo step.
                 master.MenuUndo.RaiseClick();
-                Assert.Empty(Figures(master).OfType<vdInsert>());
+                Assert.Empty(Ui.Figures(master).OfType<vdInsert>());
                 Select(master, line);
-                Run(master, "ClipboardCut");
+                Ui.Command(master, "ClipboardCut");
                 Assert.True(line.Deleted);
-                Run(master, "ClipboardPaste");
-                Assert.Single(Figures(master).OfType<vdInsert>());
+                Ui.Command(master, "ClipboardPaste");
+                Assert.Single(Ui.Figures(master).OfType<vdInsert>());
             });
         }
 
@@ -168,16 +162,16 @@ namespace mm.Tests
                 var target = Add(master, new vdLine(new gPoint(0, 10), new gPoint(10, 10)));
                 ModifyTab(master);
                 Select(master, target);
-                Run(master, "FormatPick", "5,0");
+                Ui.Command(master, "FormatPick", "5,0");
                 Assert.Same(dashed, target.LineType);
                 Assert.Equal(3, target.PenColor.ColorIndex);
                 Assert.Equal(2, target.LineTypeScale);
                 Select(master);
-                Run(master, "FormatPick", "5,0");
+                Ui.Command(master, "FormatPick", "5,0");
                 Assert.Same(dashed, d.ActiveLineType);
                 Assert.Equal(3, d.ActivePenColor.ColorIndex);
                 Select(master, target);
-                Run(master, "FormatReset");
+                Ui.Command(master, "FormatReset");
                 Assert.Same(d.LineTypes.ByLayer, target.LineType);
                 Assert.True(target.PenColor.ByLayer);
                 Assert.Equal(VdConstLineWeight.LW_BYLAYER, target.LineWeight);

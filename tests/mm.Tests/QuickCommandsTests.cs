@@ -12,7 +12,6 @@ namespace mm.Tests
 {
     public class QuickCommandsTests
     {
-        static vdFigure[] Figures(MasterForm master) => master.Document.Model.Entities.Cast<vdFigure>().Where(f => !f.Deleted).ToArray();
 
         /// <summary>Runs each step (with the prompt's text) once the command waits at its next prompt.</summary>
         internal static void OnPrompts(MasterForm master, params Action<string>[] steps)
@@ -47,21 +46,21 @@ namespace mm.Tests
                 Assert.False(master.MenuUndo.Enabled);
                 foreach (string a in new[] { "0,0", "10,0", "" }) doc.PostCommandActionString(a);
                 master.MenuCommand(master.InsertLine);
-                var line = Assert.Single(Figures(master));
+                var line = Assert.Single(Ui.Figures(master));
                 Assert.True(master.MenuUndo.Enabled);
                 Assert.False(master.MenuRedo.Enabled);
                 master.Selection.AddItem(line, true, VectorDraw.Professional.vdCollections.vdSelection.AddItemCheck.None);
                 var lockmethod = doc.LockLayerMethod;
 
                 master.MenuUndo.RaiseClick();
-                Assert.Empty(Figures(master));
+                Assert.Empty(Ui.Figures(master));
                 Assert.Equal(0, master.Selection.Count);
                 Assert.False(master.MenuUndo.Enabled);
                 Assert.True(master.MenuRedo.Enabled);
                 Assert.Equal(lockmethod, doc.LockLayerMethod);
 
                 master.MenuRedo.RaiseClick();
-                Assert.Same(line, Assert.Single(Figures(master)));
+                Assert.Same(line, Assert.Single(Ui.Figures(master)));
                 Assert.True(master.MenuUndo.Enabled);
                 Assert.False(master.MenuRedo.Enabled);
             });
@@ -83,7 +82,7 @@ namespace mm.Tests
                     p => doc.PostCommandActionString("\u001b"));
                 master.MenuCommand(master.MarkCount);
                 Assert.True(enabled); // the running command's undo word enables Undo
-                var mark = Assert.Single(Figures(master).OfType<vdInsert>());
+                var mark = Assert.Single(Ui.Figures(master).OfType<vdInsert>());
                 Assert.Equal(10, mark.InsertionPoint.x, 9);
                 Assert.Equal(Program.Defaults.Document.Blocks.FindName("MM_MARK").Entities.Count, mark.Block.Entities.Count);
                 Assert.True(mark.Block.Entities.Count > 0);
@@ -142,7 +141,7 @@ namespace mm.Tests
                 {
                     OnPrompts(master, p => Click(master, new gPoint(x, 0)), p => doc.PostCommandActionString("20,20"), p => doc.PostCommandActionString(""));
                     master.MenuCommand(master.InsertLine);
-                    return ((vdLine)Figures(master).Last()).StartPoint;
+                    return ((vdLine)Ui.Figures(master).Last()).StartPoint;
                 }
                 gPoint flat = Draw(10);
                 Assert.Equal(10, flat.x, 9);

@@ -104,6 +104,22 @@ namespace mm.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Posts the typed answers (separated by |) and runs the ribbon command, given as its item or
+        /// its name, as a click on it does; a command with no item runs through an item of its name.
+        /// </summary>
+        public static void Command(MasterForm master, object button, string answers = null)
+        {
+            if (answers != null) foreach (string a in answers.Split('|')) master.Document.PostCommandActionString(a);
+            if (button is string name)
+                button = typeof(MasterForm).GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(master) ?? new DevComponents.DotNetBar.ButtonItem(name);
+            master.MenuCommand(button);
+        }
+
+        /// <summary>The figures of the active layout that are not deleted.</summary>
+        public static VectorDraw.Professional.vdPrimaries.vdFigure[] Figures(MasterForm master) =>
+            System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(System.Linq.Enumerable.Cast<VectorDraw.Professional.vdPrimaries.vdFigure>(master.Document.ActiveLayOut.Entities), f => !f.Deleted));
+
         /// <summary>Opens a main window as Program.Main does, runs the test with it and closes it.</summary>
         public static void WithMaster(Action<MasterForm> test)
         {

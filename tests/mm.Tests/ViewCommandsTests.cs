@@ -14,12 +14,6 @@ namespace mm.Tests
     {
         // Posts the answers (separated by '|') for the coming prompts, then runs the ribbon button
         // (a button field of the window, or an item named after a command that has no field).
-        static void Run(MasterForm master, string button, string answers = null)
-        {
-            if (answers != null) foreach (string a in answers.Split('|')) master.Document.PostCommandActionString(a);
-            var field = typeof(MasterForm).GetField(button, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-            master.MenuCommand(field?.GetValue(master) ?? new ButtonItem(button));
-        }
         static vdLine Line(MasterForm master, double x1, double y1, double x2, double y2, vdLayer layer = null)
         {
             var line = new vdLine(new gPoint(x1, y1), new gPoint(x2, y2));
@@ -36,7 +30,7 @@ namespace mm.Tests
             vdLayer a = d.Layers.Add("A"), b = d.Layers.Add("B");
             var la = Line(master, 0, 0, 10, 0, a);
             var lb = Line(master, 0, 10, 10, 10, b);
-            Run(master, "ZoomAll");
+            Ui.Command(master, "ZoomAll");
             return (a, b, la, lb);
         }
 
@@ -47,22 +41,22 @@ namespace mm.Tests
             {
                 var d = master.Document;
                 Line(master, 0, 0, 100, 50);
-                Run(master, "ZoomAll");
+                Ui.Command(master, "ZoomAll");
                 Assert.Equal(50, d.ViewCenter.x, 6);
                 Assert.Equal(25, d.ViewCenter.y, 6);
                 double size = d.ViewSize;
-                Run(master, "ZoomIn");
+                Ui.Command(master, "ZoomIn");
                 Assert.Equal(size / 1.25, d.ViewSize, 6);
-                Run(master, "ZoomOut");
+                Ui.Command(master, "ZoomOut");
                 Assert.Equal(size, d.ViewSize, 6);
-                Run(master, "ZoomWindow", "10,10|30,20");
+                Ui.Command(master, "ZoomWindow", "10,10|30,20");
                 Assert.Equal(20, d.ViewCenter.x, 6);
                 Assert.Equal(15, d.ViewCenter.y, 6);
-                Run(master, "ZoomPrevious");
+                Ui.Command(master, "ZoomPrevious");
                 Assert.Equal(50, d.ViewCenter.x, 6);
                 Assert.Equal(size, d.ViewSize, 6);
-                Run(master, "ZoomWindow", "10,10|30,20");
-                Run(master, "ZoomLimits");
+                Ui.Command(master, "ZoomWindow", "10,10|30,20");
+                Ui.Command(master, "ZoomLimits");
                 Assert.Equal(50, d.ViewCenter.x, 6);
             });
         }
@@ -76,11 +70,11 @@ namespace mm.Tests
                 var client = d.ActionControl.ClientRectangle.Size;
                 double step = (double)client.Width / client.Height * d.ViewSize / 6;
                 int undo = d.UndoHistory.UndoStackLength;
-                Run(master, "PanLeft");
+                Ui.Command(master, "PanLeft");
                 Assert.Equal(-step, d.ViewCenter.x, 6);
-                Run(master, "PanUp");
+                Ui.Command(master, "PanUp");
                 Assert.Equal(step, d.ViewCenter.y, 6);
-                Run(master, "ZoomPan", "0,0|10,0");
+                Ui.Command(master, "ZoomPan", "0,0|10,0");
                 Assert.Equal(-step - 10, d.ViewCenter.x, 6);
                 Assert.Equal(undo, d.UndoHistory.UndoStackLength);
             });
@@ -93,9 +87,9 @@ namespace mm.Tests
             {
                 var d = master.Document;
                 Line(master, 0, 0, 100, 50);
-                Run(master, "LookFront");
+                Ui.Command(master, "LookFront");
                 Assert.Equal(-1, d.ActiveLayOut.ViewDir.y, 6);
-                Run(master, "LookNE");
+                Ui.Command(master, "LookNE");
                 Assert.True(d.ActiveLayOut.ViewDir.x > 0 && d.ActiveLayOut.ViewDir.y > 0 && d.ActiveLayOut.ViewDir.z > 0);
                 // Each view change is one undo step.
                 master.MenuUndo.RaiseClick();
@@ -103,25 +97,25 @@ namespace mm.Tests
                 master.MenuCommand(master.ViewTool3D);
                 Assert.Equal(vdRender.Mode.ShadeOn, d.RenderMode);
                 Assert.True(d.ActiveLayOut.ViewDir.x > 0 && d.ActiveLayOut.ViewDir.y < 0 && d.ActiveLayOut.ViewDir.z > 0);
-                Run(master, "ViewOrbit", "");
-                Run(master, "ViewHome");
+                Ui.Command(master, "ViewOrbit", "");
+                Ui.Command(master, "ViewHome");
                 Assert.Equal(vdRender.Mode.Wire2d, d.RenderMode);
                 Assert.Equal(1, d.ActiveLayOut.ViewDir.z, 6);
                 Assert.True(master.ViewToolHome.Checked);
-                Run(master, "StyleRender");
+                Ui.Command(master, "StyleRender");
                 Assert.Equal(vdRender.Mode.Shade, d.RenderMode);
                 Assert.True(master.StyleRender.Checked);
-                Run(master, "StyleHide");
+                Ui.Command(master, "StyleHide");
                 Assert.Equal(vdRender.Mode.Hide, d.RenderMode);
-                Run(master, "StyleShade");
+                Ui.Command(master, "StyleShade");
                 Assert.Equal(vdRender.Mode.ShadeOn, d.RenderMode);
                 Assert.True(master.StyleShade.Checked);
-                Run(master, "StyleWire");
+                Ui.Command(master, "StyleWire");
                 Assert.Equal(vdRender.Mode.Wire2d, d.RenderMode);
                 Assert.True(master.StyleWire.Checked);
                 bool widths = d.LineWeightDisplay, fills = d.GlobalRenderProperties.ShowHatches;
-                Run(master, "ViewWidths");
-                Run(master, "ViewFills");
+                Ui.Command(master, "ViewWidths");
+                Ui.Command(master, "ViewFills");
                 Assert.Equal(!widths, d.LineWeightDisplay);
                 Assert.Equal(!fills, d.GlobalRenderProperties.ShowHatches);
                 Assert.Equal(!widths, master.ViewWidths.Checked);
@@ -135,18 +129,18 @@ namespace mm.Tests
             {
                 var d = master.Document;
                 Assert.True(master.UCSView);
-                Run(master, "LookFront");
+                Ui.Command(master, "LookFront");
                 // In the view UCS of a front view, user y is world z.
                 Assert.Equal(2, d.User2WorldMatrix.Transform(new gPoint(1, 2, 0)).z, 6);
-                Run(master, "ToggleUCS");
+                Ui.Command(master, "ToggleUCS");
                 Assert.False(master.UCSView);
                 Assert.Equal("Luonto", master.ToggleUCS.Text);
                 Assert.Equal(2, d.User2WorldMatrix.Transform(new gPoint(1, 2, 0)).y, 6);
-                Run(master, "ToggleUCS");
+                Ui.Command(master, "ToggleUCS");
                 Assert.Equal("Näyttö", master.ToggleUCS.Text);
                 // A screen refresh puts back the UCS that the toggle chose.
                 d.UCS("WORLD");
-                Run(master, "ScreenRefresh");
+                Ui.Command(master, "ScreenRefresh");
                 Assert.Equal(2, d.User2WorldMatrix.Transform(new gPoint(1, 2, 0)).z, 6);
             });
         }
@@ -163,7 +157,7 @@ namespace mm.Tests
                 master.MenuCommand(item);
                 Assert.Equal("Paperi", d.ActiveLayOut.Name);
                 Assert.True(master.ScreenLayout.SubItems.OfType<ButtonItem>().Single(i => i.Text == "Paperi").Checked);
-                Run(master, "LayoutModel");
+                Ui.Command(master, "LayoutModel");
                 Assert.True(d.ActiveLayOut.IsModel);
                 Assert.True(master.LayoutModel.Checked);
             });
@@ -176,14 +170,14 @@ namespace mm.Tests
             {
                 var d = master.Document;
                 var (a, b, la, lb) = TwoLayers(master);
-                Run(master, "LayerPick", "5,10");
+                Ui.Command(master, "LayerPick", "5,10");
                 Assert.Same(b, d.ActiveLayer);
-                Run(master, "LayerSelect");
+                Ui.Command(master, "LayerSelect");
                 Assert.Equal(new vdFigure[] { lb }, master.Selection.Cast<vdFigure>());
                 Utility.SelectNone(master.Selection);
                 b.Lock = true;
                 master.Selection.AddItem(la, true);
-                Run(master, "LayerPick", "5,10");
+                Ui.Command(master, "LayerPick", "5,10");
                 Assert.Same(b, la.Layer);
                 Assert.False(b.Lock);
                 Assert.Equal(0, master.Selection.Count);
@@ -196,7 +190,7 @@ namespace mm.Tests
             Ui.WithMaster(master =>
             {
                 var (a, b, la, lb) = TwoLayers(master);
-                Run(master, "LayerHide", "5,0|5,10|P|\u001b");
+                Ui.Command(master, "LayerHide", "5,0|5,10|P|\u001b");
                 Assert.True(a.Frozen);
                 Assert.False(b.Frozen);
                 master.MenuUndo.RaiseClick();
@@ -212,16 +206,16 @@ namespace mm.Tests
                 var d = master.Document;
                 var (a, b, la, lb) = TwoLayers(master);
                 a.Frozen = true;
-                Run(master, "LayerInvert");
+                Ui.Command(master, "LayerInvert");
                 Assert.False(a.Frozen);
                 Assert.True(b.Frozen && d.Layers.FindName("0").Frozen);
-                Run(master, "LayerAll");
+                Ui.Command(master, "LayerAll");
                 Assert.DoesNotContain(d.Layers.Cast<vdLayer>(), l => l.Frozen);
-                Run(master, "LayerLock");
+                Ui.Command(master, "LayerLock");
                 Assert.True(a.Lock && b.Lock && d.Layers.FindName("0").Lock);
                 Assert.False(d.Layers.FindName("_MERKINNÄT").Lock);
                 Assert.True(master.LayerLock.Checked);
-                Run(master, "LayerLock");
+                Ui.Command(master, "LayerLock");
                 Assert.DoesNotContain(d.Layers.Cast<vdLayer>(), l => l.Lock);
             });
         }
@@ -263,10 +257,10 @@ namespace mm.Tests
                 d.ActiveLayer = a;
                 a.Frozen = true;
                 Ui.OnDialog(box => box.DialogResult = DialogResult.No);
-                Run(master, "LayerClean");
+                Ui.Command(master, "LayerClean");
                 Assert.False(la.Deleted || a.Deleted);
                 Ui.OnDialog(box => box.DialogResult = DialogResult.Yes);
-                Run(master, "LayerClean");
+                Ui.Command(master, "LayerClean");
                 Assert.True(la.Deleted && a.Deleted && paper.Deleted);
                 Assert.False(lb.Deleted || b.Deleted);
                 Assert.Equal("0", d.ActiveLayer.Name);
@@ -279,14 +273,14 @@ namespace mm.Tests
             Ui.WithMaster(master =>
             {
                 var (a, b, la, lb) = TwoLayers(master);
-                Run(master, "LayerToggleEntityLock", "5,0|5,10|P|\u001b");
+                Ui.Command(master, "LayerToggleEntityLock", "5,0|5,10|P|\u001b");
                 vdLayer tausta = la.Layer;
                 Assert.Equal("_TAUSTA", tausta.Name);
                 Assert.True(tausta.Lock);
                 Assert.Equal(8, tausta.PenColor.ColorIndex);
                 Assert.Equal("A", Utility.PropertyGet(la, "MM_ORIGLAY", ""));
                 Assert.Same(b, lb.Layer);
-                Run(master, "LayerToggleEntityLock", "5,0|\u001b");
+                Ui.Command(master, "LayerToggleEntityLock", "5,0|\u001b");
                 Assert.Same(a, la.Layer);
             });
         }
