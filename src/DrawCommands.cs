@@ -20,6 +20,7 @@ namespace mm
     class DrawCommands : Commands
     {
         vdFigure lastentity;
+        int insertundo; // the undo group that InsertBegin opens for InsertEnd
         /// <summary>
         /// Konstruktori, joka alustaa ohjelman muuttujat
         /// </summary>
@@ -204,7 +205,7 @@ namespace mm
             vdDocument document = Master.Document;
             // Undo grouping is optional because most commands group their own changes; only
             // commands that make several changes of their own ask for it.
-            if (undogroup) document.CommandAction.Undo("BEGIN");
+            if (undogroup) insertundo = Utility.UndoBegin(document);
             Utility.LayerEnable(document.ActiveLayer);
         }
         /// <summary>
@@ -215,9 +216,9 @@ namespace mm
         void InsertEnd(bool undogroup, bool cancel)
         {
             vdDocument document = Master.Document;
-            if (undogroup) document.CommandAction.Undo("END");
-            // Cancel undoes the last step, which is the group just closed when grouping was used.
-            if (cancel) // Peruuta toiminto
+            // A cancelled group is undone only when it holds a change, so the step before it stays.
+            if (undogroup) Utility.UndoEnd(document, cancel, insertundo);
+            else if (cancel) // Peruuta toiminto
                 document.CommandAction.Undo(null);
         }
         /// <summary>

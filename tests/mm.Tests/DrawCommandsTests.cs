@@ -291,7 +291,7 @@ namespace mm.Tests
         }
 
         [Fact]
-        public void ImageIsPlacedAndScaledAndRemovedWhenScalingIsCancelled()
+        public void ImageIsPlacedAndScaledAndACancelledInsertRemovesOnlyItsOwnImage()
         {
             string file = System.IO.Path.GetTempFileName() + ".png";
             using (var bmp = new System.Drawing.Bitmap(20, 10)) bmp.Save(file);
@@ -304,6 +304,8 @@ namespace mm.Tests
                     Assert.Equal(60, image.Width, 9);
                     Assert.Equal(5, image.InsertionPoint.x, 9);
                     Ui.Command(master, master.InsertImage, file + "|5,5|\u001b");
+                    Assert.Single(Ui.Figures(master).OfType<vdImage>());
+                    Ui.Command(master, master.InsertImage, "\u001b");
                     Assert.Single(Ui.Figures(master).OfType<vdImage>());
                 });
             }
