@@ -459,12 +459,12 @@ namespace mm {
 
       if(fig is vd3DFace)
         sType = "Pinta (yksittäinen)";
-      if(fig is vdArc)
-        sType = "Kaari";
       if(fig is vdAttrib)
         sType = "Ominaistieto";
       if(fig is vdCircle)
         sType = "Ympyrä";
+      if(fig is vdArc)
+        sType = "Kaari";
       if(fig is vdDimension)
         sType = "Mitoitus";
       if(fig is vdEllipse)

@@ -260,6 +260,10 @@ namespace mm.Tests
                 text = Answer(DialogResult.Cancel);
                 Run(master, "QueryInfo", "15,20");
                 Assert.Contains("50.000", text());
+                Add(master, new vdArc(master.Document, new gPoint(30, 0), 5, 0, Math.PI));
+                text = Answer(DialogResult.Cancel);
+                Run(master, "QueryInfo", "30,5");
+                Assert.StartsWith("Kaari:", text());
             });
         }
 
