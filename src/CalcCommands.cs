@@ -1166,8 +1166,9 @@ namespace mm
 
         // insert a block and then maybe item to list
         doc.Prompt(mark == 0 ? "Osoita merkintäpiste" : "Osoita merkintäpiste tai Peruuta");
-        // Besides a point the user may type the cancel word to undo the previous mark.
-        doc.ActionUtility.SetAcceptedStringValues(new string[] { "Peruuta;P;p", " " }, null);
+        // Once a mark is placed, the user may also type the cancel word to undo the previous mark.
+        if (mark > 0)
+          doc.ActionUtility.SetAcceptedStringValues(new string[] { "Peruuta;P;p", " " }, null);
         Master.SetUndoCommand(mark == 0 ? null : "P");
         object text = doc.ActionUtility.getUserPoint();
         doc.Prompt(null);

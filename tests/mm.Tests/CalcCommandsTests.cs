@@ -43,6 +43,9 @@ namespace mm.Tests
                 Assert.Equal(1, Utility.PropertyGet(master.Document.Layers.FindName("0"), "MM_CCM", 0));
                 Ui.Command(master, master.MarkCount, "1,1|2,2|P|3,3|\u001b");
                 Assert.Equal(new[] { 10.0, 1, 3 }, Ui.Figures(master).OfType<vdInsert>().Select(f => f.InsertionPoint.x));
+                // Before the first mark P is no answer: the drawing keeps its last mark.
+                Ui.Command(master, master.MarkCount, "P|\u001b");
+                Assert.Equal(3, Ui.Figures(master).OfType<vdInsert>().Count());
                 Refresh(master);
                 Assert.Equal(M(master, 3, Utility.NumberUnit.Pcs), master.ResultCount.Text);
             });
