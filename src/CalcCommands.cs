@@ -834,11 +834,14 @@ namespace mm
               // non-planar closed polyline keeps area 0.
               if (poly.VertexList.Is2D(tolerance, normal))
               {
+                // The extrusion is turned only to take the area: no undo step.
+                poly.Document.UndoHistory.PushEnable(false);
                 poly.ExtrusionVector = normal;
                 poly.Update();
                 area = (int)farea * Math.Abs(poly.Area());
                 poly.ExtrusionVector = atdNormal;
                 poly.Update();
+                poly.Document.UndoHistory.PopEnable();
               }
             }
           }

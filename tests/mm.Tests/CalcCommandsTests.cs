@@ -82,8 +82,11 @@ namespace mm.Tests
                 var wall = Ui.Figures(master).OfType<vdPolyline>().Single();
                 Assert.Equal(VectorDraw.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE, wall.Flag);
                 Assert.Equal(6, wall.VertexList.Count);
+                int undo = master.Document.UndoHistory.UndoStackLength;
                 Refresh(master);
                 Assert.Equal(M(master, 14, Utility.NumberUnit.m2), master.ResultArea.Text);
+                // Taking the outline's area leaves no undo step.
+                Assert.Equal(undo, master.Document.UndoHistory.UndoStackLength);
             });
         }
 
