@@ -302,6 +302,8 @@ namespace mm
         gPoint pt= selectionbox.MidPoint;
 
         Byte alpha= 63;
+        // The clips are made without undo steps, so that opening the tab leaves the drawing unchanged.
+        doc.UndoHistory.PushEnable(false);
 
         if (clipx == null)
         {
@@ -332,6 +334,7 @@ namespace mm
           doc.ActiveLayOut.Sections.Add(clipz);
           doc.ActiveLayOut.Sections.Update();
         }
+        doc.UndoHistory.PopEnable();
       }
     }
 

@@ -67,7 +67,9 @@ namespace mm.Tests
             Ui.WithMaster(master =>
             {
                 Square(master);
+                int undo = master.Document.UndoHistory.UndoStackLength;
                 var (x, y, z) = Clips(master);
+                Assert.Equal(undo, master.Document.UndoHistory.UndoStackLength); // the clips are made without an undo step
                 Assert.Equal(5, x.OriginPoint.x, 9);
                 Assert.False(x.Enable || y.Enable || z.Enable);
                 Ui.Command(master, "SectionClipXShow");
