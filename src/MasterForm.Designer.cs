@@ -1227,8 +1227,7 @@ namespace mm
 			this.QueryLining.Name = "QueryLining";
 			this.QueryLining.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
 						this.QueryInline,
-						this.QueryDimensions,
-						this.QueryPointElevation});
+						this.QueryDimensions});
 
 			this.QueryInline.Name = "QueryInline";
 			this.QueryInline.Text = "QueryInline";
@@ -1237,10 +1236,6 @@ namespace mm
 			this.QueryDimensions.Name = "QueryDimensions";
 			this.QueryDimensions.Text = "QueryDimensions";
 			this.QueryDimensions.Click += new System.EventHandler(this.MenuClick);
-
-			this.QueryPointElevation.Name = "QueryPointElevation";
-			this.QueryPointElevation.Text = "QueryPointElevation";
-			this.QueryPointElevation.Click += new System.EventHandler(this.MenuClick);
 			// 
 			// CheckAnnotate
 			// 
@@ -2669,7 +2664,8 @@ namespace mm
 						this.TrianglesSwap,
 						this.TriangulationCopy,
 						this.CombineDialog,
-						this.VisualizeDialog});
+						this.VisualizeDialog,
+						this.QueryPointElevation});
 			this.GroundTriangles.Name = "GroundTriangles";
 			this.GroundTriangles.Text = "GroundTriangles";
 
@@ -2696,6 +2692,10 @@ namespace mm
 			this.VisualizeDialog.Name = "VisualizeDialog";
 			this.VisualizeDialog.Text = "VisualizeDialog";
 			this.VisualizeDialog.Click += new System.EventHandler(this.MenuClick);
+
+			this.QueryPointElevation.Name = "QueryPointElevation";
+			this.QueryPointElevation.Text = "QueryPointElevation";
+			this.QueryPointElevation.Click += new System.EventHandler(this.MenuClick);
 			// 
 			// GroundRegion
 			// 

@@ -368,5 +368,24 @@ namespace mm.Tests
                 master.MenuCommand(master.SnapNone);
             });
         }
+
+        // A button on a shown tab opens its menu, has a handler of its own, or runs (through MenuClick) the
+        // method of its name or tag in one of the command groups.
+        [Fact]
+        public void EveryShownRibbonButtonHasACommand()
+        {
+            Ui.WithMaster(master =>
+            {
+                var groups = Field<System.Collections.IDictionary>(master, "commands").Values.Cast<object>().Concat(new[] { Field<object>(master, "quickcommands") });
+                System.Collections.Generic.IEnumerable<BaseItem> Shown(SubItemsCollection items) =>
+                    items.Cast<BaseItem>().Where(i => i.Visible).SelectMany(i => new[] { i }.Concat(Shown(i.SubItems)));
+                bool Runs(ButtonItem b) => b.SubItems.Count > 0
+                    || Field<EventHandler>(b, "Click")?.GetInvocationList().Any(h => h.Method.Name != "MenuClick") == true
+                    || groups.Any(g => g.GetType().GetMethod(b.Tag as string ?? b.Name) != null);
+                var buttons = master.Ribbon.Items.OfType<RibbonTabItem>().Where(t => t.Visible)
+                    .SelectMany(t => t.Panel.Controls.OfType<RibbonBar>().SelectMany(b => Shown(b.Items))).OfType<ButtonItem>();
+                Assert.Empty(buttons.Where(b => !Runs(b)).Select(b => b.Name));
+            });
+        }
     }
 }
