@@ -157,6 +157,40 @@ namespace mm.Tests
         }
 
         [Fact]
+        public void SnapItemsSnapAClickToTheMiddleCrossingNearestPointFootAndCentre()
+        {
+            Ui.WithMaster(master =>
+            {
+                var doc = master.Document;
+                foreach (vdFigure f in new vdFigure[] { new vdLine(new gPoint(0, 0), new gPoint(10, 0)), new vdLine(new gPoint(2, -3), new gPoint(2, 3)), new vdCircle { Center = new gPoint(15, 0), Radius = 2 } })
+                {
+                    f.SetUnRegisterDocument(doc);
+                    f.setDocumentDefaults();
+                    doc.Model.Entities.AddItem(f);
+                }
+                master.MenuCommand(master.ZoomAll);
+                // A line from the typed point to the click, with only the given snap on: its end.
+                gPoint Draw(ToolStripMenuItem snap, string from, double x, double y)
+                {
+                    master.MenuCommand(master.SnapNone);
+                    master.MenuCommand(snap);
+                    OnPrompts(master, p => doc.PostCommandActionString(from), p => Click(master, new gPoint(x, y)), p => doc.PostCommandActionString(""));
+                    master.MenuCommand(master.InsertLine);
+                    return ((vdLine)Ui.Figures(master).Last()).EndPoint;
+                }
+                void Check(double x, double y, gPoint p) { Assert.Equal(x, p.x, 9); Assert.Equal(y, p.y, 9); }
+                Check(5, 0, Draw(master.SnapMiddle, "0,-20", 5.05, 0.05));
+                Check(2, 0, Draw(master.SnapIntersection, "0,-20", 2.05, 0.05));
+                gPoint nearest = Draw(master.SnapNearest, "0,-20", 7.3, 0.1);
+                Assert.Equal(7.3, nearest.x, 1); // the clicked pixel's
+                Assert.Equal(0, nearest.y, 9);
+                Check(15, 0, Draw(master.SnapCenter, "20,-20", 15, 2.05));
+                Check(6, 0, Draw(master.SnapPerpendicular, "6,4", 3.5, 0.1));
+            });
+            Utility.SettingWrite("Käyttö", "Tartunta", 0);
+        }
+
+        [Fact]
         public void AidItemsToggleOrthoGridAndSnapAndNoneClearsThem()
         {
             Ui.WithMaster(master =>

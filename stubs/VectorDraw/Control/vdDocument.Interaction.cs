@@ -11,6 +11,7 @@ using VectorDraw.Professional.CommandActions;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.Control;
 using VectorDraw.Professional.vdEventArgs;
+using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 
@@ -127,10 +128,13 @@ namespace VectorDraw.Professional.vdObjects
         internal gPoint LastUserPoint { get; set; }
         string prompt;
         public string ActivePrompt => prompt;
+        /// <summary>The text last given to Prompt, as given (the handlers may change what is shown).</summary>
+        internal string PromptText { get; private set; }
 
         /// <summary>Shows a prompt through the control's Prompt event (null clears it).</summary>
         public void Prompt(string text)
         {
+            PromptText = text;
             string p = text;
             ActionControl?.RaisePrompt(this, ref p);
             prompt = p;
@@ -459,8 +463,10 @@ namespace VectorDraw.Professional.vdObjects
         }
 
         /// <summary>
-        /// The object snap for a click (world): the nearest end, middle, centre, insertion or node point
-        /// of the figures near the cursor that osnapMode asks for and OnFilterOsnap accepts; else the point itself.
+        /// The object snap for a click (world) on the figures under the cursor, as osnapMode asks and OnFilterOsnap
+        /// accepts: the nearest end, middle, crossing, insertion or node point near the cursor; else, on a curve under
+        /// the cursor, its centre (circles and arcs) or the foot of the perpendicular from the last point given; else
+        /// the nearest point on such a curve; else the point itself. Middles, crossings, feet and nearest points are plan geometry.
         /// </summary>
         internal gPoint Snap(gPoint world)
         {
@@ -471,19 +477,38 @@ namespace VectorDraw.Professional.vdObjects
             double tol = GlobalRenderProperties.OsnapSize * PixelSize;
             gPoint best = world;
             double bestd = tol;
-            void Try(gPoint p, OsnapMode m, vdFigure on)
+            int bestRank = 3;
+            // Rank 0: a point near the cursor (d its distance); 1: centre or foot, 2: nearest point (d the distance of the curve or segment).
+            void Try(gPoint p, OsnapMode m, vdFigure on, int rank = 0, double d = -1)
             {
-                double d = Dist2D(pv, w2v.Transform(p));
-                if (d > bestd || !RaiseFilterOsnap(new OsnapPoint(p, m, on))) return;
-                best = new gPoint(p); bestd = d;
+                if (d < 0) d = Dist2D(pv, w2v.Transform(p));
+                if (d > tol || rank > bestRank || rank == bestRank && d > bestd || !RaiseFilterOsnap(new OsnapPoint(p, m, on))) return;
+                best = new gPoint(p); bestd = d; bestRank = rank;
             }
+            gPoint last = LastUserPoint == null ? null : User2WorldMatrix.Transform(LastUserPoint);
+            var curves = new List<vdCurve>();
             foreach (vdFigure f in ActiveLayOut.Entities)
             {
-                if (f == null || f.Deleted || FigureDistance(f, pv, w2v) > tol) continue;
+                double fd;
+                if (f == null || f.Deleted || (fd = FigureDistance(f, pv, w2v)) > tol) continue;
                 foreach (var c in SnapCandidates(f, mode)) Try(c.Item1, c.Item2, f);
                 // An insert's attributes snap at their insertion points too.
                 if (f is VectorDraw.Professional.vdFigures.vdInsert ins && (mode & OsnapMode.INS) != 0)
                     foreach (VectorDraw.Professional.vdFigures.vdAttrib at in ins.Attributes) if (!at.Deleted) Try(at.InsertionPoint, OsnapMode.INS, at);
+                if (!(f is vdCurve curve)) continue;
+                if ((mode & OsnapMode.INT) != 0)
+                    foreach (vdCurve other in curves) { var x = new gPoints(); curve.IntersectWith(other, VdConstInters.VdIntOnBothOperands, x); foreach (gPoint p in x) Try(p, OsnapMode.INT, curve); }
+                curves.Add(curve);
+                if ((mode & OsnapMode.CEN) != 0 && curve is vdCircle) Try(curve.Center, OsnapMode.CEN, curve, 1, fd);
+                if ((mode & (OsnapMode.PER | OsnapMode.NEA)) == 0) continue;
+                foreach (Seg s in Segs.Of(curve, false))
+                {
+                    double near = s.Nearest(world, out double sd);
+                    if ((mode & OsnapMode.NEA) != 0) Try(s.At(near), OsnapMode.NEA, curve, 2, sd);
+                    // The foot inside the segment, or anywhere on a full circle.
+                    double t = last == null ? -1 : s.Nearest(last, out double _);
+                    if ((mode & OsnapMode.PER) != 0 && (t > 1e-9 && t < 1 - 1e-9 || t >= 0 && Math.Abs(s.Sweep) >= 2 * Math.PI - 1e-9)) Try(s.At(t), OsnapMode.PER, curve, 1, sd);
+                }
             }
             return best;
         }
@@ -492,24 +517,16 @@ namespace VectorDraw.Professional.vdObjects
         {
             var list = new List<Tuple<gPoint, OsnapMode>>();
             var curve = f as VectorDraw.Professional.vdFigures.vdCurve;
-            if (curve is VectorDraw.Professional.vdFigures.vdCircle)
-            {
-                if ((mode & OsnapMode.CEN) != 0) list.Add(Tuple.Create(new gPoint(curve.Center), OsnapMode.CEN));
-            }
             gPoints pts = null;
             try { if (curve != null) pts = curve.vdGetCurveSamplePoints(); } catch (Exception) { }
             if (pts != null && pts.Count > 0 && !(curve is VectorDraw.Professional.vdFigures.vdCircle && !(curve is VectorDraw.Professional.vdFigures.vdArc)))
             {
                 var poly = curve as VectorDraw.Professional.vdFigures.vdPolyline;
                 IEnumerable<gPoint> ends = poly != null ? (IEnumerable<gPoint>)poly.VertexList : new[] { pts[0], pts[pts.Count - 1] };
-                gPoint prev = null;
-                foreach (gPoint p in ends)
-                {
-                    if ((mode & OsnapMode.END) != 0) list.Add(Tuple.Create(new gPoint(p), OsnapMode.END));
-                    if (prev != null && (mode & OsnapMode.MID) != 0 && poly != null) list.Add(Tuple.Create(gPoint.MidPoint(prev, p), OsnapMode.MID));
-                    prev = p;
-                }
-                if ((mode & OsnapMode.MID) != 0 && poly == null) list.Add(Tuple.Create(new gPoint(pts[pts.Count / 2]), OsnapMode.MID));
+                if ((mode & OsnapMode.END) != 0) foreach (gPoint p in ends) list.Add(Tuple.Create(new gPoint(p), OsnapMode.END));
+                // The middle of each line or arc segment; of the whole curve for the sampled ones (ellipses, splines).
+                if ((mode & OsnapMode.MID) != 0 && (curve is vdEllipse || poly != null && poly.SPlineFlag != VdConstSplineFlag.SFlagNONE)) list.Add(Tuple.Create(new gPoint(pts[pts.Count / 2]), OsnapMode.MID));
+                else if ((mode & OsnapMode.MID) != 0) foreach (Seg s in Segs.Of(curve, false)) list.Add(Tuple.Create(s.At(0.5), OsnapMode.MID));
             }
             if (curve == null && (mode & (OsnapMode.INS | OsnapMode.NODE)) != 0 && f.InsertionPoint != null)
                 list.Add(Tuple.Create(new gPoint(f.InsertionPoint), (mode & OsnapMode.INS) != 0 ? OsnapMode.INS : OsnapMode.NODE));
