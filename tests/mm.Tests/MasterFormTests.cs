@@ -194,6 +194,42 @@ namespace mm.Tests
         }
 
         [Fact]
+        public void ZoomKeyWhileALineWaitsKeepsTheCommandBarAndItsTypedPoint()
+        {
+            Ui.WithMaster(master =>
+            {
+                var doc = master.Document;
+                master.MenuCommand(master.ZoomAll);
+                var bar = master.CommandBar;
+                double viewsize = 0;
+                bool visible = false;
+                string prompt = null, label = null;
+                doc.PostCommandActionString("0,0");
+                QuickCommandsTests.OnPrompts(master,
+                    p => { },
+                    p =>
+                    {
+                        prompt = p;
+                        viewsize = doc.ViewSize;
+                        master.ActiveControl = master.CAD;
+                        Key(master, Keys.PageUp);
+                        var watch = Stopwatch.StartNew();
+                        while (watch.ElapsedMilliseconds < 200) Application.DoEvents(); // a hidden bar hides by then
+                        visible = bar.Visible;
+                        label = Field<LabelItem>(bar, "PromptLabel").Text;
+                        Type(master, "10,0");
+                        doc.PostCommandActionString(""); // ends the line command
+                    });
+                master.MenuCommand(master.InsertLine);
+                Assert.Equal(viewsize / 1.25, doc.ViewSize, 6);
+                Assert.True(visible);
+                Assert.Equal(prompt, label);
+                var line = Assert.IsType<vdLine>(Assert.Single(Ui.Figures(master)));
+                Assert.Equal(10, line.EndPoint.x, 9);
+            });
+        }
+
+        [Fact]
         public void OverlayButtonsRunTheirCommandsShowOnHoverAndKeepTheirMenuOpen()
         {
             Ui.WithMaster(master =>

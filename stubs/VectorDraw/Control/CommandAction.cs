@@ -41,12 +41,13 @@ namespace VectorDraw.Professional.CommandActions
         static string Tr(string text) => GlobalizedDictionary.Dictionary != null ? GlobalizedDictionary.Dictionary[text] : text;
         gPoint W(gPoint user) => d.User2WorldMatrix.Transform(user);
 
-        /// <summary>Runs a command body: counts the open loop and clears the prompt at the end.</summary>
+        /// <summary>Runs a command body: counts the open loop and at the end clears the prompt, or shows again the one that was waiting when it ran inside another.</summary>
         T Run<T>(Func<T> body)
         {
+            string waiting = d.PromptText;
             running++;
             try { return body(); }
-            finally { running--; d.Prompt(null); }
+            finally { running--; d.Prompt(OpenLoops > 0 ? waiting : null); }
         }
         void Run(Action body) => Run(() => { body(); return 0; });
 
