@@ -116,6 +116,18 @@ namespace mm.Tests
         }
 
         [Fact]
+        public void CategoryWithNoNameIsRefused()
+        {
+            Ui.WithMaster(master =>
+            {
+                Open(master);
+                int layers = master.Document.Layers.Count;
+                Enter(master.CategoryList, "");
+                Assert.Equal(layers, master.Document.Layers.Count);
+            });
+        }
+
+        [Fact]
         public void PickCopiesAFiguresCalculationToTheActiveLayer()
         {
             Ui.WithMaster(master =>

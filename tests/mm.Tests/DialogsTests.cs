@@ -157,6 +157,38 @@ namespace mm.Tests
         }
 
         [Fact]
+        public void LayerDialogRefusesATakenOrEmptyNameAndKeepsTheOldOne()
+        {
+            Ui.WithMaster(master =>
+            {
+                var doc = master.Document;
+                var talo = doc.Layers.Add("Talo");
+                var asked = new List<string>();
+                var answered = OnForms(dialog =>
+                {
+                    var list = Field<ListView>(dialog, "LayerList");
+                    list.SelectedItems.Clear();
+                    list.Items.Cast<ListViewItem>().Single(i => i.Text == "Talo").Selected = true;
+                    var name = Field<TextBox>(dialog, "LayerName");
+                    foreach (string refused in new[] { "0", "" })
+                    {
+                        name.Text = refused;
+                        Raise(name, "OnValidating", new System.ComponentModel.CancelEventArgs());
+                    }
+                    Raise(name, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                    Assert.Equal("Talo", list.SelectedItems[0].Text);
+                    Click(Field<Control>(dialog, "CloseButton"));
+                }, taken => { asked.Add(MessageText(taken)); taken.DialogResult = DialogResult.OK; },
+                   empty => { asked.Add(MessageText(empty)); empty.DialogResult = DialogResult.OK; });
+                master.MenuCommand(master.LayerManage);
+                answered();
+                Assert.All(asked, m => Assert.Equal("Nimi on jo varattu toiselle (ehkä poistetulle) kuvatasolle", m));
+                Assert.Equal("Talo", talo.Name);
+                Assert.Single(doc.Layers.Cast<vdLayer>(), l => l.Name == "0");
+            });
+        }
+
+        [Fact]
         public void SelectDialogSelectsByClassAndLengthAndPicksValueFromDrawing()
         {
             Ui.WithMaster(master =>
@@ -220,6 +252,38 @@ namespace mm.Tests
                 Assert.Empty(doc.Model.Entities);
                 doc.UndoHistory.Undo();
                 Assert.False(block.Deleted);
+            });
+        }
+
+        [Fact]
+        public void BlockDialogRefusesATakenOrEmptyName()
+        {
+            Ui.WithMaster(master =>
+            {
+                var doc = master.Document;
+                var kaivo = doc.Blocks.Add("Kaivo");
+                doc.Blocks.Add("Putki");
+                var refused = new List<bool>();
+                var answered = OnForms(dialog =>
+                {
+                    var list = Field<ListView>(dialog, "BlockList");
+                    list.Items.Cast<ListViewItem>().Single(i => i.Text == "Kaivo").Selected = true;
+                    var name = Field<TextBox>(dialog, "BlockName");
+                    foreach (string taken in new[] { "Putki", "" })
+                    {
+                        name.Text = taken;
+                        var e = new System.ComponentModel.CancelEventArgs();
+                        Raise(name, "OnValidating", e);
+                        refused.Add(e.Cancel);
+                    }
+                    Raise(name, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                    Click(Field<Control>(dialog, "CloseButton"));
+                });
+                master.MenuCommand(master.InsertBlock);
+                answered();
+                Assert.Equal(new[] { true, true }, refused);
+                Assert.Equal("Kaivo", kaivo.Name);
+                Assert.Single(doc.Blocks.Cast<vdBlock>(), b => b.Name == "Putki");
             });
         }
 

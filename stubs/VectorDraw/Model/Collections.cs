@@ -75,6 +75,13 @@ namespace VectorDraw.Professional.vdCollections
             foreach (T i in m_items) if (string.Equals(i.Name, name, StringComparison.OrdinalIgnoreCase)) return i;
             return null;
         }
+        /// <summary>Throws for an empty name, and for one that another item of the table (the item's owner, if any) has, deleted or not.</summary>
+        internal static void CheckName(object table, T item, string name)
+        {
+            if (string.IsNullOrEmpty(name)) throw new ArgumentException("The name is empty.");
+            T other = (table as vdTable<T>)?.FindName(name);
+            if (other != null && other != item) throw new ArgumentException("The name " + name + " is already in use.");
+        }
         /// <summary>True when the item or one with its name is in the table.</summary>
         public override bool FindItem(T item) => item != null && (m_items.Contains(item) || FindName(item.Name) != null);
         protected override void Adopt(T item) { item.owner = this; if (item.doc == null) item.doc = (Parent as vdBaseObject)?.Doc; }

@@ -12,7 +12,8 @@ namespace VectorDraw.Professional.vdPrimaries
     public class vdLayer : vdPrimary, IvdTableItem
     {
         public vdLayer() { }
-        public string Name { get => G(""); set => S(value); }
+        /// <summary>Refused (throws) when empty or when another layer of the table, deleted ones included, has it.</summary>
+        public string Name { get => G(""); set { vdTable<vdLayer>.CheckName(owner, this, value); S(value); } }
         public bool Frozen { get => G(false); set => S(value); }
         public bool Lock { get => G(false); set => S(value); }
         public bool On { get => G(true); set => S(value); }
@@ -47,7 +48,8 @@ namespace VectorDraw.Professional.vdPrimaries
         public vdBlock() { }
         public vdBlock(vdDocument document) { doc = document; }
         public vdBlock(vdDocument document, string name) { doc = document; Name = name; }
-        public string Name { get => G(""); set => S(value); }
+        /// <summary>Refused (throws) when empty or when another block of the table, deleted ones included, has it.</summary>
+        public string Name { get => G(""); set { vdTable<vdBlock>.CheckName(owner, this, value); S(value); } }
         public gPoint Origin { get => GN<gPoint>(); set => S(value); }
         public vdEntities Entities { get => GN<vdEntities>(); set => S(value); }
         public string ExternalReferencePath { get => G<string>(); set { S(value); LoadReference(); } }
