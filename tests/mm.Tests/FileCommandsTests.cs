@@ -253,6 +253,41 @@ namespace mm.Tests
         }
 
         [Fact]
+        public void NewBlockFromADrawingFileHoldsItsFiguresIsListedAgainAndInserted()
+        {
+            string part = Temp("kaivo.vdml");
+            Ui.WithMaster(master =>
+            {
+                var doc = master.Document;
+                var ring = new vdCircle(doc, new gPoint(5, 5), 1);
+                doc.Model.Entities.AddItem(ring);
+                doc.BasePoint = new gPoint(5, 5);
+                doc.SaveAs(part);
+                doc.Model.Entities.RemoveAll();
+                doc.UndoHistory.Clear();
+                Ui.OnDialog(dlg =>
+                {
+                    Ui.OnDialog(f => AnswerFile(f, part));
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Control>(dlg, "BlockAdd"), new object[] { EventArgs.Empty });
+                    dlg.DialogResult = DialogResult.Cancel;
+                });
+                master.MenuCommand(master.InsertBlock);
+                Ui.OnDialog(dlg =>
+                {
+                    var item = Field<ListView>(dlg, "BlockList").Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == "kaivo");
+                    if (item == null) dlg.DialogResult = DialogResult.Cancel;
+                    else { item.Selected = true; Field<Button>(dlg, "OKButton").PerformClick(); }
+                });
+                Ui.Command(master, master.InsertBlock, "100,0|1|0");
+                var insert = doc.Model.Entities.Cast<vdFigure>().OfType<vdInsert>().Single();
+                Assert.False(insert.Block.IsXref);
+                Assert.Equal(5, insert.Block.Origin.x, 9);
+                Assert.Equal(1, insert.Block.Entities.Cast<vdFigure>().OfType<vdCircle>().Single().Radius, 9);
+                Assert.Equal(100, insert.InsertionPoint.x, 9);
+            });
+        }
+
+        [Fact]
         public void PurgeRemovesUnusedDefinitionsUntilNoneAreLeft()
         {
             Ui.WithMaster(master =>

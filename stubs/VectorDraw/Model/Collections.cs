@@ -207,16 +207,13 @@ namespace VectorDraw.Professional.vdCollections
             AddItem(c);
             return c;
         }
-        /// <summary>Makes an external-reference block from a drawing file of the stand-in's format (null when it can't be read).</summary>
+        /// <summary>Makes a block, named after a drawing file of the stand-in's format, that holds a copy of the drawing's figures with its origin at the drawing's base point (null when the file can't be read); not an external reference, for either value of embed.</summary>
         public vdBlock AddFromFile(string file, bool embed)
         {
             var d = new vdDocument();
             if (!d.Open(file)) return null;
             string name = System.IO.Path.GetFileNameWithoutExtension(file);
             vdBlock b = FindName(name) ?? Add(name);
-            b.ExternalReferencePath = embed ? null : file;
-            if (!embed) return b; // setting the path has read the drawing
-            b.ExternalReference = d;
             b.Origin = new gPoint(d.BasePoint);
             foreach (vdFigure f in d.Model.Entities) b.Entities.AddItem((vdFigure)f.Clone((Parent as vdBaseObject)?.Doc));
             return b;
