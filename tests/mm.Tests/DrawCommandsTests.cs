@@ -129,11 +129,13 @@ namespace mm.Tests
             Ui.WithMaster(master =>
             {
                 var circle = Add(master, new vdCircle(master.Document, new gPoint(0, 0), 1));
+                circle.Layer = master.Document.Layers.Add("KAARET");
                 Select(master, circle);
                 master.MenuCommand(master.ModifyAsPolyline);
                 Assert.True(circle.Deleted);
                 var poly = Ui.Figures(master).OfType<vdPolyline>().Single();
                 Assert.Equal(2 * Math.PI, poly.Length(), 1);
+                Assert.Same(master.Document.ActiveLayer, poly.Layer);
 
                 var p = Poly(master, 0, 0, 1, 0, 1, 1);
                 Select(master, p);

@@ -74,6 +74,7 @@ namespace VectorDraw.Professional.vdPrimaries
         public void Draw(Render.vdRender render) { }
         public override void Update() { }
 
+        /// <summary>Takes the document's active layer, line type, colour, line weight and scale (the constructors that take a document call it).</summary>
         public override void setDocumentDefaults()
         {
             vdDocument d = Document; if (d == null) return;
@@ -147,9 +148,9 @@ namespace VectorDraw.Professional.vdFigures
     public partial class vdPolyline : vdCurve, IDisposable
     {
         public vdPolyline() { }
-        public vdPolyline(vdDocument document) { doc = document; }
-        public vdPolyline(vdDocument document, Vertexes points) { doc = document; VertexList = points; }
-        public vdPolyline(vdDocument document, gPoints points) { doc = document; VertexList = new Vertexes(points); }
+        public vdPolyline(vdDocument document) { doc = document; setDocumentDefaults(); }
+        public vdPolyline(vdDocument document, Vertexes points) { doc = document; setDocumentDefaults(); VertexList = points; }
+        public vdPolyline(vdDocument document, gPoints points) { doc = document; setDocumentDefaults(); VertexList = new Vertexes(points); }
         public Vertexes VertexList { get => GN<Vertexes>(); set => S(value); }
         public VdConstPlineFlag Flag { get => G(VdConstPlineFlag.PlFlagOPEN); set => S(value); }
         public VdConstSplineFlag SPlineFlag { get => G(VdConstSplineFlag.SFlagNONE); set => S(value); }
@@ -276,7 +277,7 @@ namespace VectorDraw.Professional.vdFigures
     public partial class vdCircle : vdCurve
     {
         public vdCircle() { }
-        public vdCircle(vdDocument document, gPoint center, double radius) { doc = document; Center = center; Radius = radius; }
+        public vdCircle(vdDocument document, gPoint center, double radius) { doc = document; setDocumentDefaults(); Center = center; Radius = radius; }
         public double Radius { get => G(1.0); set => S(value); }
         public override Matrix ECSMatrix { get => Ecs(Center); set { } }
         internal override Vertexes Local(out bool closed)

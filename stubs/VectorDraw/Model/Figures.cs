@@ -96,7 +96,7 @@ namespace VectorDraw.Professional.vdFigures
     {
         public vdInsert() { }
         public vdInsert(vdDocument document, vdBlock block, gPoint ins, double rotation, double xs, double ys, double zs)
-        { doc = document; Block = block; InsertionPoint = ins; Rotation = rotation; Xscale = xs; Yscale = ys; Zscale = zs; }
+        { doc = document; setDocumentDefaults(); Block = block; InsertionPoint = ins; Rotation = rotation; Xscale = xs; Yscale = ys; Zscale = zs; }
         public vdBlock Block { get => G<vdBlock>(); set => S(value); }
         public double Xscale { get => G(1.0); set => S(value); }
         public double Yscale { get => G(1.0); set => S(value); }
@@ -227,7 +227,7 @@ namespace VectorDraw.Professional.vdFigures
     public partial class vdPolyface : vdFigure
     {
         public vdPolyface() { }
-        public vdPolyface(vdDocument document) { doc = document; }
+        public vdPolyface(vdDocument document) { doc = document; setDocumentDefaults(); }
         public gPoints VertexList { get => GN<gPoints>(); set => S(value); }
         /// <summary>Five entries per face: four 1-based vertex indexes (negative: hidden edge) and a colour index.</summary>
         public Int32Array FaceList { get => GN<Int32Array>(); set => S(value); }
@@ -379,7 +379,7 @@ namespace VectorDraw.Professional.vdFigures
     public partial class vdPoint : vdFigure
     {
         public vdPoint() { }
-        public vdPoint(vdDocument document, gPoint p) { doc = document; InsertionPoint = p; }
+        public vdPoint(vdDocument document, gPoint p) { doc = document; setDocumentDefaults(); InsertionPoint = p; }
         internal override gPoints WorldPoints() { var p = new gPoints(); p.Add(new gPoint(InsertionPoint)); return p; }
         public override void Transformby(Matrix m) { InsertionPoint = m.Transform(InsertionPoint); }
     }

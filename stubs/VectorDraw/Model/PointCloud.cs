@@ -12,7 +12,7 @@ namespace VectorDraw.Professional.vdFigures
     public partial class vdPointCloud : vdFigure
     {
         public vdPointCloud() { }
-        public vdPointCloud(vdDocument document) { doc = document; }
+        public vdPointCloud(vdDocument document) { doc = document; setDocumentDefaults(); }
         public gPoints points { get => GN<gPoints>(); set => S(value); }
         public Int32Array Colors { get => GN<Int32Array>(); set => S(value); }
         public int Count => points.Count;
