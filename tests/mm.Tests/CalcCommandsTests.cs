@@ -157,6 +157,7 @@ namespace mm.Tests
             {
                 Open(master);
                 var doc = master.Document;
+                doc.ActiveLayer.PenColor = new VectorDraw.Professional.vdObjects.vdColor { ColorIndex = 1 };
                 foreach (double y in new[] { 0.0, 1 })
                 {
                     var line = new vdLine(new gPoint(0, y), new gPoint(10, y));
@@ -166,17 +167,22 @@ namespace mm.Tests
                     doc.ActiveLayOut.Entities.AddItem(line);
                 }
                 string grouped = null, detail = null;
+                System.Drawing.Color colour = System.Drawing.Color.Empty;
                 Ui.OnDialog(form =>
                 {
-                    var text = form.Controls.Find("ListText", true)[0];
+                    var text = (RichTextBox)form.Controls.Find("ListText", true)[0];
                     grouped = text.Text;
                     Click(form.Controls.Find("CalcDetail", true)[0]);
                     detail = text.Text;
+                    // The first row after the title and the heading names the first figure's layer in its colour.
+                    text.Select(detail.IndexOf('\n', detail.IndexOf('\n') + 1) + 1, 1);
+                    colour = text.SelectionColor;
                     Click(form.Controls.Find("ListInsert", true)[0]);
                 });
                 Ui.Command(master, master.CategoryReport, "100,100|");
                 string total = "\t" + M(master, 2, Utility.NumberUnit.Pcs) + "\t" + M(master, 20, Utility.NumberUnit.m) + "\t";
                 Assert.Contains(total, grouped);
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), colour.ToArgb());
                 string[] rows = detail.Split('\n');
                 Assert.Equal(2, rows.Count(l => l.Contains("\t" + M(master, 1, Utility.NumberUnit.Pcs) + "\t" + M(master, 10, Utility.NumberUnit.m) + "\t")));
                 Assert.StartsWith("Yhteens", rows.Single(l => l.Contains(total)));

@@ -140,7 +140,7 @@ namespace VectorDraw.Professional.vdObjects
             vdcBYPALETTE = 64, vdcBYACAD = 128, vdcBRGBCOLOR = 256, vdcHASRGB = 512, TrueColorMask = 1024, UseTransparent = 2048
         }
         public enum MaterialType { PlasticGlossy }
-        static readonly Color[] Aci = { Color.Black, Color.Red, Color.Yellow, Color.Lime, Color.Cyan, Color.Blue, Color.Magenta, Color.White, Color.Gray, Color.LightGray };
+        static readonly vdPalette Standard = new vdPalette();
 
         public vdColor() { }
         public vdColor(Color c) { SystemColor = c; }
@@ -158,9 +158,10 @@ namespace VectorDraw.Professional.vdObjects
             get => AsSystemColor();
             set { S((uint)(value.ToArgb() & 0xFFFFFF), nameof(TrueColor)); AlphaBlending = value.A; ColorFlag = ColorType.TrueColor; }
         }
-        public int Red { get => (int)((TrueColor >> 16) & 255); set => SystemColor = Color.FromArgb(AlphaBlending, value, Green, Blue); }
-        public int Green { get => (int)((TrueColor >> 8) & 255); set => SystemColor = Color.FromArgb(AlphaBlending, Red, value, Blue); }
-        public int Blue { get => (int)(TrueColor & 255); set => SystemColor = Color.FromArgb(AlphaBlending, Red, Green, value); }
+        /// <summary>The red, green and blue of the true colour, or of the palette colour for an index colour.</summary>
+        public int Red { get => ByColorIndex ? AsSystemColor().R : (int)((TrueColor >> 16) & 255); set => SystemColor = Color.FromArgb(AlphaBlending, value, Green, Blue); }
+        public int Green { get => ByColorIndex ? AsSystemColor().G : (int)((TrueColor >> 8) & 255); set => SystemColor = Color.FromArgb(AlphaBlending, Red, value, Blue); }
+        public int Blue { get => ByColorIndex ? AsSystemColor().B : (int)(TrueColor & 255); set => SystemColor = Color.FromArgb(AlphaBlending, Red, Green, value); }
         public bool ByLayer { get => (ColorFlag & ColorType.ByLayer) != 0; set { if (value) ColorFlag = ColorType.ByLayer; } }
         public bool ByBlock { get => (ColorFlag & ColorType.TYPE_FROMBLOCK) != 0; set { if (value) ColorFlag = ColorType.TYPE_FROMBLOCK; } }
         public bool ByColorIndex { get => (ColorFlag & ColorType.Index) != 0; set { if (value) ColorFlag = ColorType.Index; } }
@@ -179,12 +180,12 @@ namespace VectorDraw.Professional.vdObjects
         public double Reflection { get => G(0.0); set => S(value); }
         public double Refraction { get => G(0.0); set => S(value); }
         public double Transmit { get => G(0.0); set => S(value); }
-        /// <summary>The colour as drawn: an index through the standard 0-9 colours (gray above), true colour as is; by layer/block as the foreground.</summary>
+        /// <summary>The colour as drawn: an index through the palette (the colour's own, else its document's; 7 is the foreground), true colour as is; by layer/block as white.</summary>
         public Color AsSystemColor()
         {
             ColorType f = ColorFlag;
             if ((f & ColorType.TrueColor) != 0) { uint t = TrueColor; return Color.FromArgb(AlphaBlending, (int)(t >> 16) & 255, (int)(t >> 8) & 255, (int)t & 255); }
-            if ((f & ColorType.Index) != 0) { int i = ColorIndex; Color c = i >= 0 && i < Aci.Length ? Aci[i] : Color.Gray; return Color.FromArgb(AlphaBlending, c); }
+            if ((f & ColorType.Index) != 0) return Color.FromArgb(AlphaBlending, (Palette ?? Doc?.Palette ?? Standard).GetColor(ColorIndex));
             return Color.FromArgb(AlphaBlending, Color.White);
         }
         public void Update() { }
