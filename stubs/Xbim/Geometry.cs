@@ -1,4 +1,4 @@
-// Stand-in for the Xbim IFC library (not the real library): placements and triangulated shapes of faceted B-reps, written from the program's calls.
+// Stand-in for the Xbim IFC library (not the real library): placements and triangulated shapes of faceted B-reps and extruded solids, written from the program's calls.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +8,8 @@ using Xbim.Common.Geometry;
 using Xbim.Ifc2x3.GeometricModelResource;
 using Xbim.Ifc2x3.GeometryResource;
 using Xbim.Ifc2x3.Kernel;
+using Xbim.Ifc2x3.PresentationAppearanceResource;
+using Xbim.Ifc2x3.ProfileResource;
 using Xbim.Ifc2x3.RepresentationResource;
 using Xbim.Ifc2x3.TopologyResource;
 using Xbim.Ifc4.Interfaces;
@@ -145,7 +147,9 @@ namespace Xbim.ModelGeometry.Scene
 
   /// <summary>
   /// Shapes of the model's products: every IfcFacetedBrep in a product's representations becomes a shape,
-  /// its faces' outer bounds triangulated (inner bounds are not cut out). Other representation items give no shape.
+  /// its faces' outer bounds triangulated (inner bounds are not cut out), and so does every IfcExtrudedAreaSolid
+  /// of a rectangle or a closed polyline profile. A shape's style is the first surface style of the item's
+  /// IfcStyledItem. Other representation items give no shape.
   /// </summary>
   public class Xbim3DModelContext
   {
@@ -159,21 +163,29 @@ namespace Xbim.ModelGeometry.Scene
     {
       instances = new Dictionary<int, List<XbimShapeInstance>>();
       var tree = new XbimPlacementTree(model, adjustWcs);
+      var styles = new Dictionary<int, int>();
+      foreach (var styled in model.Instances.OfType<IfcStyledItem>())
+      {
+        var style = styled.Styles.SelectMany(a => a.Styles).OfType<IIfcSurfaceStyle>().FirstOrDefault();
+        if (styled.Item != null && style != null && !styles.ContainsKey(styled.Item.EntityLabel)) styles[styled.Item.EntityLabel] = style.EntityLabel;
+      }
       var products = model.Instances.OfType<IfcProduct>().ToList();
       int n = 0;
       foreach (var product in products)
       {
         var list = new List<XbimShapeInstance>();
-        var breps = product.Representation?.Representations.SelectMany(r => r.Items).OfType<IfcFacetedBrep>() ?? Enumerable.Empty<IfcFacetedBrep>();
-        foreach (var brep in breps)
+        var solids = product.Representation?.Representations.SelectMany(r => r.Items).Where(i => i is IfcFacetedBrep || i is IfcExtrudedAreaSolid) ?? Enumerable.Empty<IIfcRepresentationItem>();
+        foreach (var solid in solids)
         {
-          if (!geometries.ContainsKey(brep.EntityLabel))
-            geometries[brep.EntityLabel] = new XbimShapeGeometry { ShapeLabel = brep.EntityLabel, IfcShapeLabel = brep.EntityLabel, ShapeData = Triangulate(brep).ToBytes() };
+          if (!geometries.ContainsKey(solid.EntityLabel))
+            geometries[solid.EntityLabel] = new XbimShapeGeometry { ShapeLabel = solid.EntityLabel, IfcShapeLabel = solid.EntityLabel,
+              ShapeData = (solid is IfcFacetedBrep brep ? Triangulate(brep) : Triangulate((IfcExtrudedAreaSolid)solid)).ToBytes() };
           list.Add(new XbimShapeInstance
           {
             InstanceLabel = list.Count + 1,
             IfcProductLabel = product.EntityLabel,
-            ShapeGeometryLabel = brep.EntityLabel,
+            ShapeGeometryLabel = solid.EntityLabel,
+            StyleLabel = styles.TryGetValue(solid.EntityLabel, out int style) ? style : 0,
             RepresentationType = XbimGeometryRepresentationType.OpeningsAndAdditionsExcluded,
             Transformation = product.ObjectPlacement == null ? XbimMatrix3D.Identity : tree[product.ObjectPlacement.EntityLabel]
           });
@@ -213,11 +225,51 @@ namespace Xbim.ModelGeometry.Scene
       var index = new Dictionary<IIfcCartesianPoint, int>();
       foreach (var p in points) index[p] = index.Count;
       var vertices = points.Select(p => new XbimPoint3D(p.X, p.Y, double.IsNaN(p.Z) ? 0 : p.Z)).ToList();
+      return Triangulate(vertices, loops.Select(l => l.Select(p => index[p]).ToList()));
+    }
+
+    // The profile's outline at the bottom, the same moved by the extrusion at the top and a side face along each
+    // edge, placed by the solid's position; the outline is turned so that the faces look outwards.
+    private static XbimShapeTriangulation Triangulate(IfcExtrudedAreaSolid solid)
+    {
+      var outline = Outline(solid.SweptArea);
+      if (outline.Count < 3) return new XbimShapeTriangulation(new List<XbimPoint3D>(), new List<XbimFaceTriangulation>());
+      var d = solid.ExtrudedDirection;
+      var dir = new XbimVector3D(d.X, d.Y, double.IsNaN(d.Z) ? 0 : d.Z).Normalized();
+      double depth = solid.Depth;
+      int n = outline.Count;
+      double area = 0;
+      for (int k = 0; k < n; k++) area += outline[k].X * outline[(k + 1) % n].Y - outline[(k + 1) % n].X * outline[k].Y;
+      if ((area < 0) != (dir.Z < 0)) outline.Reverse();
+      var position = XbimPlacementTree.Axes(solid.Position);
+      var vertices = outline.Concat(outline.Select(p => new XbimPoint3D(p.X + dir.X * depth, p.Y + dir.Y * depth, p.Z + dir.Z * depth))).Select(position.Transform).ToList();
+      var loops = new List<List<int>> { Enumerable.Range(0, n).Reverse().ToList(), Enumerable.Range(n, n).ToList() };
+      for (int k = 0; k < n; k++) loops.Add(new List<int> { k, (k + 1) % n, n + (k + 1) % n, n + k });
+      return Triangulate(vertices, loops);
+    }
+
+    // A profile's corners in its plane: a rectangle's about its position, a closed polyline's points (a point
+    // repeated next to itself, also the last as the first, is one corner); none for other profiles.
+    private static List<XbimPoint3D> Outline(IfcProfileDef profile)
+    {
+      if (profile is IfcRectangleProfileDef r)
+      {
+        double x = r.XDim / 2, y = r.YDim / 2;
+        var m = XbimPlacementTree.Axes(r.Position);
+        return new[] { new XbimPoint3D(-x, -y, 0), new XbimPoint3D(x, -y, 0), new XbimPoint3D(x, y, 0), new XbimPoint3D(-x, y, 0) }.Select(m.Transform).ToList();
+      }
+      var pts = ((profile as IfcArbitraryClosedProfileDef)?.OuterCurve as IIfcPolyline)?.Points.ToList() ?? new List<IIfcCartesianPoint>();
+      return pts.Where((p, k) => !Same(p, pts[(k + 1) % pts.Count])).Select(p => new XbimPoint3D(p.X, p.Y, 0)).ToList();
+    }
+
+    // Each loop of vertex indices, a planar polygon, as triangles.
+    private static XbimShapeTriangulation Triangulate(IList<XbimPoint3D> vertices, IEnumerable<List<int>> loops)
+    {
       var result = new List<XbimFaceTriangulation>();
       foreach (var loop in loops)
       {
         var f = new XbimFaceTriangulation();
-        foreach (int i in EarClip(loop.Select(p => vertices[index[p]]).ToList())) f.Indices.Add(index[loop[i]]);
+        foreach (int i in EarClip(loop.Select(k => vertices[k]).ToList())) f.Indices.Add(loop[i]);
         if (f.TriangleCount > 0) result.Add(f);
       }
       return new XbimShapeTriangulation(vertices, result);

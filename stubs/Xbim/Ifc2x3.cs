@@ -308,10 +308,20 @@ namespace Xbim.Ifc2x3.ProductExtension
     [Entity(10)] public IfcElementAssemblyTypeEnum PredefinedType { get; set; } = IfcElementAssemblyTypeEnum.NOTDEFINED;
     IfcElementAssemblyTypeEnum? IIfcElementAssembly.PredefinedType => PredefinedType;
   }
+  public class IfcFurnishingElement : IfcElement { }
+  public class IfcDistributionElement : IfcElement { }
+  public class IfcDistributionFlowElement : IfcDistributionElement { }
+  [AttributeCount(9)] public class IfcDistributionControlElement : IfcDistributionElement { }
   public abstract class IfcFeatureElement : IfcElement, IIfcFeatureElement { }
   public abstract class IfcFeatureElementSubtraction : IfcFeatureElement, IIfcFeatureElementSubtraction { }
   public class IfcOpeningElement : IfcFeatureElementSubtraction, IIfcOpeningElement { }
   public class IfcAnnotation : IfcProduct, IIfcAnnotation { }
+  public class IfcGrid : IfcProduct, IIfcGrid
+  {
+    [Entity(8)] public IItemSet<IIfcGridAxis> UAxes { get; } = new ItemSet<IIfcGridAxis>();
+    [Entity(9)] public IItemSet<IIfcGridAxis> VAxes { get; } = new ItemSet<IIfcGridAxis>();
+    [Entity(10)] public IItemSet<IIfcGridAxis> WAxes { get; } = new ItemSet<IIfcGridAxis>();
+  }
 
   public abstract class IfcRelConnects : IfcRelationship, IIfcRelConnects { }
   public class IfcRelContainedInSpatialStructure : IfcRelConnects, IIfcRelContainedInSpatialStructure
@@ -341,6 +351,12 @@ namespace Xbim.Ifc2x3.GeometricConstraintResource
   {
     [Entity(1)] public IIfcObjectPlacement PlacementRelTo { get; set; }
     [Entity(2)] public IIfcAxis2Placement RelativePlacement { get; set; }
+  }
+  [AttributeCount(3)]
+  public class IfcGridAxis : PersistEntity, IIfcGridAxis
+  {
+    [Entity(1)] public IfcLabel? AxisTag { get; set; }
+    [Entity(2)] public IIfcCurve AxisCurve { get; set; }
   }
 }
 
@@ -455,6 +471,34 @@ namespace Xbim.Ifc2x3.GeometricModelResource
     [Entity(1)] public IfcClosedShell Outer { get; set; }
   }
   public class IfcFacetedBrep : IfcManifoldSolidBrep { }
+  public abstract class IfcSweptAreaSolid : IfcSolidModel
+  {
+    [Entity(1)] public ProfileResource.IfcProfileDef SweptArea { get; set; }
+    [Entity(2)] public IIfcAxis2Placement3D Position { get; set; }
+  }
+  public class IfcExtrudedAreaSolid : IfcSweptAreaSolid
+  {
+    [Entity(3)] public IIfcDirection ExtrudedDirection { get; set; }
+    [Entity(4)] public IfcPositiveLengthMeasure Depth { get; set; }
+  }
+}
+
+namespace Xbim.Ifc2x3.ProfileResource
+{
+  public abstract class IfcProfileDef : PersistEntity { }
+  public class IfcArbitraryClosedProfileDef : IfcProfileDef
+  {
+    [Entity(3)] public IIfcCurve OuterCurve { get; set; }
+  }
+  public abstract class IfcParameterizedProfileDef : IfcProfileDef
+  {
+    [Entity(3)] public IIfcAxis2Placement2D Position { get; set; }
+  }
+  public class IfcRectangleProfileDef : IfcParameterizedProfileDef
+  {
+    [Entity(4)] public IfcPositiveLengthMeasure XDim { get; set; }
+    [Entity(5)] public IfcPositiveLengthMeasure YDim { get; set; }
+  }
 }
 
 namespace Xbim.Ifc2x3.RepresentationResource
@@ -495,6 +539,12 @@ namespace Xbim.Ifc2x3.RepresentationResource
 namespace Xbim.Ifc2x3.PresentationResource
 {
   public enum IfcTextPath { LEFT, RIGHT, UP, DOWN }
+  public class IfcColourRgb : PersistEntity, IIfcColourRgb
+  {
+    [Entity(2)] public double Red { get; set; }
+    [Entity(3)] public double Green { get; set; }
+    [Entity(4)] public double Blue { get; set; }
+  }
   public class IfcPlanarExtent : IfcGeometricRepresentationItem, IIfcPlanarExtent
   {
     [Entity(1)] public IfcLengthMeasure SizeInX { get; set; }
@@ -532,9 +582,88 @@ namespace Xbim.Ifc2x3.PresentationOrganizationResource
   }
 }
 
+namespace Xbim.Ifc2x3.PresentationAppearanceResource
+{
+  /// <summary>Styles of a representation item: the shapes of Xbim3DModelContext take their surface style from here.</summary>
+  public class IfcStyledItem : IfcRepresentationItem
+  {
+    [Entity(1)] public IfcRepresentationItem Item { get; set; }
+    [Entity(2)] public IItemSet<IfcPresentationStyleAssignment> Styles { get; } = new ItemSet<IfcPresentationStyleAssignment>();
+  }
+  public class IfcPresentationStyleAssignment : PersistEntity
+  {
+    [Entity(1)] public IItemSet<IIfcPresentationStyle> Styles { get; } = new ItemSet<IIfcPresentationStyle>();
+  }
+  public class IfcSurfaceStyle : PersistEntity, IIfcSurfaceStyle
+  {
+    [Entity(3)] public IItemSet<IIfcSurfaceStyleElementSelect> Styles { get; } = new ItemSet<IIfcSurfaceStyleElementSelect>();
+  }
+  public class IfcSurfaceStyleShading : PersistEntity, IIfcSurfaceStyleShading
+  {
+    [Entity(1)] public IIfcColourRgb SurfaceColour { get; set; }
+  }
+  [AttributeCount(9)]
+  public class IfcSurfaceStyleRendering : IfcSurfaceStyleShading, IIfcSurfaceStyleRendering
+  {
+    [Entity(2)] public double? Transparency { get; set; }
+  }
+}
+
+// The building elements that the program names, under their IFC2x3 supertypes; it reads them by their type's name.
+namespace Xbim.Ifc2x3.SharedBldgElements
+{
+  using Xbim.Ifc2x3.ProductExtension;
+  public class IfcBeam : IfcBuildingElement { }
+  public class IfcColumn : IfcBuildingElement { }
+  [AttributeCount(10)] public class IfcDoor : IfcBuildingElement { }
+  [AttributeCount(10)] public class IfcWindow : IfcBuildingElement { }
+  public class IfcPlate : IfcBuildingElement { }
+  [AttributeCount(9)] public class IfcRailing : IfcBuildingElement { }
+  [AttributeCount(9)] public class IfcRoof : IfcBuildingElement { }
+  [AttributeCount(9)] public class IfcSlab : IfcBuildingElement { }
+  [AttributeCount(9)] public class IfcStair : IfcBuildingElement { }
+  public class IfcWall : IfcBuildingElement { }
+  public class IfcWallStandardCase : IfcWall { }
+}
+
+namespace Xbim.Ifc2x3.StructuralElementsDomain
+{
+  using Xbim.Ifc2x3.ProductExtension;
+  [AttributeCount(9)] public class IfcFooting : IfcBuildingElement { }
+  public abstract class IfcBuildingElementComponent : IfcBuildingElement { }
+  public abstract class IfcReinforcingElement : IfcBuildingElementComponent { }
+  [AttributeCount(14)] public class IfcReinforcingBar : IfcReinforcingElement { }
+  [AttributeCount(17)] public class IfcReinforcingMesh : IfcReinforcingElement { }
+}
+
+namespace Xbim.Ifc2x3.SharedComponentElements
+{
+  using Xbim.Ifc2x3.ProductExtension;
+  public abstract class IfcElementComponent : IfcElement { }
+  public class IfcFastener : IfcElementComponent { }
+  [AttributeCount(10)] public class IfcMechanicalFastener : IfcFastener { }
+}
+
+namespace Xbim.Ifc2x3.SharedBldgServiceElements
+{
+  using Xbim.Ifc2x3.ProductExtension;
+  public class IfcFlowController : IfcDistributionFlowElement { }
+  public class IfcFlowFitting : IfcDistributionFlowElement { }
+  public class IfcFlowMovingDevice : IfcDistributionFlowElement { }
+  public class IfcFlowSegment : IfcDistributionFlowElement { }
+  public class IfcFlowStorageDevice : IfcDistributionFlowElement { }
+  public class IfcFlowTerminal : IfcDistributionFlowElement { }
+  public class IfcFlowTreatmentDevice : IfcDistributionFlowElement { }
+}
+
+namespace Xbim.Ifc2x3.ElectricalDomain
+{
+  using Xbim.Ifc2x3.ProductExtension;
+  public class IfcElectricalElement : IfcElement { }
+  [AttributeCount(10)] public class IfcElectricDistributionPoint : SharedBldgServiceElements.IfcFlowController { }
+}
+
 // Namespaces that the program imports without naming a type from them.
 namespace Xbim.Ifc2x3.Extensions { internal static class NamespaceMarker { } }
 namespace Xbim.Ifc2x3.MaterialPropertyResource { internal static class NamespaceMarker { } }
-namespace Xbim.Ifc2x3.PresentationAppearanceResource { internal static class NamespaceMarker { } }
-namespace Xbim.Ifc2x3.SharedComponentElements { internal static class NamespaceMarker { } }
 namespace Xbim.IO.Esent { internal static class NamespaceMarker { } }

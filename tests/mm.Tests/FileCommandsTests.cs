@@ -17,7 +17,7 @@ namespace mm.Tests
         static string Temp(string name) => Path.Combine(dir, name);
 
         /// <summary>Answers the file dialog (the Mono form): file name, the filter entry (1-based) and Save/Open.</summary>
-        static void AnswerFile(Form f, string path, int filter = 0)
+        internal static void AnswerFile(Form f, string path, int filter = 0)
         {
             var all = f.Controls.Cast<Control>().ToList();
             var combos = all.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToList();

@@ -6,6 +6,7 @@ using VectorDraw.Geometry;
 using VectorDraw.Professional.vdFigures;
 using Xunit;
 using static mm.Tests.DialogsTests;
+using static mm.Tests.FileCommandsTests;
 
 namespace mm.Tests
 {
@@ -147,6 +148,131 @@ namespace mm.Tests
                 master.MenuCommand(master.FileRecent1);
                 Assert.Equal(moved, master.XBimModel.Filename);
                 Assert.Equal(2, master.XBimModel.GetIfcEntitiesCount());
+            });
+        }
+
+        // An IFC2x3 file in metres, as a modelling program writes one: a wall (a rectangle profile
+        // extruded, its placement turned a quarter round), a slab (an L-shaped polyline profile
+        // extruded below its placement), a window (a faceted B-rep pane with a coloured, partly
+        // transparent surface style) and a grid of two axes.
+        const string Building = @"ISO-10303-21;
+HEADER;
+FILE_DESCRIPTION(('ViewDefinition [CoordinationView]'),'2;1');
+FILE_NAME('talo.ifc','2024-05-02T10:00:00',(''),(''),'','','');
+FILE_SCHEMA(('IFC2X3'));
+ENDSEC;
+DATA;
+#1=IFCSIUNIT(*,.LENGTHUNIT.,$,.METRE.);
+#2=IFCUNITASSIGNMENT((#1));
+#3=IFCCARTESIANPOINT((0.,0.,0.));
+#4=IFCAXIS2PLACEMENT3D(#3,$,$);
+#5=IFCGEOMETRICREPRESENTATIONCONTEXT($,'Model',3,1.E-05,#4,$);
+#6=IFCPROJECT('0Projekti0000000000001',$,'Talo',$,$,$,$,(#5),#2);
+#10=IFCDIRECTION((0.,0.,1.));
+#11=IFCDIRECTION((0.,1.,0.));
+#12=IFCCARTESIANPOINT((10.,0.,0.));
+#13=IFCAXIS2PLACEMENT3D(#12,#10,#11);
+#14=IFCLOCALPLACEMENT($,#13);
+#15=IFCCARTESIANPOINT((2.,0.1));
+#16=IFCAXIS2PLACEMENT2D(#15,$);
+#17=IFCRECTANGLEPROFILEDEF(.AREA.,$,#16,4.,0.2);
+#18=IFCEXTRUDEDAREASOLID(#17,#4,#10,3.);
+#19=IFCSHAPEREPRESENTATION(#5,'Body','SweptSolid',(#18));
+#20=IFCPRODUCTDEFINITIONSHAPE($,$,(#19));
+#21=IFCWALLSTANDARDCASE('0Seina0000000000000001',$,'Seina',$,$,#14,#20,$);
+#30=IFCCARTESIANPOINT((0.,0.,3.));
+#31=IFCAXIS2PLACEMENT3D(#30,$,$);
+#32=IFCLOCALPLACEMENT($,#31);
+#33=IFCCARTESIANPOINT((0.,0.));
+#34=IFCCARTESIANPOINT((6.,0.));
+#35=IFCCARTESIANPOINT((6.,2.));
+#36=IFCCARTESIANPOINT((2.,2.));
+#37=IFCCARTESIANPOINT((2.,5.));
+#38=IFCCARTESIANPOINT((0.,5.));
+#39=IFCPOLYLINE((#33,#34,#35,#36,#37,#38,#33));
+#40=IFCARBITRARYCLOSEDPROFILEDEF(.AREA.,$,#39);
+#41=IFCCARTESIANPOINT((0.,0.,-0.25));
+#42=IFCAXIS2PLACEMENT3D(#41,$,$);
+#43=IFCEXTRUDEDAREASOLID(#40,#42,#10,0.25);
+#44=IFCSHAPEREPRESENTATION(#5,'Body','SweptSolid',(#43));
+#45=IFCPRODUCTDEFINITIONSHAPE($,$,(#44));
+#46=IFCSLAB('0Laatta000000000000001',$,'Laatta',$,$,#32,#45,$,.FLOOR.);
+#50=IFCCARTESIANPOINT((3.,0.,1.));
+#51=IFCAXIS2PLACEMENT3D(#50,$,$);
+#52=IFCLOCALPLACEMENT($,#51);
+#53=IFCCARTESIANPOINT((1.2,0.,0.));
+#54=IFCCARTESIANPOINT((1.2,0.,1.5));
+#55=IFCCARTESIANPOINT((0.,0.,1.5));
+#56=IFCPOLYLOOP((#3,#53,#54,#55));
+#57=IFCFACEOUTERBOUND(#56,.T.);
+#58=IFCFACE((#57));
+#59=IFCCLOSEDSHELL((#58));
+#60=IFCFACETEDBREP(#59);
+#61=IFCSHAPEREPRESENTATION(#5,'Body','Brep',(#60));
+#62=IFCPRODUCTDEFINITIONSHAPE($,$,(#61));
+#63=IFCWINDOW('0Ikkuna000000000000001',$,'Ikkuna',$,$,#52,#62,$,1.5,1.2);
+#64=IFCCOLOURRGB($,0.2,0.4,0.6);
+#65=IFCSURFACESTYLERENDERING(#64,0.3,$,$,$,$,$,$,.NOTDEFINED.);
+#66=IFCSURFACESTYLE('Lasi',.BOTH.,(#65));
+#67=IFCPRESENTATIONSTYLEASSIGNMENT((#66));
+#68=IFCSTYLEDITEM(#60,(#67),$);
+#70=IFCCARTESIANPOINT((0.,-2.,0.));
+#71=IFCAXIS2PLACEMENT3D(#70,$,$);
+#72=IFCLOCALPLACEMENT($,#71);
+#73=IFCPOLYLINE((#33,#34));
+#74=IFCPOLYLINE((#33,#38));
+#75=IFCGRIDAXIS('A',#73,.T.);
+#76=IFCGRIDAXIS('1',#74,.T.);
+#77=IFCGRID('0Verkko000000000000001',$,'Verkko',$,$,#72,$,(#75),(#76),$);
+ENDSEC;
+END-ISO-10303-21;
+";
+
+        [Fact]
+        public void BuildingElementsGridAndColourOfIfc2x3FileAreDrawnOnTheirLayersAndListedByType()
+        {
+            Ui.WithMaster(master =>
+            {
+                string file = Temp("talo.ifc");
+                File.WriteAllText(file, Building);
+                var answered = OnForms(dlg => AnswerFile(dlg, file));
+                master.MenuCommand(master.FileOpen);
+                answered();
+                var faces = master.Document.Model.Entities.OfType<vdPolyface>().ToDictionary(p => p.Layer.Name);
+                void At(string layer, gPoint min, gPoint max)
+                {
+                    var box = faces[layer].BoundingBox;
+                    Assert.True(box.Min.Distance3D(min) < 1e-9 && box.Max.Distance3D(max) < 1e-9, layer + ": " + box.Min + " - " + box.Max);
+                }
+                At("_IfcSeinät", new gPoint(9.8, 0, 0), new gPoint(10, 4, 3));
+                At("_IfcLaatat", new gPoint(0, 0, 2.75), new gPoint(6, 5, 3));
+                At("_IfcOvet ja ikkunat", new gPoint(3, 0, 1), new gPoint(4.2, 0, 2.5));
+                // The slab is closed: its L shape (18 m²) at the bottom and top, and its sides.
+                Assert.Equal(2 * 18 + 22 * 0.25, faces["_IfcLaatat"].Area(), 9);
+                // The window takes its style's colour, and its opacity from the transparency.
+                var pen = faces["_IfcOvet ja ikkunat"].PenColor;
+                Assert.Equal((51, 102, 153, 178), (pen.Red, pen.Green, pen.Blue, (int)pen.AlphaBlending));
+
+                // The grid is a block of its axis lines, tagged at both ends, at the grid's placement.
+                var grid = master.Document.Model.Entities.OfType<vdInsert>().Single(i => i.Layer.Name == "_IfcModuuliverkot");
+                var lines = grid.Block.Entities.OfType<vdLine>().ToList();
+                Assert.Equal(2, lines.Count);
+                foreach (var (line, end) in new[] { (lines[0], new gPoint(6, -2, 0)), (lines[1], new gPoint(0, 3, 0)) })
+                {
+                    Assert.True(line.StartPoint.Distance3D(new gPoint(0, -2, 0)) < 1e-9, "start " + line.StartPoint);
+                    Assert.True(line.EndPoint.Distance3D(end) < 1e-9, "end " + line.EndPoint);
+                }
+                Assert.Equal(new[] { "A", "A", "1", "1" }, grid.Block.Entities.OfType<vdText>().Select(t => t.TextString));
+
+                string[] types = null;
+                answered = OnForms(dlg =>
+                {
+                    types = Field<TreeView>(dlg, "Tree2").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+                    dlg.DialogResult = DialogResult.Cancel;
+                });
+                master.MenuCommand(master.IfcList);
+                answered();
+                Assert.Equal(new[] { "Laatat (1)", "Moduuliverkot (1)", "Ovet ja ikkunat (1)", "Seinät (1)" }, types.OrderBy(t => t, StringComparer.Ordinal));
             });
         }
     }
