@@ -228,9 +228,11 @@ namespace mm
                 {
                   Master.Progress.Percent(0);
                   // When drawing fails, the document is reset to the empty template and the
-                  // caption is reset. This way a half-imported model is never left on screen.
+                  // caption is reset. This way a half-imported model is never left on screen, and
+                  // the name is cleared so that a save does not overwrite the template.
                   doc.ClearAll();
                   doc.TryOpen(Application.StartupPath + "\\New.vdcl");
+                  doc.FileName = "";
                   Master.Settings.Update(false, true, false);
                   Master.Text = Program.Caption + " - Nimetön";
 

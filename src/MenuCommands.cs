@@ -212,6 +212,17 @@ namespace mm
                             if (success)
                                 doc.FileName = filename;
                         }
+                        else if (Path.GetExtension(filename).Equals(".GEO", StringComparison.InvariantCultureIgnoreCase))
+                        {
+                            success = SBGGeo.ModelRead(Master, doc, filename);
+                            // As for a PDF: the survey is now a drawing, saved as a .vdml beside the
+                            // .geo file rather than over it or over the New.vdcl template.
+                            if (success)
+                            {
+                                doc.FileName = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename) + ".vdml";
+                                doc.Version = "VDML";
+                            }
+                        }
                         else if (Path.GetExtension(filename).Equals(".PDF", StringComparison.InvariantCultureIgnoreCase))
                         {
                             int pages = ConversionUtilities.PDFGetPageCount(doc, filename);
@@ -242,13 +253,15 @@ namespace mm
                                 success = doc.Open(filename);
                             }
                             // On failure the document is reset to the New.vdcl template and titled
-                            // untitled, so a half-loaded PDF is not left on screen.
+                            // untitled, so a half-loaded PDF is not left on screen. The name is
+                            // cleared so that a save does not overwrite the template.
                             if (!success)
                             {
                                 Master.Progress.Percent(0);
                                 doc.ClearAll();
 
                                 doc.TryOpen(Application.StartupPath + "\\New.vdcl"); // background pdf needs ribbon and layouts
+                                doc.FileName = "";
 
                                 Master.Settings.Update(false, true, false);
 
@@ -381,7 +394,7 @@ namespace mm
                     {
                         FileRemember(filename);
 
-                        Master.Text = Program.Caption + " - " + Path.GetFileName(filename);
+                        Master.Text = Program.Caption + " - " + Path.GetFileName(doc.FileName);
                         Master.Refresh();
 
                         // The previous background model is disposed before any model stored in

@@ -192,12 +192,49 @@ namespace mm.Tests
                 Assert.Equal("Tiedostoa " + pdf + " ei pysty avamaan.\n", message);
                 Assert.Empty(Lines(master));
                 Assert.EndsWith(" - Nimetön", master.Text);
+                // The drawing is unnamed, not named after the template: Save asks for a name (cancelled here).
+                Assert.Equal("", master.Document.FileName);
+                bool asked = false;
+                Ui.OnDialog(f => { asked = true; f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick(); });
+                master.MenuCommand(master.FileSave);
+                Assert.True(asked);
 
                 // Recover opens with all open flags and leaves them off afterwards.
                 Ui.OnDialog(f => AnswerFile(f, ok));
                 master.MenuCommand(master.FileRecover);
                 Assert.Single(Lines(master));
                 Assert.Equal(vdDocument.OpenFlagsEnum.None, master.Document.Openflags);
+            });
+        }
+
+        [Fact]
+        public void OpenReadsASurveyGeoFileAndSaveWritesAVdmlBesideIt()
+        {
+            string geo = Temp("mittaus.geo"), vdml = Temp("mittaus.vdml");
+            string text = "PointList\nbegin\n Point 'P1',100.5,200.25,10,'/a'\n Point 'P2',101,210,11,'/b'\n Point 'P3',105,205,12,'/c'\nend\n" +
+                "LineList\nbegin\n Line 'L1',0,'/m'\n begin\n  PointList\n  begin\n   Point 'P1',100.5,200.25,10,'/m'\n   Point 'P2',101,210,11,'/m'\n  end\n end\nend\n";
+            File.WriteAllText(geo, text);
+            Ui.WithMaster(master =>
+            {
+                Ui.OnDialog(f => AnswerFile(f, geo));
+                master.MenuCommand(master.FileOpen);
+                var figures = Ui.Figures(master);
+                var points = figures.OfType<vdPoint>().ToArray();
+                Assert.Equal(3, points.Length);
+                Assert.Equal(200.25, points[0].InsertionPoint.x, 9); // easting is x, northing y
+                Assert.Equal(100.5, points[0].InsertionPoint.y, 9);
+                Assert.Equal(12, points[2].InsertionPoint.z, 9);
+                var pline = Assert.Single(figures.OfType<vdPolyline>());
+                Assert.Equal(2, pline.VertexList.Count);
+                Assert.Equal(210, pline.VertexList[1].x, 9);
+                Assert.Equal(101, pline.VertexList[1].y, 9);
+                Assert.Equal("_03 Pinta 3", pline.Layer.Name);
+                Assert.EndsWith(" - mittaus.vdml", master.Text);
+                Assert.Equal(vdml, Path.GetFullPath(master.Document.FileName));
+
+                master.MenuCommand(master.FileSave);
+                Assert.True(File.Exists(vdml));
+                Assert.Equal(text, File.ReadAllText(geo));
             });
         }
 
