@@ -20,6 +20,9 @@ export MONO_IOMAP=all
 case "${1:-test}" in
 run)
     exe=src/bin/Release/net48/mMestari.exe
+    # The program keeps its INI file in the user's application-data folder (under Mono
+    # $XDG_CONFIG_HOME, else ~/.config) and does not create that folder itself.
+    mkdir -p "${XDG_CONFIG_HOME:-$HOME/.config}"
     if [ -n "${DISPLAY:-}" ]; then mono "$exe"; else xvfb-run -a mono "$exe"; fi
     ;;
 test)
