@@ -222,6 +222,8 @@ namespace mm
                                 doc.FileName = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename) + ".vdml";
                                 doc.Version = "VDML";
                             }
+                            else
+                                doc.FileName = "";
                         }
                         else if (Path.GetExtension(filename).Equals(".PDF", StringComparison.InvariantCultureIgnoreCase))
                         {

@@ -173,15 +173,16 @@ namespace VectorDraw.Professional.vdObjects
             ActionAdd(action);
             while (!action.IsFinished)
             {
-                if (posted.Count > 0 && ActiveAction == action) { action.Input(posted.Dequeue()); continue; }
                 if (action.Moved)
                 {
-                    // The job loop event follows the cursor: it is raised once for each move.
+                    // The job loop event follows the cursor: it is raised once for each move, before
+                    // an answer typed after that move.
                     action.Moved = false;
                     bool cancel = false;
                     OnActionJobLoop?.Invoke(this, action, ref cancel);
                     if (cancel) { action.CancelAction(); break; }
                 }
+                if (posted.Count > 0 && ActiveAction == action) { action.Input(posted.Dequeue()); continue; }
                 Application.DoEvents();
                 if (!action.IsFinished && posted.Count == 0) Thread.Sleep(5);
             }
