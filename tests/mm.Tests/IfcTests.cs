@@ -275,5 +275,74 @@ END-ISO-10303-21;
                 Assert.Equal(new[] { "Laatat (1)", "Moduuliverkot (1)", "Ovet ja ikkunat (1)", "Seinät (1)" }, types.OrderBy(t => t, StringComparer.Ordinal));
             });
         }
+
+        // A column extruded from a triangle with a red surface style and a door of one face with a green one, in millimetres.
+        const string Styled = @"ISO-10303-21;
+HEADER;
+FILE_DESCRIPTION(('ViewDefinition [CoordinationView]'),'2;1');
+FILE_NAME('varit.ifc','2024-05-02T10:00:00',(''),(''),'','','');
+FILE_SCHEMA(('IFC2X3'));
+ENDSEC;
+DATA;
+#1=IFCSIUNIT(*,.LENGTHUNIT.,.MILLI.,.METRE.);
+#2=IFCUNITASSIGNMENT((#1));
+#3=IFCCARTESIANPOINT((0.,0.,0.));
+#4=IFCAXIS2PLACEMENT3D(#3,$,$);
+#5=IFCGEOMETRICREPRESENTATIONCONTEXT($,'Model',3,1.E-05,#4,$);
+#6=IFCPROJECT('0Projekti0000000000001',$,'Varit',$,$,$,$,(#5),#2);
+#7=IFCLOCALPLACEMENT($,#4);
+#10=IFCDIRECTION((0.,0.,1.));
+#11=IFCCARTESIANPOINT((0.,0.));
+#12=IFCCARTESIANPOINT((300.,0.));
+#13=IFCCARTESIANPOINT((0.,300.));
+#14=IFCPOLYLINE((#11,#12,#13,#11));
+#15=IFCARBITRARYCLOSEDPROFILEDEF(.AREA.,$,#14);
+#16=IFCEXTRUDEDAREASOLID(#15,#4,#10,3000.);
+#17=IFCSHAPEREPRESENTATION(#5,'Body','SweptSolid',(#16));
+#18=IFCPRODUCTDEFINITIONSHAPE($,$,(#17));
+#19=IFCCOLUMN('0Pilari000000000000001',$,'Pilari',$,$,#7,#18,$);
+#20=IFCCOLOURRGB($,1.,0.,0.);
+#21=IFCSURFACESTYLERENDERING(#20,0.,$,$,$,$,$,$,.NOTDEFINED.);
+#22=IFCSURFACESTYLE('Punainen',.BOTH.,(#21));
+#23=IFCPRESENTATIONSTYLEASSIGNMENT((#22));
+#24=IFCSTYLEDITEM(#16,(#23),$);
+#30=IFCCARTESIANPOINT((2000.,0.,0.));
+#31=IFCCARTESIANPOINT((2900.,0.,0.));
+#32=IFCCARTESIANPOINT((2900.,0.,2100.));
+#33=IFCCARTESIANPOINT((2000.,0.,2100.));
+#34=IFCPOLYLOOP((#30,#31,#32,#33));
+#35=IFCFACEOUTERBOUND(#34,.T.);
+#36=IFCFACE((#35));
+#37=IFCCLOSEDSHELL((#36));
+#38=IFCFACETEDBREP(#37);
+#39=IFCSHAPEREPRESENTATION(#5,'Body','Brep',(#38));
+#40=IFCPRODUCTDEFINITIONSHAPE($,$,(#39));
+#41=IFCDOOR('0Ovi00000000000000001',$,'Ovi',$,$,#7,#40,$,2100.,900.);
+#42=IFCCOLOURRGB($,0.,1.,0.);
+#43=IFCSURFACESTYLERENDERING(#42,0.,$,$,$,$,$,$,.NOTDEFINED.);
+#44=IFCSURFACESTYLE('Vihrea',.BOTH.,(#43));
+#45=IFCPRESENTATIONSTYLEASSIGNMENT((#44));
+#46=IFCSTYLEDITEM(#38,(#45),$);
+ENDSEC;
+END-ISO-10303-21;
+";
+
+        [Fact]
+        public void SurfaceStyleColoursOfIfcFacesAreRoundedToThePalette()
+        {
+            Ui.WithMaster(master =>
+            {
+                string file = Temp("varit.ifc");
+                File.WriteAllText(file, Styled);
+                var answered = OnForms(dlg => AnswerFile(dlg, file));
+                master.MenuCommand(master.FileOpen);
+                answered();
+                // Each face's fifth entry is its colour index: the palette's red (1) and green (3).
+                var colours = master.Document.Model.Entities.OfType<vdPolyface>().ToDictionary(p => p.Layer.Name,
+                    p => string.Join(",", p.FaceList.Where((_, i) => i % 5 == 4).Distinct()));
+                Assert.Equal("1", colours["_IfcPilarit"]);
+                Assert.Equal("3", colours["_IfcOvet ja ikkunat"]);
+            });
+        }
     }
 }

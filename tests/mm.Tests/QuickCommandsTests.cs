@@ -157,12 +157,12 @@ namespace mm.Tests
         }
 
         [Fact]
-        public void SnapItemsSnapAClickToTheMiddleCrossingNearestPointFootAndCentre()
+        public void SnapItemsSnapAClickToTheMiddleCrossingNearestPointFootCentreAndQuadrant()
         {
             Ui.WithMaster(master =>
             {
                 var doc = master.Document;
-                foreach (vdFigure f in new vdFigure[] { new vdLine(new gPoint(0, 0), new gPoint(10, 0)), new vdLine(new gPoint(2, -3), new gPoint(2, 3)), new vdCircle { Center = new gPoint(15, 0), Radius = 2 } })
+                foreach (vdFigure f in new vdFigure[] { new vdLine(new gPoint(0, 0), new gPoint(10, 0)), new vdLine(new gPoint(2, -3), new gPoint(2, 3)), new vdCircle { Center = new gPoint(15, 0), Radius = 2 }, new vdArc { Center = new gPoint(25, 0), Radius = 2, StartAngle = Math.PI / 18, EndAngle = -Math.PI / 18 } })
                 {
                     f.SetUnRegisterDocument(doc);
                     f.setDocumentDefaults();
@@ -184,7 +184,11 @@ namespace mm.Tests
                 gPoint nearest = Draw(master.SnapNearest, "0,-20", 7.3, 0.1);
                 Assert.Equal(7.3, nearest.x, 1); // the clicked pixel's
                 Assert.Equal(0, nearest.y, 9);
-                Check(15, 0, Draw(master.SnapCenter, "20,-20", 15, 2.05));
+                // Center also takes the quadrant points near the cursor: of a circle, and of an arc only those within its sweep.
+                Check(15, 0, Draw(master.SnapCenter, "20,-20", 16.45, 1.45));
+                Check(15, 2, Draw(master.SnapCenter, "20,-20", 15.05, 1.95));
+                Check(25, 2, Draw(master.SnapCenter, "20,-20", 24.95, 1.95));
+                Check(25, 0, Draw(master.SnapCenter, "20,-20", 26.99, 0.05));
                 Check(6, 0, Draw(master.SnapPerpendicular, "6,4", 3.5, 0.1));
             });
             Utility.SettingWrite("Käyttö", "Tartunta", 0);

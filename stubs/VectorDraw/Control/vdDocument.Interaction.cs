@@ -465,7 +465,7 @@ namespace VectorDraw.Professional.vdObjects
 
         /// <summary>
         /// The object snap for a click (world) on the figures under the cursor, as osnapMode asks and OnFilterOsnap
-        /// accepts: the nearest end, middle, crossing, insertion or node point near the cursor; else, on a curve under
+        /// accepts: the nearest end, middle, crossing, quadrant, insertion or node point near the cursor; else, on a curve under
         /// the cursor, its centre (circles and arcs) or the foot of the perpendicular from the last point given; else
         /// the nearest point on such a curve; else the point itself. Middles, crossings, feet and nearest points are plan geometry.
         /// </summary>
@@ -501,6 +501,14 @@ namespace VectorDraw.Professional.vdObjects
                     foreach (vdCurve other in curves) { var x = new gPoints(); curve.IntersectWith(other, VdConstInters.VdIntOnBothOperands, x); foreach (gPoint p in x) Try(p, OsnapMode.INT, curve); }
                 curves.Add(curve);
                 if ((mode & OsnapMode.CEN) != 0 && curve is vdCircle) Try(curve.Center, OsnapMode.CEN, curve, 1, fd);
+                // The points at 0, 90, 180 and 270 degrees of a circle, or those of them on an arc.
+                if ((mode & OsnapMode.QUA) != 0 && curve is vdCircle)
+                    foreach (Seg s in Segs.Of(curve, false))
+                        for (int k = 0; k < 4 && !s.Line; k++)
+                        {
+                            var q = new gPoint(s.C.x + s.R * Math.Cos(k * Math.PI / 2), s.C.y + s.R * Math.Sin(k * Math.PI / 2), s.C.z);
+                            if (s.OnArc(q)) Try(q, OsnapMode.QUA, curve);
+                        }
                 if ((mode & (OsnapMode.PER | OsnapMode.NEA)) == 0) continue;
                 foreach (Seg s in Segs.Of(curve, false))
                 {

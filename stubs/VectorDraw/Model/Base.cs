@@ -188,7 +188,21 @@ namespace VectorDraw.Professional.vdObjects
             if ((f & ColorType.Index) != 0) return Color.FromArgb(AlphaBlending, (Palette ?? Doc?.Palette ?? Standard).GetColor(ColorIndex));
             return Color.FromArgb(AlphaBlending, Color.White);
         }
-        public void Update() { }
+        /// <summary>A colour that holds an RGB value takes as its index the nearest entry of its palette (else its document's); the RGB stays.</summary>
+        public void Update()
+        {
+            if ((ColorFlag & ColorType.vdcHASRGB) == 0) return;
+            vdPalette palette = Palette ?? Doc?.Palette ?? Standard;
+            uint t = TrueColor;
+            int r = (int)(t >> 16) & 255, g = (int)(t >> 8) & 255, b = (int)t & 255, best = 7, bestd = int.MaxValue;
+            for (int i = 1; i < palette.Count; i++)
+            {
+                Color c = palette.GetColor(i);
+                int d = (c.R - r) * (c.R - r) + (c.G - g) * (c.G - g) + (c.B - b) * (c.B - b);
+                if (d < bestd) { best = i; bestd = d; }
+            }
+            S((short)best, nameof(ColorIndex));
+        }
         /// <summary>Colours are equal by value: the same kind (index, true colour, by layer...), the same index or RGB, and the same transparency.</summary>
         public override bool Equals(object obj) => obj is vdColor c && c.ColorFlag == ColorFlag && c.AlphaBlending == AlphaBlending
             && ((ColorFlag & ColorType.Index) == 0 || c.ColorIndex == ColorIndex) && ((ColorFlag & ColorType.TrueColor) == 0 || c.TrueColor == TrueColor);

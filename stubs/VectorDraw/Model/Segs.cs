@@ -50,7 +50,7 @@ namespace VectorDraw.Professional.vdFigures
             d = At(t).Distance2D(p);
             return t;
         }
-        bool OnArc(gPoint p)
+        internal bool OnArc(gPoint p)
         {
             if (Line || Infinite) return true;
             double a = Math.Atan2(p.y - C.y, p.x - C.x) - A0;
