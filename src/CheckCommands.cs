@@ -179,9 +179,9 @@ namespace mm
 			// The dimension style of the active dimension style object is used
 			// to peek the correct current style from the combo-box in case the
 			// command panel has not been active or the selection has changed.
-			dimstyle = doc.ActiveDimStyle;
-			if (selectionupdate)
+			if (selectionupdate || styleupdate || !any)
 			{
+				dimstyle = doc.ActiveDimStyle;
 				// One dimension style is selected to show in the combo-box as the
 				// current style if there is just one style in the selection or if
 				// there are multiple dimension entities whose styles are the same.
@@ -252,9 +252,9 @@ namespace mm
 			// The text style of the active text style object is used
 			// to peek the correct current style from the combo-box in case the
 			// command panel has not been active or the selection has changed.
-			txtstyle = doc.ActiveTextStyle;
-			if (selectionupdate)
+			if (selectionupdate || styleupdate || !any)
 			{
+				txtstyle = doc.ActiveTextStyle;
 				// One text style is selected to show in the combo-box as the
 				// current style if there is just one style in the selection or if
 				// there are multiple text entities whose styles are the same.
@@ -383,6 +383,7 @@ namespace mm
 					(yksikkom) ? 1000.0 : 0.001,
 					true);
 				Utility.UpdateUCS(Master);
+				Utility.SelectNone(sel);
 				if (Master.XBimModel != null)
 					Master.XBimModel.HelmertExecuting = false;
 				// Limits are recomputed after scaling because the old bounds are in the previous
@@ -900,8 +901,9 @@ namespace mm
 						{
 							vdPolyline line = (vdPolyline)fig;
 							// Spline polylines are left out because their curve does not follow
-							// the straight segments between vertices.
-							if (line.SPlineFlag == VdConstSplineFlag.SFlagNONE)
+							// the straight segments between vertices. Polylines with arc segments
+							// are left out for the same reason.
+							if (line.SPlineFlag == VdConstSplineFlag.SFlagNONE && !HasBulge(line))
 							{
 								lines.Add(line);
 								lineq.Add(box, lines.Count - 1, "volume");
@@ -1259,6 +1261,14 @@ namespace mm
 					deletedarcs[j] = true;
 			}
 			return deletedarcs[i] || deletedarcs[j];
+		}
+
+		static private bool HasBulge(vdPolyline pline)
+		{
+			foreach (Vertex v in pline.VertexList)
+				if (v.Bulge != 0.0)
+					return true;
+			return false;
 		}
 
 		static private bool PointOnLine(gPoint point1, gPoint point2, gPoint point)
@@ -2137,7 +2147,7 @@ namespace mm
 						fig.Invalidate();
 						fig.Update();
 						if (index != 0)
-							pt2 = fig2[index - 1].DefPoint2;
+							pt2 = doc.World2UserMatrix.Transform(fig2[index - 1].DefPoint2);
 						fig2.Remove(fig);
 					}
 					else

@@ -89,6 +89,10 @@ namespace mm.Tests
                 dups.Add(Line(master, 200, 0, 210, 0));                    // its copy goes, not the locked one
                 keep.Add(Add(master, new vdPolyline(master.Document, new gPoints(new[] { new gPoint(0, 100), new gPoint(10, 100), new gPoint(10, 110) }))));
                 dups.Add(Line(master, 2, 100, 8, 100));                     // on the polyline's first segment
+                keep.Add(Line(master, 0, 120, 10, 120));
+                var arcs = new vdPolyline(master.Document, new gPoints(new[] { new gPoint(0, 120), new gPoint(10, 120) }));
+                arcs.VertexList[0].Bulge = 1;                               // a half circle over that line's ends
+                keep.Add(Add(master, arcs));
                 keep.Add(Add(master, new vdCircle(master.Document, new gPoint(50, 50), 5)));
                 dups.Add(Add(master, new vdArc(master.Document, new gPoint(50, 50), 5, 0, 1)));
                 keep.Add(Add(master, new vdArc(master.Document, new gPoint(50, 50), 6, 0, 1)));
@@ -215,6 +219,7 @@ namespace mm.Tests
                 Assert.Equal(0.003, line.EndPoint.x, 9);
                 Assert.Equal(0.002, line.EndPoint.y, 9);
                 Assert.Equal(1, dim.ScaleFactor);
+                Assert.Equal(0, master.Selection.Count);
                 Assert.Equal(2.5, Utility.PropertyGet(lay0, "MM_AUTODST"), 9);
 
                 Run(master, "ContentScaleMM");
@@ -435,6 +440,8 @@ namespace mm.Tests
                 master.MenuUpdate();
                 Commit(master.DimensionStyle, "Toinen");
                 Assert.Same(other, doc.ActiveDimStyle);
+                master.MenuUpdate();
+                Assert.Equal("Toinen", master.DimensionStyle.SelectedItem);
                 master.Selection.AddItem(dim, true);
                 Commit(master.DimensionStyle, "_VAKIO");
                 Assert.Equal("_VAKIO", dim.Style.Name);
@@ -442,6 +449,13 @@ namespace mm.Tests
                 Commit(master.TextStyle, "Toinen");
                 Assert.Same(ts, txt.Style);
                 Assert.Same(other, doc.ActiveDimStyle);
+
+                // A selected dimension's style stays in the box however often the menus update.
+                master.Selection.AddItem(dim, true);
+                master.SelectionChanged();
+                master.MenuUpdate();
+                master.MenuUpdate();
+                Assert.Equal("_VAKIO", master.DimensionStyle.SelectedItem);
             });
         }
 
