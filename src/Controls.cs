@@ -360,8 +360,11 @@ namespace mm
                         // Only the true-colour button opens the dialog; indexed colours are taken
                         // directly. The dialog changes the button's stored colour itself, so the
                         // next opening starts from the last choice.
-                        if (ncolor.IsColorIndexOrTrueColor && !ncolor.ByColorIndex)
+                        if (ncolor.IsColorIndexOrTrueColor && !ncolor.ByColorIndex) {
                             select = ColorComboBox.ColorDialog(ref ncolor);
+                            if (select)
+                                ncolor = new vdColor(ncolor.SystemColor);
+                        }
                         // The event is raised only when the dialog was accepted and the colour
                         // differs.
                         if (select && parent.color != ncolor) {
