@@ -33,9 +33,10 @@ namespace mm
                 for (int i = 0; i < vcount; i++)
                 {
                     VectorDraw.Geometry.Vertex v = pline.VertexList[i];
-                    // The last vertex has no following vertex, so any bulge it has is ignored and
-                    // only its point is kept.
-                    if (i >= vcount - 1)
+                    // On an open polyline the last vertex has no following vertex, so any bulge it
+                    // has is ignored and only its point is kept. On a closed polyline the last
+                    // vertex is followed by the first one.
+                    if (i >= vcount - 1 && pline.Flag != VectorDraw.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE)
                         pts.Add(v.VertexPoint);
                     else
                     {
@@ -49,7 +50,7 @@ namespace mm
                             double radius, startAngle, endAngle;
                             // When no arc can be built from the bulge, the plain vertex point is
                             // kept instead.
-                            if (VectorDraw.Geometry.Globals.Bulge2Arc(v, pline.VertexList[i + 1], out center, out radius, out startAngle, out endAngle))
+                            if (VectorDraw.Geometry.Globals.Bulge2Arc(v, pline.VertexList[(i + 1) % vcount], out center, out radius, out startAngle, out endAngle))
                             {
                                 vdArc arc = new vdArc();
                                 arc.Center = center;
