@@ -200,7 +200,7 @@ namespace mm
                 // Element 0 is not a data row; its Name is put into the RTF header before the
                 // heading text, and data rows start at index 1.
                 sheet += list[0].Name;
-                sheet += @"\tqr\tx8931\b LASKENTALISTA\b0\tab " + master.Text + @"\par"
+                sheet += @"\tqr\tx8931\b LASKENTALISTA\b0\tab " + RtfEscape(master.Text) + @"\par"
                          + @"\pard\tqr\tx3261\tqr\tx4395\tqr\tx5529\tqr\tx6663\tqr\tx7797\tqr\tx8931"
                          + @"\b Nimi\tab Kpl\tab Pit.\tab Ala\tab Kork.\tab Seinä\tab Tilav.\b0\par ";
                 // One alignment per column: the name is left-aligned (-1) and the six quantities
@@ -219,7 +219,7 @@ namespace mm
                     {
                         // The color index switches the name's text color through \cf, and \cf0
                         // restores the default before the numbers.
-                        sheet += @"\cf" + list[i].Color + " " + list[i].Name
+                        sheet += @"\cf" + list[i].Color + " " + RtfEscape(list[i].Name)
                                  + @"\cf0\tab " + Utility.NumberFormat(master, list[i].Pcs, Utility.NumberUnit.Pcs)
                                  + @"\tab " + Utility.NumberFormat(master, list[i].Length, Utility.NumberUnit.m)
                                  + @"\tab " + Utility.NumberFormat(master, list[i].Area, Utility.NumberUnit.m2)
@@ -234,6 +234,11 @@ namespace mm
             // RTF stays balanced for non-calculation lists.
             sheet += "}";
             ListText.Rtf = sheet;
+        }
+
+        private static string RtfEscape(string text)
+        {
+            return text.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
         }
 
         private void ListCalc_Click(object sender, EventArgs e)

@@ -157,6 +157,7 @@ namespace mm.Tests
             {
                 Open(master);
                 var doc = master.Document;
+                doc.ActiveLayer = doc.Layers.Add("Alue {1}");
                 doc.ActiveLayer.PenColor = new VectorDraw.Professional.vdObjects.vdColor { ColorIndex = 1 };
                 foreach (double y in new[] { 0.0, 1 })
                 {
@@ -182,6 +183,7 @@ namespace mm.Tests
                 Ui.Command(master, master.CategoryReport, "100,100|");
                 string total = "\t" + M(master, 2, Utility.NumberUnit.Pcs) + "\t" + M(master, 20, Utility.NumberUnit.m) + "\t";
                 Assert.Contains(total, grouped);
+                Assert.Contains("Alue {1}\t", grouped);
                 Assert.Equal(System.Drawing.Color.Red.ToArgb(), colour.ToArgb());
                 string[] rows = detail.Split('\n');
                 Assert.Equal(2, rows.Count(l => l.Contains("\t" + M(master, 1, Utility.NumberUnit.Pcs) + "\t" + M(master, 10, Utility.NumberUnit.m) + "\t")));
