@@ -273,12 +273,16 @@ internal partial class MasterForm : System.Windows.Forms.Form
     // Nested commands push on top of it.
     actions.Add(action);
     MenuUpdate();
-    if (param == null) method.Invoke(obj, null);
-    else method.Invoke(obj, new object[] { param });
-    // Only top-level commands that were not registered as non-repeating are remembered for
-    // MenuCommand(null) to repeat.
-    lastaction = actions.Count == 1 && !nonrepeatactions.Contains(action) ? sender : lastaction;
-    actions.RemoveAt(actions.Count - 1);
+    try {
+      if (param == null) method.Invoke(obj, null);
+      else method.Invoke(obj, new object[] { param });
+      // Only top-level commands that were not registered as non-repeating are remembered for
+      // MenuCommand(null) to repeat.
+      lastaction = actions.Count == 1 && !nonrepeatactions.Contains(action) ? sender : lastaction;
+    }
+    finally {
+      actions.RemoveAt(actions.Count - 1);
+    }
     // After FileClose the form may already be closing, so the menus are not refreshed.
     if (sender != FileClose) MenuUpdate();
   }
