@@ -127,7 +127,7 @@ namespace mm
 			{
 				// Typed coordinates are in user (UCS) units and are converted to world
 				// coordinates.
-				pt = doc.World2UserMatrix.Transform(pt);
+				pt = doc.User2WorldMatrix.Transform(pt);
 			}
 			else
 			{
