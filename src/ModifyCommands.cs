@@ -1323,7 +1323,10 @@ namespace mm
 
                         }
                         else if (entity is vdPolyhatch)
-                            (entity as vdPolyhatch).HatchProperties.HatchScale = scale;
+                        {
+                            if ((entity as vdPolyhatch).HatchProperties != null)
+                                (entity as vdPolyhatch).HatchProperties.HatchScale = scale;
+                        }
 
                         else
                             entity.LineTypeScale = scale;
@@ -1332,7 +1335,7 @@ namespace mm
                     {
 
                         // Hatches get both the fill colour and the pen colour.
-                        if (entity is vdPolyhatch)
+                        if (entity is vdPolyhatch && (entity as vdPolyhatch).HatchProperties != null)
                             (entity as vdPolyhatch).HatchProperties.FillColor = datacolor;
 
                         entity.PenColor = datacolor;
@@ -1340,7 +1343,7 @@ namespace mm
                     }
 
                     if (dataangle)
-                        if (entity is vdPolyhatch)
+                        if (entity is vdPolyhatch && (entity as vdPolyhatch).HatchProperties != null)
                             (entity as vdPolyhatch).HatchProperties.HatchAngle = angle;
 
                         else if (entity is vdImage)
@@ -1352,14 +1355,14 @@ namespace mm
                         else if (entity is vdMText)
                             angle = (entity as vdMText).Rotation = angle;
 
-                        else if (entity is vdLeader)
+                        else if (entity is vdLeader && (entity as vdLeader).LeaderMText != null)
                             angle = (entity as vdLeader).LeaderMText.Rotation = angle;
 
                         else if (entity is vdInsert)
                             angle = (entity as vdInsert).Rotation = angle;
 
                     // The fill is applied only to hatches. Other selected objects ignore it.
-                    if (datafill && entity is vdPolyhatch)
+                    if (datafill && entity is vdPolyhatch && (entity as vdPolyhatch).HatchProperties != null)
                     {
 
                         (entity as vdPolyhatch).HatchProperties.FillMode = VdConstFill.vdFillModeHatch;
@@ -1377,7 +1380,7 @@ namespace mm
                         else if (entity is vdMText)
                             (entity as vdMText).Height = height;
 
-                        else if (entity is vdLeader)
+                        else if (entity is vdLeader && (entity as vdLeader).LeaderMText != null)
                             (entity as vdLeader).LeaderMText.Height = height;
 
                     if (dataclose)
@@ -1443,18 +1446,18 @@ namespace mm
 
                 // For a hatch, the fill colour, pattern, pattern scale and pattern angle stand for
                 // the object's values.
-                if (entity is vdPolyhatch)
+                if (entity is vdPolyhatch && (entity as vdPolyhatch).HatchProperties != null)
                     color = (entity as vdPolyhatch).HatchProperties.FillColor;
 
                 var weight = entity.LineWeight;
                 vdHatchPattern fill = null;
 
-                if (entity is vdPolyhatch)
+                if (entity is vdPolyhatch && (entity as vdPolyhatch).HatchProperties != null)
                     fill = (entity as vdPolyhatch).HatchProperties.HatchPattern;
 
                 var scale = entity.LineTypeScale;
 
-                if (entity is vdPolyhatch)
+                if (entity is vdPolyhatch && (entity as vdPolyhatch).HatchProperties != null)
                     scale = (entity as vdPolyhatch).HatchProperties.HatchScale;
 
                 else if (entity is vdInsert)
@@ -1462,7 +1465,7 @@ namespace mm
 
                 var angle = double.NaN;
 
-                if (entity is vdPolyhatch)
+                if (entity is vdPolyhatch && (entity as vdPolyhatch).HatchProperties != null)
                     angle = (entity as vdPolyhatch).HatchProperties.HatchAngle;
 
                 else if (entity is vdImage)
@@ -1497,7 +1500,7 @@ namespace mm
                     if ((entity as vdPolyline).Flag != VdConstPlineFlag.PlFlagCLOSE)
                         close = CheckState.Checked;
 
-                    if ((entity as vdPolyline).SPlineFlag != VdConstSplineFlag.SFlagQUADRATIC)
+                    if ((entity as vdPolyline).SPlineFlag == VdConstSplineFlag.SFlagSTANDARD)
                         spline = CheckState.Checked;
 
                 }
