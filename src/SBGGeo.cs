@@ -121,6 +121,7 @@ internal static class SBGGeo
             m_Stream.Close();
         }
         catch { return false; }
+        finally { Application.UseWaitCursor = false; }
 
         string layerkoodi = "3";
         vdLayer layer = Utility.GroundLayerEnsure(doc, layerkoodi);
@@ -139,7 +140,7 @@ internal static class SBGGeo
             aa.Name = "MM_SBGCD"; 
 
             // A polyline carries only the code of its first vertex.
-            aa.PropValue = li.Points[0].Code == null ? "" : li.Points[0].Code;
+            aa.PropValue = li.Points.Count == 0 || li.Points[0].Code == null ? "" : li.Points[0].Code;
             pline.XProperties.Add(aa);
 
 
@@ -194,7 +195,7 @@ internal static class SBGGeo
         if (dims >= 5)
         {
             // Drops the first and last characters, e.g. 'P12' becomes P12.
-            returnpoint.Number = spit[0].Trim().Substring(1, spit[0].Length - 2);
+            returnpoint.Number = spit[0].Trim().Substring(1, spit[0].Trim().Length - 2);
 
             returnpoint.N = double.Parse(spit[1], numformat); //x-coordinate
             returnpoint.E = double.Parse(spit[2], numformat); //y-cordinate
@@ -263,7 +264,7 @@ internal static class SBGGeo
         int dims = spit.Length;
         if (dims >= 3)
         {
-            retline.Number = spit[0].Trim().Substring(1, spit[0].Length - 2);
+            retline.Number = spit[0].Trim().Substring(1, spit[0].Trim().Length - 2);
             retline.mystery = double.Parse(spit[1], numformat);
             string str = spit[2].Trim();
             retline.Code = str.Length > 1 ? str.Substring(1, str.Length - 2) : ""; // '/m' -> /m

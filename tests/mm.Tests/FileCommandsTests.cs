@@ -211,7 +211,7 @@ namespace mm.Tests
         public void OpenReadsASurveyGeoFileAndSaveWritesAVdmlBesideIt()
         {
             string geo = Temp("mittaus.geo"), vdml = Temp("mittaus.vdml");
-            string text = "PointList\nbegin\n Point 'P1',100.5,200.25,10,'/a'\n Point 'P2',101,210,11,'/b'\n Point 'P3',105,205,12,'/c'\nend\n" +
+            string text = "PointList\nbegin\n Point 'P1',100.5,200.25,10,'/a'\n Point 'P2',101,210,11,'/b'\n Point 'P3',105,205,12,'/c'\n Point 'P4' ,106,206,13,'/d'\nend\n" +
                 "LineList\nbegin\n Line 'L1',0,'/m'\n begin\n  PointList\n  begin\n   Point 'P1',100.5,200.25,10,'/m'\n   Point 'P2',101,210,11,'/m'\n  end\n end\nend\n";
             File.WriteAllText(geo, text);
             Ui.WithMaster(master =>
@@ -220,7 +220,9 @@ namespace mm.Tests
                 master.MenuCommand(master.FileOpen);
                 var figures = Ui.Figures(master);
                 var points = figures.OfType<vdPoint>().ToArray();
-                Assert.Equal(3, points.Length);
+                Assert.Equal(4, points.Length);
+                Assert.Equal("P4", points[3].XProperties.FindName("MM_SBGNR").PropValue);
+                Assert.False(Application.UseWaitCursor);
                 Assert.Equal(200.25, points[0].InsertionPoint.x, 9); // easting is x, northing y
                 Assert.Equal(100.5, points[0].InsertionPoint.y, 9);
                 Assert.Equal(12, points[2].InsertionPoint.z, 9);
