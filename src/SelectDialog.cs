@@ -352,12 +352,12 @@ namespace mm
                     f.Value.Text = (fig as vdLeader).Style.Name;
                   else if (Utility.StringEqual(clas, "Mitoitukset") && fig is vdDimension)
                     f.Value.Text = (fig as vdDimension).Style.Name;
-                  else if (Utility.StringEqual(clas, "Viivat") ||
+                  else if (fig is vdCurve && (Utility.StringEqual(clas, "Viivat") ||
                         Utility.StringEqual(clas, "Murtoviivat") ||
                         Utility.StringEqual(clas, "Suorakulmiot") ||
                         Utility.StringEqual(clas, "Kaaret") ||
                         Utility.StringEqual(clas, "Ympyrät") ||
-                        Utility.StringEqual(clas, "Ellipsit"))
+                        Utility.StringEqual(clas, "Ellipsit")))
                   {
                     // A curve's own ByLayer line type is replaced by its layer's line type, the
                     // same rule Match applies.
@@ -1258,7 +1258,7 @@ namespace mm
         }
         else if (Utility.StringEqual(prop, "Pituus"))
         {
-          if (fig is vdCurve)
+          if (fig is vdCurve || fig is vdPolyhatch)
             tempnum = l;
           else if (fig is vdText)
             tempnum = (fig as vdText).TextString.Length;
