@@ -819,7 +819,7 @@ namespace mm {
 
         // Register some command lines
         key = Registry.ClassesRoot.CreateSubKey(description + @"\Shell\open\Command");
-        key.SetValue("", Application.ExecutablePath + " \"%1\"");
+        key.SetValue("", "\"" + Application.ExecutablePath + "\" \"%1\"");
         key.Close();
 
       } catch(Exception) { }
