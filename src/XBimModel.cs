@@ -958,7 +958,7 @@ namespace mm
 			}
 			// Spaces and curtain walls are dissolved the same way as assemblies: their contents
 			// are moved to a storey or building, then the container is deleted.
-			var assemblies = Model.Instances.Where(o => o is IIfcElementAssembly || o is IIfcCurtainWall || o is IIfcSpace);
+			var assemblies = Model.Instances.Where(o => o is IIfcElementAssembly || o is IIfcCurtainWall || o is IIfcSpace).ToList();
 			var count = assemblies.Count();
 			var counter = 0;
 			foreach (IIfcProduct o in assemblies)
