@@ -128,14 +128,20 @@ namespace mm {
                 }
             }
             mmMatrix er2w = mmMatrix.Identity();
-            er2w[0, 3] = -mmbound.Left + 1.0;
-            er2w[1, 3] = -mmbound.Bottom + 1.0;
-            er2w[2, 3] = -mmbound.ZMin + 1.0;
-            foreach (mmPoint3D p in points) {
-                p.TransformBy(er2w);
+            if (mmbound != null) {
+                er2w[0, 3] = -mmbound.Left + 1.0;
+                er2w[1, 3] = -mmbound.Bottom + 1.0;
+                er2w[2, 3] = -mmbound.ZMin + 1.0;
             }
-            foreach (mmPolyline p in polylines) {
-                p.TransformBy(er2w);
+            if (points != null) {
+                foreach (mmPoint3D p in points) {
+                    p.TransformBy(er2w);
+                }
+            }
+            if (polylines != null) {
+                foreach (mmPolyline p in polylines) {
+                    p.TransformBy(er2w);
+                }
             }
             return er2w;
         }
@@ -148,11 +154,15 @@ namespace mm {
             matrix[0, 3] = -matrix[0, 3];
             matrix[1, 3] = -matrix[1, 3];
             matrix[2, 3] = -matrix[2, 3];
-            foreach (mmPoint3D p in points) {
-                p.TransformBy(matrix);
+            if (points != null) {
+                foreach (mmPoint3D p in points) {
+                    p.TransformBy(matrix);
+                }
             }
-            foreach (mmPolyline p in polylines) {
-                p.TransformBy(matrix);
+            if (polylines != null) {
+                foreach (mmPolyline p in polylines) {
+                    p.TransformBy(matrix);
+                }
             }
         }
 
