@@ -395,11 +395,15 @@ namespace mm
 
         public void TransformBy(mmMatrix m)
         {
-            // The base transform adds the translation column m[0..2,3], so for a pure direction
-            // the offset is applied as well; callers passing a matrix with a translation get a
-            // tilted direction.
-            base.TransformBy(m);
-            // Only the direction survives: the vector is re-normalized after the full transform,
+            // Only the upper 3x3 part is applied; the translation column m[0..2,3] is left out,
+            // because a direction has no position.
+            double x = m[0, 0] * this.X + m[0, 1] * this.Y + m[0, 2] * this.Z;
+            double y = m[1, 0] * this.X + m[1, 1] * this.Y + m[1, 2] * this.Z;
+            double z = m[2, 0] * this.X + m[2, 1] * this.Y + m[2, 2] * this.Z;
+            this.X = x;
+            this.Y = y;
+            this.Z = z;
+            // Only the direction survives: the vector is re-normalized after the transform,
             // so a scaling matrix never changes its length, and a zero vector stays zero because
             // Normalize returns false without dividing.
             this.Normalize();
