@@ -502,6 +502,7 @@ namespace mm
                 offsetPL.FitPoints.Add(new mmPoint3D((mmPoint2D)offsetsegments[offsetsegments.Count - 1].EndPoint, Z));
             }
 
+            offsetPL.UneditedPointsReset();
             return offsetPL;
         }
 
