@@ -41,7 +41,7 @@ namespace mm
                 for (int i = 0; i < vcount; i++)
                 {
                     VectorDraw.Geometry.Vertex v = pline.VertexList[i];
-                    if (i >= vcount - 1)
+                    if (i >= vcount - 1 && pline.Flag != VectorDraw.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE)
                         pts.Add(v.VertexPoint);
                     else
                     {
@@ -52,7 +52,7 @@ namespace mm
                         {
                             // Pyöristetty kaari
                             gPoint center; double radius, startAngle, endAngle;
-                            if (VectorDraw.Geometry.Globals.Bulge2Arc(v, pline.VertexList[i + 1], out center, out radius, out startAngle, out endAngle))
+                            if (VectorDraw.Geometry.Globals.Bulge2Arc(v, pline.VertexList[(i + 1) % vcount], out center, out radius, out startAngle, out endAngle))
                             {
                                 vdArc arc = new vdArc();
                                 arc.Center = center; arc.Radius = radius;
