@@ -189,32 +189,32 @@ internal static class SBGGeo
     {
         Point returnpoint = new Point();
 
-        string[] spit = line.Split(',');
-        int dims = (int)spit.Length;
+        string[] fields = line.Split(',');
+        int dims = fields.Length;
 
         if (dims >= 5)
         {
             // Drops the first and last characters, e.g. 'P12' becomes P12.
-            returnpoint.Number = spit[0].Trim().Substring(1, spit[0].Trim().Length - 2);
+            returnpoint.Number = fields[0].Trim().Substring(1, fields[0].Trim().Length - 2);
 
-            returnpoint.N = double.Parse(spit[1], numformat); //x-coordinate
-            returnpoint.E = double.Parse(spit[2], numformat); //y-cordinate
-            returnpoint.Z = double.Parse(spit[3], numformat); //z-coordinate
+            returnpoint.N = double.Parse(fields[1], numformat); //x-coordinate
+            returnpoint.E = double.Parse(fields[2], numformat); //y-cordinate
+            returnpoint.Z = double.Parse(fields[3], numformat); //z-coordinate
 
-            string str = spit[4].Trim();
+            string str = fields[4].Trim();
             // A code of one character or less becomes an empty string rather than throwing on
             // Substring.
             returnpoint.Code = str.Length > 1 ? str.Substring(1, str.Length - 2) : ""; // '/m' -> /m
             
             if (dims == 6)
             {
-                str = spit[5].Trim();
+                str = fields[5].Trim();
                 returnpoint.CRpoint = str.Length > 1 ? str.Substring(1, str.Length - 2) : "";
             }
 
             if (dims == 7)
             {
-                str = spit[6].Trim();
+                str = fields[6].Trim();
                 returnpoint.stdev = str.Length > 1 ? str.Substring(1, str.Length - 2) : "";
             }
         }
@@ -260,13 +260,13 @@ internal static class SBGGeo
     {
         Line retline = new Line();
 
-        string[] spit = line.Split(',');
-        int dims = spit.Length;
+        string[] fields = line.Split(',');
+        int dims = fields.Length;
         if (dims >= 3)
         {
-            retline.Number = spit[0].Trim().Substring(1, spit[0].Trim().Length - 2);
-            retline.mystery = double.Parse(spit[1], numformat);
-            string str = spit[2].Trim();
+            retline.Number = fields[0].Trim().Substring(1, fields[0].Trim().Length - 2);
+            retline.mystery = double.Parse(fields[1], numformat);
+            string str = fields[2].Trim();
             retline.Code = str.Length > 1 ? str.Substring(1, str.Length - 2) : ""; // '/m' -> /m
         }
 
