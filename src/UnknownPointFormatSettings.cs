@@ -34,7 +34,7 @@ namespace mm
         public virtual bool IsValid(out bool[] usedcolumns)
         {
             bool isvalid = true;
-            int maxcolumns = (this.ColumnSeparator == ColumnSeparators.FixedWidth && this.FixedWidths == null) ? this._maxcolumns : this.MaxColumns;
+            int maxcolumns = (this.FixedWidths == null) ? this._maxcolumns : this.MaxColumns;
             if (this.ColumnSeparator == ColumnSeparators.FixedWidth)
             {
                 int n = this.FixedWidths == null ? 0 : this.FixedWidths.Length;
