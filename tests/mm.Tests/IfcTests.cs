@@ -27,6 +27,16 @@ namespace mm.Tests
         static string Temp(string name) =>
             Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, name);
 
+        // Writes an IFC file of the given text and opens it with File > Open.
+        static void OpenText(MasterForm master, string name, string text)
+        {
+            string file = Temp(name);
+            File.WriteAllText(file, text);
+            var answered = OnForms(dlg => AnswerFile(dlg, file));
+            master.MenuCommand(master.FileOpen);
+            answered();
+        }
+
         static vdPolyface Ground(MasterForm master, string layer, double x)
         {
             var pf = new vdPolyface(master.Document);
@@ -233,11 +243,7 @@ END-ISO-10303-21;
         {
             Ui.WithMaster(master =>
             {
-                string file = Temp("talo.ifc");
-                File.WriteAllText(file, Building);
-                var answered = OnForms(dlg => AnswerFile(dlg, file));
-                master.MenuCommand(master.FileOpen);
-                answered();
+                OpenText(master, "talo.ifc", Building);
                 var faces = master.Document.Model.Entities.OfType<vdPolyface>().ToDictionary(p => p.Layer.Name);
                 void At(string layer, gPoint min, gPoint max)
                 {
@@ -265,7 +271,7 @@ END-ISO-10303-21;
                 Assert.Equal(new[] { "A", "A", "1", "1" }, grid.Block.Entities.OfType<vdText>().Select(t => t.TextString));
 
                 string[] types = null;
-                answered = OnForms(dlg =>
+                var answered = OnForms(dlg =>
                 {
                     types = Field<TreeView>(dlg, "Tree2").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
                     dlg.DialogResult = DialogResult.Cancel;
@@ -332,11 +338,7 @@ END-ISO-10303-21;
         {
             Ui.WithMaster(master =>
             {
-                string file = Temp("varit.ifc");
-                File.WriteAllText(file, Styled);
-                var answered = OnForms(dlg => AnswerFile(dlg, file));
-                master.MenuCommand(master.FileOpen);
-                answered();
+                OpenText(master, "varit.ifc", Styled);
                 // Each face's fifth entry is its colour index: the palette's red (1) and green (3).
                 var colours = master.Document.Model.Entities.OfType<vdPolyface>().ToDictionary(p => p.Layer.Name,
                     p => string.Join(",", p.FaceList.Where((_, i) => i % 5 == 4).Distinct()));
