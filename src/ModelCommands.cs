@@ -821,6 +821,14 @@ namespace mm
             }
           }
 
+          // With no point inside, the cloud is handled as wholly outside, as by the box test above:
+          // the box can reach over an oblique plane that none of its points cross.
+          if (newpointsinside.Count == 0)
+          {
+            entity.Deleted= trim;
+            continue;
+          }
+
           // Process inside points only if there are any
           if (newpointsinside.Count > 0)
           {
@@ -858,8 +866,6 @@ namespace mm
             pointcloud.Colors= newcolorsinside;
             pointcloud.Update();
           }
-          // This runs even when no points were inside. In that case the cloud keeps all its points
-          // unchanged.
           pointcloud.Update();
 
           // Create non-trim pointcloud if there are points outside of the clipping area

@@ -377,6 +377,17 @@ namespace mm.Tests
                 Assert.Equal(2, Ui.Figures(master).OfType<vdPointCloud>().Single().Count);
                 Assert.True(cloud.Deleted && point.Deleted);
                 Assert.Equal(6, line.EndPoint.x, 9);
+
+                // In a view turned 45 degrees the cuts are oblique: a cloud whose box reaches into the
+                // rectangle while both its points lie left of it is trimmed away.
+                var turn = new Matrix();
+                turn.RotateZMatrix(Math.PI / 4);
+                master.Document.World2ViewMatrix = turn;
+                var v2w = master.Document.View2WorldMatrix;
+                var left = Add(master, new vdPointCloud(master.Document) { points = new gPoints { v2w.Transform(new gPoint(-1, 1)), v2w.Transform(new gPoint(-1, 9)) } });
+                gPoint corner = v2w.Transform(new gPoint(10, 10));
+                Ui.Command(master, new ButtonItem("ModifyTrimArea"), FormattableString.Invariant($"0,0|{corner.x},{corner.y}"));
+                Assert.True(left.Deleted);
             });
         }
     }
