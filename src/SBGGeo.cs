@@ -115,7 +115,9 @@ internal static class SBGGeo
                     else if (kl.StartsWith("AttributeList", StringComparison.InvariantCultureIgnoreCase))
                     { }
                 }
-                catch { continue; }
+                // A section that cannot be read fails the whole import, rather than dropping its
+                // data and reading on inside its block.
+                catch { m_Stream.Close(); return false; }
             }
 
             m_Stream.Close();

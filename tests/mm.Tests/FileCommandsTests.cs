@@ -237,6 +237,15 @@ namespace mm.Tests
                 master.MenuCommand(master.FileSave);
                 Assert.True(File.Exists(vdml));
                 Assert.Equal(text, File.ReadAllText(geo));
+
+                // A malformed number fails the open rather than dropping its section and reading on.
+                string bad = Temp("virhe.geo");
+                File.WriteAllText(bad, text.Replace("101,210,11,'/b'", "1O1,210,11,'/b'"));
+                string message = null;
+                Ui.OnDialog(f => message = Answer(f, DialogResult.OK));
+                master.FileRecent1.Text = bad;
+                master.MenuCommand(master.FileRecent1);
+                Assert.Equal("Tiedostoa " + bad + " ei pysty avamaan.\n", message);
             });
         }
 
