@@ -206,13 +206,14 @@ namespace mm
           entity.setDocumentDefaults();
           entity.Block = block;
           entity.InsertionPoint = new gPoint(0, 0, 0);
+          // Update computes the bounding box that the view fit below reads.
+          entity.Update();
           // The view is fitted on the tighter axis, with a 20% margin. For example, a 234x165
           // preview and a 10x5 block give min(23.4, 33) = 23.4 px per unit, so ViewSize =
           // 1.2*165/23.4 ≈ 8.46 units tall and about 12 units wide, which is 1.2 times the block
           // width.
           render.ViewSize = 1.2 * BlockPreview.Height / Math.Min(BlockPreview.Width / entity.BoundingBox.Width, BlockPreview.Height / entity.BoundingBox.Height);
           render.ViewCenter = new gPoint(entity.BoundingBox.MidPoint);
-          entity.Update();
           entity.Invalidate();
           entity.Draw(render);
           render.PopPenstyle();
