@@ -244,6 +244,7 @@ namespace mm
             // false.
             if (this.NColumn != -1) { column = this.NColumn; val = double.NaN; if (values.Nok = column <= maxindex && double.TryParse(line[column], NumberStyles.Number, numformat, out val)) values.N = val; }
             if (this.EColumn != -1) { column = this.EColumn; val = double.NaN; if (values.Eok = column <= maxindex && double.TryParse(line[column], NumberStyles.Number, numformat, out val)) values.E = val; }
+            if (this.ZColumn != -1) { column = this.ZColumn; val = double.NaN; if (values.Zok = column <= maxindex && double.TryParse(line[column], NumberStyles.Number, numformat, out val)) values.Z = val; }
             return values;
         }
     }
