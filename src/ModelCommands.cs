@@ -821,14 +821,6 @@ namespace mm
             }
           }
 
-          // With no point inside, the cloud is handled as wholly outside, as by the box test above:
-          // the box can reach over an oblique plane that none of its points cross.
-          if (newpointsinside.Count == 0)
-          {
-            entity.Deleted= trim;
-            continue;
-          }
-
           // Process inside points only if there are any
           if (newpointsinside.Count > 0)
           {
@@ -865,6 +857,13 @@ namespace mm
             pointcloud.points= newpointsinside;
             pointcloud.Colors= newcolorsinside;
             pointcloud.Update();
+          }
+          // With no point inside, the cloud is handled as wholly outside, as by the box test above:
+          // the box can reach over an oblique plane that none of its points cross.
+          else
+          {
+            entity.Deleted= trim;
+            continue;
           }
           pointcloud.Update();
 
